@@ -1,0 +1,9 @@
+using UnityEngine;
+using DataTable;
+
+public enum AchieveItemState
+{
+    NoneComplete = 0,
+    AchieveComplete,
+    RewardComplete
+};

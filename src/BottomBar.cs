@@ -1,0 +1,4 @@
+using UnityEngine;
+using DataTable;
+
+internal delegate void BuffFlashFunc();

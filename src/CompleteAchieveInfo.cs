@@ -1,0 +1,5 @@
+public struct CompleteAchieveInfo
+{
+	public string m_strAchieveId;
+	public string m_achieveDate;
+}

@@ -1,0 +1,9 @@
+public enum DAILYSTORE_ITEMTYPE
+{
+	NONE = 0,
+	CASH = 1,
+	GOLD = 2,
+	ENERGE = 3,
+	GOLDKEY = 4,
+	SILVERKEY = 5
+}

@@ -1,0 +1,10 @@
+public enum EasingType
+{
+	Step,
+	Linear,
+	Sine,
+	Quadratic,
+	Cubic,
+	Quartic,
+	Quintic
+}

@@ -1,0 +1,5 @@
+public enum ExitRetType
+{
+	RetSuc = 0,
+	RetCancel,
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GiftType : MonoBehaviour
+{
+
+	void Awake ()
+	{
+	}
+
+}

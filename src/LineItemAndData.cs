@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class LineItemAndData
+{
+	public FishingItem item = null;
+	public ItemLineData data = null;
+	public LineItemAndData()
+	{
+	}
+}

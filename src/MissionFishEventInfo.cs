@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MissionFishEventInfo
+{
+public static bool	Enable	;
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ViewTiny_ResetOption
+{
+	public ViewTiny_ResetOption()
+	{
+	}
+}
