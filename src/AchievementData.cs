@@ -1,4 +1,3 @@
-using DataCry;
 using Json;
 
 

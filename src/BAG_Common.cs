@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 public enum BottomBarType{ Main = 0, WorldMap }
 public enum BagTogType{ HIT=0, ROD, REEL, LURE, LINE, ETC, ALL }

@@ -1,4 +1,3 @@
 using UnityEngine;
-using DataTable;
 
 internal delegate void BuffFlashFunc();

@@ -18,7 +18,9 @@ public enum FIGHTING_LOOPSTATE
 
 public enum FIGHTING_MSG
 {
+	None = -1,
 	OverTensionGage = 0,
+	Jerking,
 	ReelingCombo01,	
 	ReelingCombo02,	
 	ReelingCombo03,	

@@ -1,4 +1,3 @@
-using DataTable;
 
 // FishingCasting 상태 
 public enum CASTING_STATE

@@ -1208,10 +1208,10 @@ public class DataEyeSDK : MonoBehaviour
     /// <param name="eventId"></param>
     /// <param name="strLabel"></param>
     /// 
-    public void OnEvent(string eventId, string strLabel)
+    public void OnEvent(string eventId, object strLabel)
     {
         // The label overload goes straight to DCEvent without checking bDataLock.
-        DCEvent.onEvent(eventId, strLabel);
+        DCEvent.onEvent(eventId, strLabel as string);
     }
 
     /// <summary>

@@ -14,7 +14,7 @@ public class EnableCMD : MonoBehaviour
 	}
     void OnGUI()
     {
-		if( UISceneManager.Instance.m_CurrSceneType == ENUMSCENETYPE.ViewScene &&  GUI.Button( new Rect( 0, 400, 40, 40 ), "TestLevel" ) )
+		if( UISceneManager.Instance.m_CurrSceneType == SCENEType.UI_Main &&  GUI.Button( new Rect( 0, 400, 40, 40 ), "TestLevel" ) )
         {
             m_bShowUICMD = !m_bShowUICMD;
             

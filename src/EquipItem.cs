@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tencent;
 
 public class EquipItem : MonoBehaviour {
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Json = MiniJSON.Json;
 
 public class FishInfo {
 	public string m_fishid;

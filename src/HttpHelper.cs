@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System;
 using System.Text;
-using FISHING;
 
 class HttpHelper : MonoBehaviour
 {

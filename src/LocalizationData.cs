@@ -83,6 +83,10 @@ public class LocalizationData
 					}
 				});
 		}
+		else
+		{
+			CallBack(true);
+		}
 	}
 
 #endregion

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
 
 public class LocalizationFish
 {

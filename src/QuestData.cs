@@ -321,6 +321,8 @@ public class QuestData
         m_iRewardShell = (value["t6"]).asInt();
         m__RewardItem = (value["t7"]).asString();
         m__RewardItemParam = (value["t8"]).asString();
+        m_arrRewardItem = new System.Collections.Generic.List<string>(m__RewardItem.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries));
+        m_arrRewardItemParam = new System.Collections.Generic.List<string>(m__RewardItemParam.Split(new char[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries)).ConvertAll(int.Parse);
         m_strRepeat = (value["t9"]).asString();
         m_strCondition = (value["t10"]).asString();
         m_strNPC = (value["t11"]).asString();

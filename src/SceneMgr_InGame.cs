@@ -4,7 +4,7 @@ public class SceneMgr_InGame : MonoBehaviour
 {
 	public static SceneMgr_InGame Instance;
 
-	bool m_bPauseShow;
+	public bool m_bPauseShow;
 
 	static PopupDelegateUpdateUI m_delegateHide;
 	private static SCENE_PROC m_eSceneProc;

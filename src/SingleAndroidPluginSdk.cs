@@ -11,7 +11,7 @@ using UnityEngine;
 using System;
 
 
-public class SingleAndroidPluginSdk {
+public class SingleAndroidPluginSdk : Singleton<SingleAndroidPluginSdk> {
     protected AndroidPluginSdk androidPluginSdk;
 
     private PayType_Online _ePayTypeOnline;
@@ -256,7 +256,7 @@ public class SingleAndroidPluginSdk {
                     // 户就可以获取免费的流量包。 
                     AndriodPluginSdk.AndroidPaymentCmBillingPlugin.isMusicEnabled((state, s) =>
                         {
-                            if (state == CmMusicStates.OpenMusicSuccess)
+                            if (state == CmMusicStates.YES)
                             {
 
                             }

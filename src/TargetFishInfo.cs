@@ -90,7 +90,7 @@ public class TargetFishInfo
         {
             if (m_dataFish == null)
             {
-                m_dataFish = GameData.GetFish("Fi_0002_01");
+                m_dataFish = GameData.GetFish("Fish_01_01_01");
             }
             return m_dataFish;
         }

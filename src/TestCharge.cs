@@ -17,17 +17,17 @@ public class TestCharge : MonoBehaviour {
 	{
 		if ( GUI.Button( new Rect( 200, 100, 40, 40 ), "Charge" ) )
         {
-            ShowUI( "Charge" );
+            ShowUI( "UI_BuyCharge" );
         }
 
 		if ( GUI.Button( new Rect( 300, 100, 40, 40 ), "BuyGod" ) )
         {
-            ShowUI( "BuyGod" );
+            ShowUI( "UI_BuyGod" );
         }
 
 		if ( GUI.Button( new Rect( 400, 100, 40, 40 ), "BuyJewel" ) )
         {
-            ShowUI( "BuyJewel" );
+            ShowUI( "UI_BuyJewel" );
         }
 	}
 

@@ -1,5 +1,3 @@
-using result = GF_Logic_DataType.InGameRecv.result;
-using GF_Logic_DataType;
 using UnityEngine;
 public sealed class TutReadyState : FSMState<FishingState>
 {

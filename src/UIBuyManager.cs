@@ -68,7 +68,7 @@ public sealed class UIBuyManager
 		// event at the end is still sent.
 		switch (eType)
 		{
-		case BuyType.Charge:
+		case BuyType.Energy:
 		{
 			UI_BuyCharge uI_BuyCharge = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyCharge, CustomPrefix.Charge) as UI_BuyCharge;
 			uI_BuyCharge.Show();

@@ -391,7 +391,7 @@ public class UIParticleCtrl : MonoBehaviour {
 	/// <summary>
 	/// false stops emission without removing the object; the sound plays only when starting.
 	/// </summary>
-	public static void PlayFireWork(bool isPlay)
+	public static void PlayFireWork(bool isPlay = true)
 	{
 		if(Instance != null)
 		{

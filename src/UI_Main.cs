@@ -459,7 +459,7 @@ public class UI_Main : IView_UI
 			m_goArrow.SetActive(false);
 		}
 
-		ViewMask.Instance.Lock();
+		ViewMask.Instance.Lock(true);
 
 		// 水花特效
 		m_goTailWater.SetActive(true);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Phantom;
 
 public class ViewTiny_CDK : IView_Tiny
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Phantom;
-using PreStart = Phantom.PreStart;
 
 /// <summary>
 /// 通用的单个文本的弹窗

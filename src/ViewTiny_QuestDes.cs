@@ -1013,7 +1013,7 @@ public class ViewTiny_QuestDes : IView_Tiny
 			}
 			else if ("aquarium" == m_strCategory)
 			{
-				string[] userAqua = UserInfo.m_AquaData.GetUserAqua();
+				List<string> userAqua = UserInfo.m_AquaData.GetUserAqua();
 				foreach (string b in userAqua)
 				{
 					if (m_strPerformTarget == b)

@@ -144,7 +144,7 @@ public class ViewTiny_TimeChest : IView_Tiny
         tPay.m_strSrc = "付费成功";
         Singleton<MsgManager>.Instance.BuyCash(tPay, delegate (PayRetType eType)
         {
-            if (eType == PayRetType.OK)
+            if (eType == PayRetType.PayRetSuc)
             {
                 SoundManager.Instance.PlayUISound(UI_SOUND.BtnBuy);
                 PlayerPrefs.SetString(ViewTiny_TimeChest.TIMECHEST_LASTBUYDAY, DateTime.Today.ToString("yyyy/MM/dd"));

@@ -1,11 +1,4 @@
-using UnityEngine.SceneManagement;
 using UnityEngine;
-using Game;
-using Common;
-using Business;
-using UI;
-using Table;
-using DataCry;
 
 public class View_About : IView_Tiny //客服
 { 

@@ -89,7 +89,7 @@ public class View_DialogCtrl : IViewInner
 
     public void JudgeNextState()
     {
-        if (UserInfo.eCurrLesson_InGame == INGAME_TUTORIAL.READING)
+        if (UserInfo.eCurrLesson_InGame == UserInfo.LessonInGame.LessonStart)
         {
             m_npcDialog.GoNext();
         }

@@ -1,8 +1,5 @@
 using UnityEngine;
 using System;
-using Common;
-using DataCry;
-using UI;
 
 
 public class View_KeFu : IView_Tiny

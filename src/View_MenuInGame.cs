@@ -165,6 +165,7 @@ public class View_MenuInGame : IView_Tiny
         attr.vBornPos = vPoint;
         MarkMgr.Instance.Sign_NumMark(attr);
 
+        attr = new NumMarkAttr();
         attr.eType = NumMarkType.FishBook;
         attr.goParent = m_btnFishBook.gameObject;
         attr.vBornPos = vPoint;

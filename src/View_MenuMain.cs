@@ -182,6 +182,7 @@ public class View_MenuMain : IView_Tiny
         attr.vBornPos = vPoint;
         MarkMgr.Instance.Sign_NumMark(attr);
 
+        attr = new NumMarkAttr();
         attr.eType = NumMarkType.FishBook;
         attr.goParent = m_btnFishBook.gameObject;
         attr.vBornPos = vPoint;
@@ -192,6 +193,7 @@ public class View_MenuMain : IView_Tiny
         attr.vBornPos = vPoint;
         MarkMgr.Instance.Sign_NumMark(attr);
 
+        attr = new NumMarkAttr();
         attr.eType = NumMarkType.TreasureChest;
         attr.goParent = m_btnChest.gameObject;
         attr.vBornPos = vPoint;

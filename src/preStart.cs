@@ -285,7 +285,7 @@ public class PreStart : MonoBehaviour
         {
             Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk.AndroidPaymentCmBillingPlugin.isMusicEnabled( (state,msg)=>
                                                                                                            {
-                if( state == CmMusicStates.open ) 
+                if( state == CmMusicStates.YES ) 
                 {
                     OptionInfo.m_bBGM = true;
                     OptionInfo.m_bSFX = true;

@@ -261,7 +261,8 @@ public enum LANDING_PANEL_STATE {
 }
 public enum LANGUAGE_OPTION {
     China_Hans = 1,
-    English = 0
+    English = 0,
+    China_Hant, German, French, Spanish, Japanese, Portuguese, Russian
 }
 public enum LENS_EFF_STATE {
     EndLensEffect = 3,
@@ -720,6 +721,7 @@ public enum UI_SOUND {
     UI_SOUND_MAX
 }
 public enum UI_STATE_COMBO {
+    None = -1,
     Active,
     InActive
 }
@@ -745,6 +747,7 @@ public enum UI_STATE_INGAME {
     Retry
 }
 public enum UI_STATE_REEL {
+    None = -1,
     Active,
     InActive,
     Ready,
@@ -752,6 +755,7 @@ public enum UI_STATE_REEL {
     Fighting
 }
 public enum UI_STATE_TENSION {
+    NONE = -1,
     Active,
     InActive,
     Normal,
@@ -764,6 +768,7 @@ public enum UI_STATE_TENSION {
     PowerFull_Success
 }
 public enum UI_StATE_FIGHTING {
+    NONE = -1,
     CanSkill_Power,
     CanSkill_LeftDrag,
     CanSkill_RightDrag,

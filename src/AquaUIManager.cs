@@ -1,0 +1,26 @@
+/*
+ * Runs the aquarium scene's UI. The back key in the aquarium leaves it for the scene it was
+ * entered from (AquaCurData.m_eLastType).
+ */
+public class AquaUIManager
+{
+    static AquaUIManager _instance;
+
+    public static AquaUIManager Instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new AquaUIManager();
+            }
+            return _instance;
+        }
+    }
+
+    public void OnSceneEscape()
+    {
+        SoundManager.Instance.PlayUISound(UI_SOUND.BtnCancel);
+        UISceneManager.Instance.ChangeScene(AquaCurData.m_eLastType);
+    }
+}

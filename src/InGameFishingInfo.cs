@@ -1,0 +1,12 @@
+/*
+ * The fish information panel of the fishing UI (the fish's state sprite). A tutorial lesson
+ * sets m_delChangeTutFishStateUI to be told, with the fight state and that sprite, when the
+ * fish's state shows.
+ */
+using System;
+using UnityEngine;
+
+public class InGameFishingInfo : MonoBehaviour
+{
+    public Action<FIGHTING_LOOPSTATE, UISprite> m_delChangeTutFishStateUI = null;
+}

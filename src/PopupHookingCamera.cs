@@ -1,0 +1,8 @@
+/*
+ * The hooking close-up popup of the fishing scene. PopupPriorityManager keeps a queue of them
+ * and holds their close delegate.
+ */
+public class PopupHookingCamera : IView_Tiny
+{
+    public delegate void DelegateHide();
+}

@@ -1,0 +1,77 @@
+/*
+ * The player's aquariums (UserInfo.m_AquaData): the tanks owned, each with the fish kept in it,
+ * and the main tank, where a landed fish goes first. Saved on the device (Aquarium.json: m1 the
+ * main tank's id, m2 the tanks). A new player owns the first tank of the table.
+ */
+using System.Collections.Generic;
+
+public class UserAquaData
+{
+    const string SAVE_FILE = "Aquarium.json";
+    const string FIRST_AQUA_ID = "Aqua_0001_01";
+
+    public List<FishingAquarium> m_listAqua = new List<FishingAquarium>();
+    public string m_strMainAquaID = string.Empty;
+
+    public void LoadLocalDevice()
+    {
+        m_listAqua.Clear();
+        JSONObject json = UserInfo.ReadSaveFile(SAVE_FILE);
+        if (json.type == JSONObject.Type.NULL)
+        {
+            AddAqua(FIRST_AQUA_ID);
+            m_strMainAquaID = FIRST_AQUA_ID;
+            return;
+        }
+        m_strMainAquaID = json["m1"].str;
+        JSONObject jsonList = json["m2"];
+        for (int i = 0; i < jsonList.Count; i++)
+        {
+            FishingAquarium aqua = new FishingAquarium();
+            aqua.Read(jsonList[i]);
+            aqua.SetCrypt();
+            m_listAqua.Add(aqua);
+        }
+    }
+
+    public void SaveLocalDevice()
+    {
+        JSONObject json = JSONObject.obj;
+        json.SetField("m1", m_strMainAquaID);
+        JSONObject jsonList = JSONObject.arr;
+        foreach (FishingAquarium aqua in m_listAqua)
+        {
+            JSONObject jsonAqua = JSONObject.obj;
+            aqua.Write(jsonAqua);
+            jsonList.Add(jsonAqua);
+        }
+        json.SetField("m2", jsonList);
+        UserInfo.WriteSaveFile(SAVE_FILE, json);
+    }
+
+    public List<string> GetUserAqua()
+    {
+        return m_listAqua.ConvertAll(aqua => aqua.m_strAquariumID);
+    }
+
+    /// <summary>
+    /// How many fish the tank holds.
+    /// </summary>
+    public int GetMaxCount(string strAquaID)
+    {
+        return GameData.GetAquarium(strAquaID).m_iMaxSize;
+    }
+
+    public FishingAquarium GetAqua(string strAquaID)
+    {
+        return m_listAqua.Find(aqua => aqua.m_strAquariumID == strAquaID);
+    }
+
+    public void AddAqua(string strAquaID)
+    {
+        FishingAquarium aqua = new FishingAquarium();
+        aqua.m_strAquariumID = strAquaID;
+        aqua.SetCrypt();
+        m_listAqua.Add(aqua);
+    }
+}

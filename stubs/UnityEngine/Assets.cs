@@ -1,0 +1,253 @@
+// Stand-in for Unity's assets and rendering, sound and animation components. There is no
+// renderer, mixer or animator here: art is a blank placeholder that keeps the values the game
+// sets on it, and an animation "plays" for its clip's length in game time.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        public string text;
+        public TextAsset() { }
+        public TextAsset(string text) { this.text = text; }
+        public override string ToString() { return text; }
+    }
+
+    public class Texture : Object
+    {
+        public int width, height;
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public enum RenderTextureFormat { ARGB32, Depth, Default }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+
+    public class RenderTexture : Texture
+    {
+        public TextureWrapMode wrapMode;
+        public bool useMipMap, isPowerOfTwo;
+        public FilterMode filterMode;
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
+        public bool Create() { return true; }
+    }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
+        public Shader shader;
+        public Texture mainTexture;
+        public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1f, 1f);
+        public int renderQueue = 2000;
+        public Color color = Color.white;
+        public Material() { }
+        public Material(Shader shader) { this.shader = shader; }
+        public void SetTexture(string prop, Texture t) { m_Values[prop] = t; }
+        public Texture GetTexture(string prop) { object v; return m_Values.TryGetValue(prop, out v) ? (Texture)v : null; }
+        public void SetFloat(string prop, float f) { m_Values[prop] = f; }
+        public float GetFloat(string prop) { object v; return m_Values.TryGetValue(prop, out v) ? (float)v : 0f; }
+        public void SetColor(string prop, Color c) { m_Values[prop] = c; }
+        public Color GetColor(string prop) { object v; return m_Values.TryGetValue(prop, out v) ? (Color)v : Color.white; }
+    }
+
+    public class Mesh : Object { }
+
+    public class MeshFilter : Component
+    {
+        public Mesh mesh = new Mesh();
+        public Mesh sharedMesh;
+    }
+
+    public class Renderer : Component
+    {
+        Material m_Material;
+        public bool enabled = true;
+        public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class Light : Behaviour
+    {
+        public Color color = Color.white;
+        public float intensity = 1f;
+    }
+
+    public static class RenderSettings
+    {
+        public static Color fogColor;
+    }
+
+    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
+    public enum DepthTextureMode { None = 0, Depth = 1 }
+
+    public class Camera : Behaviour
+    {
+        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
+        public Color backgroundColor;
+        public float near = 0.3f, far = 1000f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+        public float fieldOfView = 60f, orthographicSize = 1f, depth;
+        public bool orthographic;
+        public RenderTexture targetTexture;
+        public DepthTextureMode depthTextureMode;
+        public int cullingMask = -1;
+
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+
+        public static Camera main
+        {
+            get
+            {
+                GameObject go = GameObject.FindWithTag("MainCamera");
+                return go != null ? go.GetComponent<Camera>() : null;
+            }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
+        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
+    }
+
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+
+    /// <summary>Keeps what it was told to play, so a test or the screen can read it.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop, playOnAwake = true, mute;
+        public int priority = 128;
+        public float volume = 1f, pitch = 1f;
+        public bool isPlaying { get; private set; }
+        public AudioClip lastOneShot;
+
+        public void Play() { isPlaying = clip != null; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { lastOneShot = c; }
+        public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Clear() { }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size, center;
+    }
+
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+    public class AnimationClip : Object
+    {
+        public float length = 1f;
+    }
+
+    public class AnimationState
+    {
+        public string name;
+        public AnimationClip clip;
+        public WrapMode wrapMode;
+        public float speed = 1f, time;
+    }
+
+    /// <summary>Legacy animation: a clip plays for its length in game time, then stops
+    /// (a looped clip plays until stopped).</summary>
+    public class Animation : Behaviour, System.Collections.IEnumerable
+    {
+        public AnimationClip clip;
+        public string[] clips = new string[0];
+        public bool playAutomatically = true;
+        readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
+        AnimationState m_Playing;
+        float m_EndTime;
+
+        public AnimationState this[string name] { get { return State(name); } }
+
+        AnimationState State(string name)
+        {
+            if (name == null) return null;
+            AnimationState s;
+            if (!m_States.TryGetValue(name, out s))
+            {
+                if (Array.IndexOf(clips, name) < 0 && (clip == null || clip.name != name)) return null;
+                s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                m_States[name] = s;
+            }
+            return s;
+        }
+
+        public AnimationClip GetClip(string name) { AnimationState s = State(name); return s != null ? s.clip : null; }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            m_States[newName] = new AnimationState { name = newName, clip = clip };
+            if (Array.IndexOf(clips, newName) < 0) { Array.Resize(ref clips, clips.Length + 1); clips[clips.Length - 1] = newName; }
+        }
+
+        public bool Play() { return Play(clip != null ? clip.name : (clips.Length > 0 ? clips[0] : null)); }
+
+        public bool Play(string name)
+        {
+            AnimationState s = State(name);
+            if (s == null) return false;
+            m_Playing = s;
+            m_EndTime = Time.time + s.clip.length / Math.Max(0.01f, Math.Abs(s.speed));
+            return true;
+        }
+
+        public void Stop() { m_Playing = null; }
+        public void Stop(string name) { if (m_Playing != null && m_Playing.name == name) m_Playing = null; }
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (m_Playing == null) return false;
+                if (m_Playing.wrapMode == WrapMode.Loop || m_Playing.wrapMode == WrapMode.PingPong) return true;
+                if (Time.time >= m_EndTime) m_Playing = null;
+                return m_Playing != null;
+            }
+        }
+
+        public bool IsPlaying(string name) { return isPlaying && m_Playing.name == name; }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            foreach (string c in clips) yield return State(c);
+        }
+    }
+
+    public class Font : Object { }
+    public class Sprite : Object { }
+
+    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+}
