@@ -17,7 +17,7 @@ public static class GameHost
 
     /// <summary>Builds the boot scene and lets it wake: PreStart with its loading screen and the
     /// NGUI root (camera, scene manager with the view pool, gray background, badges), and the
-    /// analytics object. The tests call this too.</summary>
+    /// analytics and web objects (server address, reachability ping, user id). The tests call this too.</summary>
     public static GameObject BuildBootScene()
     {
         GameObject preStart = BuildSupport();
@@ -37,8 +37,43 @@ public static class GameHost
         preStart.GetComponent<PreStart>().enabled = false;
         preStart.transform.Find("UI_BeginLoading").gameObject.SetActive(false);
         preStart.SetActive(true);
-        var scene = new GameObject(name);
-        scene.AddComponent(type);
+        DECustomEvent.Instance.LoadInfoFromLocal("DECustomEvent.json");
+        return BuildScene(name);
+    }
+
+    /// <summary>A test scene's own objects: its file Assets/Resources/Scenes/NAME.json where the
+    /// scene held more than the behaviour (the objects its fields and code wire), else an object
+    /// with the behaviour; with the game's data, sound or the call a scene's other objects made,
+    /// where the scene needs them.</summary>
+    public static GameObject BuildScene(string name)
+    {
+        if (name == "TestAnimate" || name == "TestFishForTopBar" || name == "TestCharge")
+        {
+            string dir = Application.streamingAssetsPath + "/FishPatches/";
+            GameData.Load(System.IO.File.ReadAllText(dir + "data.unity3d"));
+            LocalizationData.LoadFontFromJson(System.IO.File.ReadAllText(dir + "font.unity3d"));
+            LocalizationFish.ChangeLocalization(LANGUAGE_OPTION.China_Hans);
+        }
+        if (name == "TestUISound") SoundManager.Instance.LoadSound();
+        if (name == "CheckChannel")
+        {
+            BuildManager.InitConfig();
+            Singleton<SingleAndroidPluginSdk>.Instance.initialize();
+        }
+        var template = Resources.Load("Scenes/" + name) as GameObject;
+        GameObject scene = template != null ? (GameObject)UnityEngine.Object.Instantiate(template) : new GameObject(name);
+        scene.name = name;
+        if (template == null) scene.AddComponent(typeof(PreStart).Assembly.GetType(name));
+        if (name == "TestGodBlack")
+        {
+            scene.GetComponent<TestGodBlack>().Init();
+            scene.GetComponent<TestGodBlack>().IsCheck(true);
+        }
+        if (name == "TestEffectSound")
+        {
+            InGameProc.Instance.m_SoundObject = scene.GetComponentInChildren<SoundObject>();
+            InGameProc.Instance.m_SoundObject.Init(SCENE_PROC.InGame, bResult => { });
+        }
         return scene;
     }
 
@@ -49,7 +84,7 @@ public static class GameHost
         var pre = preStart.AddComponent<PreStart>();
 
         GameObject root = Make("UI_Root", preStart.transform, typeof(UIRoot));
-        GameObject camera = Make("Camera", root.transform, typeof(Camera), typeof(UICamera));
+        GameObject camera = Make("Camera", root.transform, typeof(Camera), typeof(UICamera), typeof(ResizeUICamera));
         Camera cam = camera.GetComponent<Camera>();
         cam.near = cam.nearClipPlane = -10f;
         cam.far = cam.farClipPlane = 10f;
@@ -68,6 +103,7 @@ public static class GameHost
 
         Make("MarkMgr", root.transform, typeof(MarkMgr));
         Make("DataEyeSDK", preStart.transform, typeof(DataEyeSDK));
+        Make("WebUrlConfig", preStart.transform, typeof(CheckWebConnection), typeof(WebUrlConfig), typeof(HttpHelper));
 
         pre.UIRoot = root.transform;
         pre.UICamera = cam;

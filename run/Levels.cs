@@ -9,6 +9,7 @@ public static class Levels
     public static void Build(string level)
     {
         if (level == "Fishing") BuildFishing();
+        if (level == "TestFishAnimate") GameHost.BuildScene("TestAnimate");
     }
 
     static GameObject Make(string name, Transform parent, params Type[] components)

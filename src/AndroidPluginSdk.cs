@@ -232,8 +232,8 @@ public class AndroidPluginSdk : MonoBehaviour {
 	
 		//sdk init.
 		PayType_SanWang eTypeSanwang = Singleton<SingleAndroidPluginSdk>.Instance.EPayTypeSanWang;
-		// Runs before the carrier switch. Through SwitchTelCom it hides the About and More Games
-		// buttons whichever carrier is chosen, so UI_Main must already exist.
+		// Runs before the carrier switch. Through SwitchTelCom it shows the About and More Games
+		// buttons for telecom only, so UI_Main must already exist.
 		EtcInit(eTypeSanwang);
 		// Exactly one carrier plugin is built. For nil only an error is logged, and no carrier
 		// plugin exists afterwards.
@@ -479,8 +479,8 @@ public class AndroidPluginSdk : MonoBehaviour {
 	
 	private void SwitchTelCom(bool isTelcom)
 	{
-		UI_Main.Instance.m_btnAbout.gameObject.SetActive(false);
-		UI_Main.Instance.m_btnMoreGame.gameObject.SetActive(false);
+		UI_Main.Instance.m_btnAbout.gameObject.SetActive(isTelcom);
+		UI_Main.Instance.m_btnMoreGame.gameObject.SetActive(isTelcom);
 		
 	}
 	
@@ -509,6 +509,19 @@ public class AndroidPluginSdk : MonoBehaviour {
     public string GetTelecomChannelId() 
 	{
     	return m_jo.Call<string>("GetTelecomChannelId");
+	}
+
+	/// <summary>
+	/// The phone's number and the signature the APK was signed with, for UpdateVerManager.SetInfor.
+	/// </summary>
+	public string GetPhoneNumber()
+	{
+		return m_jo.Call<string>("GetPhoneNumber");
+	}
+
+	public string GetPacketSig()
+	{
+		return m_jo.Call<string>("GetPacketSig");
 	}
 
 	

@@ -59,7 +59,7 @@ public class CSVOperation
         }
         
 		//创建StreamReader对象
-		StreamReader sr = new StreamReader(filePathName, Encoding.Unicode);
+		StreamReader sr = new StreamReader(filePathName, Encoding.Default);
 		string strLine = string.Empty;
 		while ( strLine != null ) 
 		{

@@ -51,6 +51,7 @@ public class CatchCrash : MonoBehaviour {
     {
         Debug.Log( butMsg );
         yield return null;
+        TLocalLog.Log( butMsg, true );
     }
 
     public static string getcurrentTime() 

@@ -1096,6 +1096,7 @@ public class DayNightCycle : MonoBehaviour {
 		if( m_fLightningAccum > m_fLightningTime )
 		{
 			m_fLightningAccum = 0;
+			m_eLightningState = LIGHTNING_STATE.StartLightning;
 		}
 	}
 

@@ -34,6 +34,7 @@ public class FeverTimeInfo
     public void SetFeverInfo(DateTime feverstart, DateTime reset, double dkeeptime, int iCurAmount, int iMaxAmout, int iFeverStatus)
     {
         m_FeverStartDate = feverstart;
+        m_FeverEndDate = feverstart.AddSeconds(dkeeptime);
         m_ResetDate = reset;
         m_dKeepTime = dkeeptime;
         m_iCurAmount = iCurAmount;

@@ -19,6 +19,7 @@ public class GameData
     public static List<QuestData> ListQuest = new List<QuestData>();
     public static List<AchievementData> ListAchievement = new List<AchievementData>();
     public static List<SignData> ListSign = new List<SignData>();
+    public static List<MissionData> ListMission = new List<MissionData>();
 
     static Dictionary<string, ItemRodData> m_dicRod = new Dictionary<string, ItemRodData>();
     static Dictionary<string, ItemReelData> m_dicReel = new Dictionary<string, ItemReelData>();
@@ -44,6 +45,7 @@ public class GameData
         ListQuest = json.GetList("QuestData").ConvertAll(v => new QuestData(v));
         ListAchievement = json.GetList("AchievementData").ConvertAll(v => new AchievementData(v));
         ListSign = json.GetList("SignData").ConvertAll(v => new SignData(v));
+        ListMission = json.GetList("MissionData").ConvertAll(v => new MissionData(v));
 
         m_dicRod = MakeTable(json.GetList("ItemRodData").ConvertAll(v => new ItemRodData(v)), d => d.m_strID);
         m_dicReel = MakeTable(json.GetList("ItemReelData").ConvertAll(v => new ItemReelData(v)), d => d.m_strID);
@@ -124,6 +126,16 @@ public class GameData
     public static List<MapData> GetMapList()             { return new List<MapData>(m_dicMap.Values); }
 
     public static List<PayData> GetPayData(string strType) { return Find(m_dicPay, strType); }
+
+    /// <summary>
+    /// The rods on sale (a shop order above 0), in shop order.
+    /// </summary>
+    public static List<ItemRodData> GetShopRodList()
+    {
+        List<ItemRodData> list = new List<ItemRodData>(m_dicRod.Values).FindAll(d => d.m_iShopOrder > 0);
+        list.Sort((a, b) => a.m_iShopOrder.CompareTo(b.m_iShopOrder));
+        return list;
+    }
 
     /// <summary>
     /// The next bag extension for a bag of iSlot places, null when the bag is at its largest.

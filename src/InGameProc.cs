@@ -54,8 +54,15 @@ public class InGameProc : FSMState<SceneProcedure>
 
     public FISHING_STATE        m_eFishingState = FISHING_STATE.Init;
 
+    public FightingMessage      m_FightingMessage;
+
     FishingManager              m_FishingManager = new FishingManager();
     TutReadyState               m_TutReadyState = new TutReadyState();
+    CastingState                m_CastingState = new CastingState();
+    FightingState               m_FightingState = new FightingState();
+    LandingState                m_LandingState = new LandingState();
+    LineBreakingState           m_LineBreakingState = new LineBreakingState();
+    FSMState<FishingState>      m_CurrFishingState = null;
     bool                        m_bStarted = false;
 
     // Stun gauge, 0..100.
@@ -88,6 +95,7 @@ public class InGameProc : FSMState<SceneProcedure>
         m_InGameTensionWarning = uiInGame.m_InGameTensionWarning;
         m_TwinkleObject = uiInGame.m_TwinkleObject;
         m_InGameFishingInfo = uiInGame.m_InGameFishingInfo;
+        m_FightingMessage = uiInGame.m_FightingMessage;
 
         m_bStarted = false;
     }
@@ -106,6 +114,7 @@ public class InGameProc : FSMState<SceneProcedure>
     public override void Exit(SceneProcedure SceneProc)
     {
         m_FishingManager.ChangeState(null);
+        m_CurrFishingState = null;
 
         m_eFishingState = FISHING_STATE.Init;
         FishingManager.eFishingState = FISHING_STATE.Init;
@@ -148,25 +157,69 @@ public class InGameProc : FSMState<SceneProcedure>
 
     /// <summary>
     /// Ready and TutReady run TutReadyState, the ready state the game has (its lesson part stops
-    /// once the lessons end), with an empty stun gauge. The other states have no state class:
-    /// the machine leaves its state and the state is only recorded.
+    /// once the lessons end; after them Ready also readies the reel button to cast), with an
+    /// empty stun gauge. Casting and Waiting run CastingState; Hooking, Fighting, TutFighting and
+    /// Retry run FightingState; Landing and TutLanding LandingState; LineBreaking and
+    /// LineBreakingNoti LineBreakingState. A state that runs the state already running is only
+    /// recorded; the others have no state class: the machine leaves its state.
     /// </summary>
     public void ChangeFishingState(FISHING_STATE eState)
     {
-        if (eState == FISHING_STATE.Ready || eState == FISHING_STATE.TutReady)
+        FSMState<FishingState> state = null;
+        switch (eState)
         {
-            m_fStunDamage = 0f;
-            InGameInfo.m_bStunDamaged = false;
-
-            m_FishingManager.ChangeState(m_TutReadyState);
-        }
-        else
-        {
-            m_FishingManager.ChangeState(null);
+            case FISHING_STATE.Ready:
+            case FISHING_STATE.TutReady:
+                m_fStunDamage = 0f;
+                InGameInfo.m_bStunDamaged = false;
+                state = m_TutReadyState;
+                break;
+            case FISHING_STATE.Casting:
+            case FISHING_STATE.Waiting:
+                state = m_CastingState;
+                break;
+            case FISHING_STATE.Hooking:
+            case FISHING_STATE.Fighting:
+            case FISHING_STATE.TutFighting:
+            case FISHING_STATE.Retry:
+                state = m_FightingState;
+                break;
+            case FISHING_STATE.Landing:
+            case FISHING_STATE.TutLanding:
+                state = m_LandingState;
+                break;
+            case FISHING_STATE.LineBreaking:
+            case FISHING_STATE.LineBreakingNoti:
+                state = m_LineBreakingState;
+                break;
         }
 
         m_eFishingState = eState;
         FishingManager.eFishingState = eState;
+
+        if (state != m_CurrFishingState || state == m_TutReadyState)
+        {
+            m_CurrFishingState = state;
+            m_FishingManager.ChangeState(state);
+            FishingManager.eFishingState = m_eFishingState;
+
+            if (m_eFishingState == FISHING_STATE.Ready && UserInfo.LessonEnd)
+            {
+                m_uiInGamePanel.Ready();
+                m_uiInGamePanel.SetState(REEL_STATE.ReadyToCast);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A press of the reel button while a fish is on.
+    /// </summary>
+    public void Reel()
+    {
+        if (m_CurrFishingState == m_FightingState)
+        {
+            m_FightingState.Reel();
+        }
     }
 
     // ---------------- gear ----------------
@@ -306,13 +359,18 @@ public class InGameProc : FSMState<SceneProcedure>
     }
 
     /// <summary>
-    /// In shows the gear slots; Out, InActive and HideAfterDismiss hide them; Nil leaves them.
+    /// In shows the gear slots as the equipped gear is now; Out, InActive and HideAfterDismiss
+    /// hide them; Nil leaves them.
     /// </summary>
     public void SetEquipUIState(EQUIP_UI_STATE eState)
     {
         if (eState != EQUIP_UI_STATE.Nil)
         {
             UI_InGame.Instance.m_goEquip.SetActive(eState == EQUIP_UI_STATE.In);
+        }
+        if (eState == EQUIP_UI_STATE.In)
+        {
+            UI_InGame.Instance.RefreshEquip();
         }
     }
 

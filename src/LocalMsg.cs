@@ -4,8 +4,9 @@
  * change only when the result stays valid (no total below 0, a level from 1). A fish request
  * draws a fish of the current map, the rarer the less often (the gear's rare bonus evens the odds);
  * the fish that the map's running quest asks for bites more often on each request it does not,
- * until it bites or the player gives up the fight (ClearQuestTargetRatio). The aquarium calls
- * change UserInfo.m_AquaData. The Request* answers are the server's replies to the packets.
+ * until it bites or the player gives up the fight (ClearQuestTargetRatio). The time-limited mission
+ * is one a day, kept in the player's data. The aquarium calls change UserInfo.m_AquaData. The
+ * Request* answers are the server's replies to the packets.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -347,6 +348,49 @@ public class LocalMsg
             res.m_iSlotSize = GameData.GetBuySlot(UserInfo.Data.m_iSlotRod).m_iAfterBagSize;
             break;
         }
+        return res;
+    }
+
+    /// <summary>
+    /// Today's time-limited mission, kept in the player's data: the one given today, else (the last
+    /// one has timed out) a new one of three fish drawn from a mission row. It ends at midnight.
+    /// </summary>
+    public FishingResMissionFish RequestMissionFish(FishingReqMissionFish req)
+    {
+        string strToday = UnityUtil.GetDate8Now();
+        MissionParam param = UserInfo.Data.m_listMissionParam.Find(p => p.m_strMissionDate == strToday);
+        if (param == null)
+        {
+            MissionData data = GameData.ListMission[Random.Range(0, GameData.ListMission.Count)];
+            List<string> listFish = new List<string> { data.m_strRandomFishID1, data.m_strRandomFishID2, data.m_strRandomFishID3, data.m_strRandomFishID4, data.m_strRandomFishID5,
+                data.m_strRandomFishID6, data.m_strRandomFishID7, data.m_strRandomFishID8, data.m_strRandomFishID9, data.m_strRandomFishID10 };
+            listFish.RemoveAll(string.IsNullOrEmpty);
+            string[] arrFish = new string[3];
+            for (int i = 0; i < arrFish.Length; i++)
+            {
+                arrFish[i] = listFish[Random.Range(0, listFish.Count)];
+                listFish.Remove(arrFish[i]);
+            }
+            param = new MissionParam();
+            param.m_strMissionId = data.m_strID;
+            param.m_strMissionDate = strToday;
+            param.m_strFishID_1 = arrFish[0];
+            param.m_strFishID_2 = arrFish[1];
+            param.m_strFishID_3 = arrFish[2];
+            UserInfo.Data.m_listMissionParam.Clear();
+            UserInfo.Data.m_listMissionParam.Add(param);
+            UserInfo.Save();
+        }
+
+        FishingResMissionFish res = new FishingResMissionFish();
+        res.m_strMissionID = param.m_strMissionId;
+        res.m_strFishID_1 = param.m_strFishID_1;
+        res.m_bCatch_1 = param.m_bCatch_1;
+        res.m_strFishID_2 = param.m_strFishID_2;
+        res.m_bCatch_2 = param.m_bCatch_2;
+        res.m_strFishID_3 = param.m_strFishID_3;
+        res.m_bCatch_3 = param.m_bCatch_3;
+        res.m_dateFinish = System.DateTime.ParseExact(strToday, "yyyyMMdd", null).AddDays(1).ToString("yyyy-MM-dd HH:mm:ss");
         return res;
     }
 

@@ -33,10 +33,14 @@ public static class NGUIExtend
 
     extension(UIButton button)
     {
-        /// <summary>The label on the button.</summary>
+        /// <summary>The label on the button, also while the button is hidden.</summary>
         public UILabel Text
         {
-            get { return button.GetComponentInChildren<UILabel>(); }
+            get
+            {
+                UILabel[] arrLabel = button.GetComponentsInChildren<UILabel>(true);
+                return arrLabel.Length > 0 ? arrLabel[0] : null;
+            }
         }
 
         /// <summary>The button's own sprite, else the first one on it.</summary>

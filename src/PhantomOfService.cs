@@ -35,6 +35,11 @@ public class PhantomOfService : MonoBehaviour
         func(Singleton<LocalMsg>.Instance.RequestEventReward(req));
     }
 
+    public void SendRequest(FishingReqMissionFish req, Action<FishingResMissionFish> func)
+    {
+        func(Singleton<LocalMsg>.Instance.RequestMissionFish(req));
+    }
+
     public void SendRequest(FishingReqBuyCashItem req, Action<FishingResBuyCashItem> func)
     {
         FishingResBuyCashItem res = Singleton<LocalMsg>.Instance.RequestBuyCashItem(req);

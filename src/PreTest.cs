@@ -4,7 +4,7 @@ public class PreTest : MonoBehaviour
 {
     bool m_bTestAnimate = false;
 	
-    bool m_bTestCMD = false;
+    public static bool m_bTestCMD = false;
 	
 	//日夜之时
 	public static bool m_bDayNightCycle = false;
@@ -21,6 +21,10 @@ public class PreTest : MonoBehaviour
         if ( m_bTestCMD )
         {
 			PreStart.Instance.gameObject.AddComponent<EnableCMD>();
+        }
+        if ( m_bCatchCrash )
+        {
+			PreStart.Instance.gameObject.AddComponent<CatchCrash>();
         }
 	}
 }

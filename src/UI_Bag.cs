@@ -1,7 +1,7 @@
 /*
  * The bag page of the shop screen (ShopInfo). It shows the item it is opened at and the bonus
  * the player's level gives to rod damage and line length; Instance is the page while it is
- * open, else null.
+ * open, else null. Its buy-bag button offers the next bag size (ViewTiny_BuyBag) for its price.
  */
 using UnityEngine;
 
@@ -15,12 +15,59 @@ public class UI_Bag : MonoBehaviour
 
     public UILabel m_lblLevelBonus;
 
+    public UIButton m_btnBuyBag;
+
     public static UI_Bag Instance
     {
         get
         {
             return _instance;
         }
+    }
+
+    void Awake()
+    {
+        EventDelegate.Add(m_btnBuyBag.onClick, delegate()
+        {
+            SoundManager.Instance.PlayUISound(UI_SOUND.BtnPress);
+            ShowBuyBag();
+        });
+    }
+
+    void ShowBuyBag()
+    {
+        InvenExtendData data = GameData.GetBuySlot(UserInfo.Data.m_iSlotRod);
+        if (data == null)
+        {
+            return;
+        }
+        ViewTiny_BuyBag popup = ViewTiny_BuyBag.Instance;
+        popup.Init(data);
+        popup.m_delegateCommand = delegate(ViewTiny_BuyBag p, bool yes)
+        {
+            p.Hide();
+            if (!yes)
+            {
+                return;
+            }
+            FishingReqBuyCashItem req = new FishingReqBuyCashItem();
+            req.m_strAction = "BUY_INVENSLOT";
+            req.m_strItemID = data.m_strID;
+            req.m_iCashPrice = data.m_iCashPrice;
+            req.m_iGoldPrice = data.m_iGoldPrice;
+            PhantomOfService.Instance.SendRequest(req, (FishingResBuyCashItem res) =>
+            {
+                if (res.IsReturn(-2))
+                {
+                    ViewTiny_Common.FastType_NotEnoughJewel();
+                }
+                else if (res.IsReturn(-3))
+                {
+                    ViewTiny_Common.FastType_NotEnoughGold();
+                }
+            });
+        };
+        popup.Show();
     }
 
     void OnEnable()

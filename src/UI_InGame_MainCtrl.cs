@@ -2,8 +2,8 @@
  * The main panel of the fishing UI (UI_InGame.m_mainCtrl, InGameProc.m_uiInGamePanel): the reel
  * button and the panel's parts shown by InGameProc.ShowUI (m_arrGoCtrl, in MAIN_PANEL_CTRL
  * order). The reel button reports whether it is held (m_bReelBtnDn); pressed while the panel is
- * ready to cast, it casts the rod. The tutorial shows, hides and highlights the button, and the
- * in-game menu slides it out and back.
+ * ready to cast, it casts the rod, and while it is active (a fish is on) each press reels. The
+ * tutorial shows, hides and highlights the button, and the in-game menu slides it out and back.
  */
 using System;
 using UnityEngine;
@@ -34,6 +34,10 @@ public class UI_InGame_MainCtrl : MonoBehaviour
         {
             SetState(REEL_STATE.Casting);
             InGameProc.Instance.m_RodObject.SetRodState(ROD_STATE.Casting);
+        }
+        else if (bPressed && m_eReelState == REEL_STATE.Active)
+        {
+            InGameProc.Instance.Reel();
         }
     }
 

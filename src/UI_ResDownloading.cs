@@ -4,7 +4,8 @@ public class UI_ResDownloading : IView_Tiny {
     UIProgressBar m_objProgress;
     UILabel       m_objTextLabel;
 	// Use this for initialization
-	void Awake () {
+	protected override void Awake () {
+        base.Awake();
         UnityEngine.GameObject objProgress = TCommonFunc.FindChildInObject(this.gameObject, "progress");
         m_objProgress = objProgress.GetComponent<UIProgressBar>();
         m_objTextLabel = TCommonFunc.FindChildInObject(objProgress, "Label").GetComponent<UILabel>();

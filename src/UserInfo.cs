@@ -301,9 +301,17 @@ public class UserInfo
         return true;
     }
 
+    /// <summary>
+    /// A landed fish: recorded, marked caught when it is one of the running mission's fish, and
+    /// after the tutorial counted for the quests.
+    /// </summary>
     public void AppendFish(FishingRecord record)
     {
         Data.m_listRecord.Add(record);
+        if (MissionInfo.Data != null && !MissionInfo.CheckTimeOver() && MissionInfo.CheckMissionFish())
+        {
+            MissionInfo.UpdateGotFish();
+        }
         if (LessonEnd)
         {
             QuestInfo.Instance.UpdateQuest(QuestAndAchievementCommon.QuestType_Fish, null, record.m_strFishID, 1f);
@@ -465,8 +473,9 @@ public class UserInfo
     }
 
     /// <summary>
-    /// After the tutorial, queues the popups due: the daily sign and newly completed fish books;
-    /// closing them brings the badges up to date.
+    /// After the tutorial, queues the popups due: the daily sign, newly completed fish books and,
+    /// until a fish of it is caught, today's time-limited mission (asked for here); closing them
+    /// brings the badges up to date.
     /// </summary>
     public void RefreshNeedPop()
     {
@@ -482,6 +491,16 @@ public class UserInfo
             ViewTiny_FishBookComplete viewBook = IView_Tiny.InstantiateIt("ViewTiny_FishBookComplete") as ViewTiny_FishBookComplete;
             viewBook.m_delegateClose = RefreshData_Popup;
             PopupPriorityManager.ShowRequest(viewBook);
+        }
+        PhantomOfService.Instance.SendRequest(new FishingReqMissionFish(), delegate(FishingResMissionFish res)
+        {
+            MissionInfo.Data = res;
+        });
+        if (MissionInfo.IsShowIntroduce())
+        {
+            ViewTiny_Mission viewMission = IView_Tiny.InstantiateIt("ViewTiny_Mission", true) as ViewTiny_Mission;
+            viewMission.ActHide = RefreshData_Popup;
+            PopupPriorityManager.ShowRequest(viewMission);
         }
     }
 

@@ -55,6 +55,6 @@ public class ViewInner_MiCashShop : IViewInner
         info.m_nAddCash = baseCash[payIdx] + addCash[payIdx];
         info.m_nPayType = payIdx;
         info.m_strSrc = "付费成功";
-        Singleton<MsgManager>.Instance.BuyCash(info);
+        Singleton<MsgManager>.Instance.BuyCash(info, null, true);
     }
 }

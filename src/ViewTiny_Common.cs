@@ -113,6 +113,7 @@ public class ViewTiny_Common : IView_Tiny
         view.ContentText("_Shop_FullSlot");
         view.Btn1Text("_Shop_FullSlotBtnOk");
         view.BtnType(false);
+        view.ActJudge1 = (ViewTiny_Common v, Boolean b) => { v.Hide(); };
         int LastSlot = UserInfo.Data.m_iSlotRod;
         InvenExtendData dataBuyBag = GameData.GetBuySlot(UserInfo.Data.m_iSlotRod);
         bool HasSlot = dataBuyBag != null;

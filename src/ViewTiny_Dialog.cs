@@ -243,7 +243,7 @@ public class ViewTiny_Dialog : IViewInner
             } 
             else
             {
-                Out();
+                OutGoNext();
             }
             break;
 

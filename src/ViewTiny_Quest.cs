@@ -1,10 +1,13 @@
 /*
  * The quest list popup: the running main quest and up to three daily quests, each a button that
- * opens its description (ViewTiny_QuestDes). The popup mode says what Show opens: the list
- * (Default), one quest (CurrMainQuest, CurrDailyQuest1..3) or the first quest that is done and
- * waits for its reward (Complete). TryShow, polled by the popup queue, opens that finished quest
- * by itself; IsShow holds while the list or a description it opened is up.
+ * opens its description (ViewTiny_QuestDes; the main quest in the review of its map's quests).
+ * The popup mode says what Show opens: the list (Default), one quest (CurrMainQuest,
+ * CurrDailyQuest1..3) or the first quest that is done and waits for its reward (Complete). Once a
+ * main quest's reward is taken, its closing story and the next quest's opening story follow.
+ * TryShow, polled by the popup queue, opens that finished quest by itself; IsShow holds while the
+ * list or a description it opened is up.
  */
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -97,9 +100,15 @@ public class ViewTiny_Quest : IView_Tiny
         {
             m_bDesShow = false;
             m_eMode = QUEST_MODE.Default;
+            PreStart.GoCoroutine(ShowQuestStory(qp));
         };
         bool bComplete = qp.IsComplete && qp.m_param.m_strParam != "c";
-        if (qp.Type == QuestType.Daily)
+        if (m_eMode == QUEST_MODE.CurrMainQuest)
+        {
+            string strMapID = qp.m_data.m_strMap;
+            viewDes.ShowMainQuestReview(strMapID, qp, GameData.ListQuest.FindAll(data => data.m_iType == (int)QuestType.Main && data.m_strMap == strMapID).Count);
+        }
+        else if (qp.Type == QuestType.Daily)
         {
             if (bComplete)
             {
@@ -117,6 +126,28 @@ public class ViewTiny_Quest : IView_Tiny
         else
         {
             viewDes.ShowMainQuest(qp);
+        }
+    }
+
+    /// <summary>
+    /// Once the description has closed: when it took a main quest's reward, the quest's closing
+    /// story, then the opening story of the next one.
+    /// </summary>
+    static IEnumerator ShowQuestStory(QuestDataAndParam qp)
+    {
+        yield return null;
+        if (qp.Type != QuestType.Main || qp.m_param.m_strParam != "c")
+        {
+            yield break;
+        }
+        View_DialogCtrl viewDialog = View_DialogCtrl.Instance;
+        viewDialog.ShowDialog_Linking(qp.m_data.m_strID, false);
+        if (!string.IsNullOrEmpty(qp.m_data.m_strNextQuestID))
+        {
+            viewDialog.ActHide = delegate()
+            {
+                viewDialog.ShowDialog_Linking(qp.m_data.m_strNextQuestID, true);
+            };
         }
     }
 

@@ -175,7 +175,7 @@ public class WebUrlConfig : MonoBehaviour
             }
         }
 
-        string strNetAddress = GetWebUrlWithState();
+        string strNetAddress = "http://" + GetWebUrlWithState();
         string strNetCheckAddress = string.Format( "http://{0}{1}", GetWebUrlWithState(), _strCheckNetOnFilePath );
         CheckWebConnection.Instance.CurrNetCheckAddress = strNetCheckAddress;
         AssetBundleConfig.StrWebUrl = strNetAddress;

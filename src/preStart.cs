@@ -73,6 +73,12 @@ public class PreStart : MonoBehaviour
 
     IEnumerator Start()
     {
+        // The build's channel (the SDKType resource) and the bridge to the phone's plugins.
+        BuildManager.InitConfig();
+        Singleton<SingleAndroidPluginSdk>.Instance.initialize();
+        // The analytics SDK, before anything is reported.
+        DataEyeSDK.Instance.Init(BuildManager.GetVersion());
+
         ViewMask.Instance.Lock(true);
 
         UI_BeginLoading.Instance.SetState(LoadState.Begin, 0);
@@ -153,6 +159,7 @@ public class PreStart : MonoBehaviour
         UserInfo.SaveNow();
         OptionInfo.SaveOptionData();
         DECustomEvent.CustomSave();
+        UserData.CustomSave();
         AchievementInfo.AchievSaveLocalDevice();
     }
 
@@ -193,6 +200,13 @@ public class PreStart : MonoBehaviour
 
         // 成就信息 ; 读档的时候统一
         AchievementInfo.AddAchievementFromLocal ();
+
+        // The web user id (fishinfo.json, else asked of the server), and the blacklist and version check.
+        UserData.Instance.LoadInfoFromLocal(AssetBundleConfig.StrWebUrl + "user.jsp", "fishinfo.json");
+        Singleton<UpdateVerManager>.Instance.Init();
+        AndroidPluginSdk sdk = Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk;
+        Singleton<UpdateVerManager>.Instance.SetInfor(sdk.GetPhoneNumber(), sdk.GetPacketSig());
+        Singleton<UpdateVerManager>.Instance.Check();
 
         UserInfo.eCurrLesson_InGame = UserInfo.Instance.GetLessonInGame();
 
@@ -240,6 +254,13 @@ public class PreStart : MonoBehaviour
         UserInfo.Instance.RefreshNeedPop();
 
         UISceneManager.Instance.ChangeScene(SCENEType.UI_Main);
+
+        // The SDK type names the carrier or the online channel of the build (PaySDKType_WithFile).
+        PayType_SanWang eSanWang;
+        PayType_Online eOnline;
+        Enum.TryParse(BuildManager.GetSDKType(), out eSanWang);
+        Enum.TryParse(BuildManager.GetSDKType(), out eOnline);
+        Singleton<SingleAndroidPluginSdk>.Instance.InitPayType(eSanWang, eOnline);
 
 		DCAccount.setLevel(UserInfo.Data.m_iLevel);
     }

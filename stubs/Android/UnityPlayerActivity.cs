@@ -27,6 +27,8 @@ namespace Android
         public bool IncludeOnline;
         public string OnlineChannel = "";
         public string TelecomChannel = "";
+        public string PhoneNumber = "13800138000";
+        public string PacketSig = "3082025f30820148a0030201020204";
 
         readonly Dictionary<string, string[]> m_Registered = new Dictionary<string, string[]>();
 
@@ -76,9 +78,18 @@ namespace Android
         public bool IsIncludeOnline() { return IncludeOnline; }
         public string OnlineChannelId() { return OnlineChannel; }
         public string GetTelecomChannelId() { return TelecomChannel; }
+        public string GetPhoneNumber() { return PhoneNumber; }
+        public string GetPacketSig() { return PacketSig; }
         public string getDeviceInfo() { return "model: " + PhoneModel + "\n"; }
 
         public void registerException(string host) { CrashHost = host; }
+
+        /// <summary>A toast on the phone's screen: kept, and shown on standard output.</summary>
+        public void Toast(string text)
+        {
+            Toasts.Add(text);
+            Console.WriteLine("Phone: toast " + text);
+        }
 
         public void unityBugAlert(string report)
         {

@@ -49,6 +49,7 @@ namespace UnityEngine
             QuitRequested = false; ExceptionCount = 0;
             Application.s_LoadedLevel = "";
             PlayerPrefs.Reload();
+            Application.s_LogCallback = null;
         }
 
         public static void PressKey(KeyCode key) { s_NextKeys.Add(key); }

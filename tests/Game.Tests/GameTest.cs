@@ -2,6 +2,7 @@
 // game through the start's own boot method, and drives it with the start's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,7 +15,21 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Engine.Reset();
+        FreshProcess();
         Application.persistentDataPath = SaveDir;
+    }
+
+    /// <summary>A phone starts each process afresh, while the tests share one: what the game keeps
+    /// for the life of its process (its Singleton objects, the log's folder) starts new.</summary>
+    static void FreshProcess()
+    {
+        foreach (Type t in typeof(PreStart).Assembly.GetTypes())
+        {
+            if (t.IsAbstract || t.ContainsGenericParameters || t.GetConstructor(Type.EmptyTypes) == null) continue;
+            FieldInfo f = typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+            f.SetValue(null, null);
+        }
+        typeof(TLocalLog).GetField("m_strTextPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     public virtual void Dispose()
@@ -36,6 +51,7 @@ public abstract class GameTest : IDisposable
     {
         Engine.Shutdown();
         Engine.Reset();
+        FreshProcess();
         Boot();
     }
 
