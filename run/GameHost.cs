@@ -37,6 +37,7 @@ public static class GameHost
         preStart.GetComponent<PreStart>().enabled = false;
         preStart.transform.Find("UI_BeginLoading").gameObject.SetActive(false);
         preStart.SetActive(true);
+        // PreStart saves the analytics flags when it goes: load them as its start would.
         DECustomEvent.Instance.LoadInfoFromLocal("DECustomEvent.json");
         return BuildScene(name);
     }
@@ -231,14 +232,19 @@ public static class GameHost
         return null;
     }
 
+    static int s_ToastsShown;
+
     /// <summary>The shown views and their widgets, one a line: path, kind, text or sprite or
-    /// value, enabled; then the OnGUI buttons of the last frame.</summary>
+    /// value, enabled; then the OnGUI buttons of the last frame and the phone's toasts since the last look.</summary>
     public static string Screen()
     {
         var sb = new StringBuilder();
         foreach (GameObject root in Engine.Roots())
             if (root.activeSelf) Walk(root.transform, null, sb);
         if (Engine.GuiButtons.Count > 0) sb.AppendLine("[gui] " + string.Join(" | ", Engine.GuiButtons));
+        var toasts = Android.Java.Activity.Toasts;
+        for (s_ToastsShown = Math.Min(s_ToastsShown, toasts.Count); s_ToastsShown < toasts.Count; s_ToastsShown++)
+            sb.AppendLine("[phone] toast " + toasts[s_ToastsShown]);
         return sb.ToString().TrimEnd();
     }
 

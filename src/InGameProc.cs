@@ -3,11 +3,12 @@
  * or InGameProc.Instance (the same object). SceneMgr_InGame runs it through SceneProcedure:
  * Enter takes the scene's objects from the "Fishing" level (found by name, see the fields) and
  * from UI_InGame; the first Execute, when every object of the level has started, starts the
- * day/night cycle, loads the equipped gear and the scene's sound while the loading screen shows
- * the progress, and then begins fishing: in the tutorial with TutReadyState, after it with the
- * map's first-entry story (View_DialogCtrl), which ends in Ready. Each Execute runs the fishing
- * state machine. The fishing states, the lessons and the popups call its methods to set the
- * scene's objects and UI.
+ * day/night cycle, loads the map's house into the map (MapLoader), the equipped gear and the
+ * scene's sound while the loading screen shows the progress, and then begins fishing: in the
+ * tutorial with TutReadyState, after it with the map's first-entry story (View_DialogCtrl),
+ * which ends in Ready. Each Execute runs the fishing state machine (the states cast, fight,
+ * land and break the line; the reel button's presses reach the fight through Reel). The fishing
+ * states, the lessons and the popups call its methods to set the scene's objects and UI.
  */
 using UnityEngine;
 
@@ -125,6 +126,9 @@ public class InGameProc : FSMState<SceneProcedure>
     void StartFishing()
     {
         m_DayNightCycle.InitDayNightCycle(true);
+        MapLoader.LoadMap(MapInfo.currentMap.m_strID, (MapLoaderResult result) => {
+            result.goMap.transform.parent = m_objMap.transform;
+        });
 
         EquipUtil.SetEquipInfo();
         LoadRod();

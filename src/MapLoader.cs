@@ -80,7 +80,7 @@ public class MapLoader : MonoBehaviour
 		bool bSaveLocal = false;
 		string strLocal = string.Empty;
 		string strLocalPath = string.Empty;
-		string strResName = string.Empty;
+		string strResName = FilePath.GetFileURL(EFileVersion.Local, FileType.FishPatches, strFile);
 
 		WWW www = new WWW(strResName);
 		while (!www.isDone)

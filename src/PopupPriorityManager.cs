@@ -35,6 +35,7 @@ public class PopupPriorityManager
     {
         current = null;
 
+        listDailySign.Clear();
         listFishBook.Clear();
         listLevelUpV2.Clear();
         listHooking.Clear();

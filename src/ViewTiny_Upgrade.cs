@@ -431,6 +431,7 @@ public class ViewTiny_Upgrade : IView_Tiny
             v.m_lblContent.text = LocalizationFish.Get("_Shop_UpgradeNormalLost") + "\n" + LocalizationFish.Get("_Shop_UpgradeNormalQuastion");
             v.m_btnYes1.Text.SetText("_Confirm");
             v.m_lblTitle.SetText("_Shop_UpgradeByGold");
+            v.Show();
         }
         else
         {

@@ -37,7 +37,9 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float s_Time, s_Real;
+        // The real clock counts from the app's start: the engine's own start-up (its splash screen)
+        // comes before the first scene, about two seconds on a phone.
+        static float s_Time, s_Real = 2f;
         public static float deltaTime { get; private set; }
         public static float timeScale = 1f;
         public static float time { get { return s_Time; } }

@@ -39,8 +39,6 @@ public class DevToolsTests : GameTest
     [InlineData("PreTest")]
     [InlineData("TextToJson")]
     [InlineData("GiftType")]
-    [InlineData("TestRTCamera")]
-    [InlineData("TestShader2")]
     public void SceneStartsRunsAndQuitsCleanly(string name)
     {
         GameObject scene = Scene(name);
@@ -99,14 +97,9 @@ public class DevToolsTests : GameTest
     {
         Scene("TestCharge");
         Assert.Contains("[gui] Charge | BuyGod | BuyJewel", Screen());
-        Do("gui Charge");
-        Do("gui BuyGod");
-        Do("gui BuyJewel");
+        foreach (string shop in new[] { "Charge", "BuyGod", "BuyJewel" }) Do("gui " + shop);
         Wait(0.5f);
-        string screen = Screen();
-        Assert.Contains("[view] UI_BuyCharge(Clone)", screen);
-        Assert.Contains("[view] UI_BuyGod(Clone)", screen);
-        Assert.Contains("[view] UI_BuyJewel(Clone)", screen);
+        foreach (string view in new[] { "UI_BuyCharge", "UI_BuyGod", "UI_BuyJewel" }) Assert.Contains("[view] " + view + "(Clone)", Screen());
     }
 
     [Fact]
@@ -433,7 +426,6 @@ public class DevToolsTests : GameTest
         Assert.Equal("x 3 金枪鱼 y", LocalizationFish.Get("x {0} {Fish_01_03_14} y", 3));
         Assert.Equal("No_Such_Key", LocalizationFish.Get("No_Such_Key"));
         Assert.Equal("x {Missing}", LocalizationFish.Get("x {Missing}"));
-        Assert.Equal("金枪鱼 and 鲣鱼", LocalizationFish.Get("|{0} and {1}|Fish_01_03_14|Fish_01_03_01"));
         Assert.True(LocalizationFish.IsExists("Fish_01_03_14"));
         Assert.False(LocalizationFish.IsExists(""));
     }

@@ -20,16 +20,20 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>A phone starts each process afresh, while the tests share one: what the game keeps
-    /// for the life of its process (its Singleton objects, the log's folder) starts new.</summary>
+    /// for the life of its process (its Singleton objects, the log's folder, the popup queue) starts new.</summary>
     static void FreshProcess()
     {
         foreach (Type t in typeof(PreStart).Assembly.GetTypes())
         {
             if (t.IsAbstract || t.ContainsGenericParameters || t.GetConstructor(Type.EmptyTypes) == null) continue;
             FieldInfo f = typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+            // A process ends without finalizing them (UIBuyManager's finalizer would throw).
+            if (f.GetValue(null) != null) GC.SuppressFinalize(f.GetValue(null));
             f.SetValue(null, null);
         }
         typeof(TLocalLog).GetField("m_strTextPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        PopupPriorityManager.Reset();
+        ((System.Collections.IList)typeof(PopupPriorityManager).GetField("listDailySign", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
     }
 
     public virtual void Dispose()
