@@ -2,14 +2,13 @@
  * The fight (FISHING_STATE.Hooking, then Fighting; TutFighting in the lessons; Retry takes the
  * same fish again after a line break). On a hook the fish that bit is set up from its map row
  * (length, HP, pull, speed, gold and exp) and its model loaded into the scene's fish, which
- * takes the fish's animations. Each press
- * of the reel button (Reel) deals the gear's power to the fish (doubled while it is stunned,
- * times the fever rate), reels in line and raises the tension by the fish's pull against the
- * gear; the tension eases off over time while the fish swims away. Presses in the safe tension
- * band make combos (FightingMessage), which fill the stun gauge. The fish is landed when its HP
- * is gone; the line breaks when the tension is full (TensionHigh), slack for too long
- * (TensionLow) or all line is out (MaxLineLength). The fight holds while the fish or the scene
- * is paused (a lesson step, the in-game menu).
+ * takes the fish's animations. Each press of the reel button (Reel) deals the gear's power to
+ * the fish (doubled while it is stunned, times the fever rate), reels in line and raises the
+ * tension by the fish's pull against the gear; the tension eases off over time while the fish
+ * swims away. Presses in the safe tension band make combos (FightingMessage), which fill the
+ * stun gauge. The fish is landed when its HP is gone; the line breaks when the tension is full
+ * (TensionHigh), slack for too long (TensionLow) or all line is out (MaxLineLength). The fight
+ * holds while the fish or the scene is paused (a lesson step, the in-game menu).
  */
 using UnityEngine;
 

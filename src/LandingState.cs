@@ -3,7 +3,8 @@
  * player's record (the fish reward request, which also counts it for the quests), its gold and
  * exp are given, it is put into the main aquarium (or the first with room), and it adds to the
  * fever gauge: the fifth fish starts a minute of fever, when the gear deals double damage. The
- * result (name, length, gold) shows for three seconds, then fishing is Ready again.
+ * result (name, length, gold) shows for three seconds, then fishing is ready again (TutReady
+ * in the lessons).
  */
 using System;
 using UnityEngine;
@@ -81,7 +82,7 @@ public sealed class LandingState : FSMState<FishingState>
         m_fTime += Time.deltaTime;
         if (m_fTime >= SHOW_TIME)
         {
-            m_InGameProc.ChangeFishingState(FISHING_STATE.Ready);
+            m_InGameProc.ChangeFishingState(UserInfo.LessonEnd ? FISHING_STATE.Ready : FISHING_STATE.TutReady);
         }
     }
 

@@ -118,7 +118,7 @@ public class ViewInGame_FailV2 : IView_Tiny
 		this.m_bFromGift = false;
 		if (UserInfo.GetFirstEnter("BossFail") == null && TargetFishInfo.currentFish.m_strID == "Fish_01_01_07") {
 			QuestDataAndParam questRunning_MapId = QuestInfo.Instance.GetQuestRunning_MapId(MapInfo.currentMap.m_strID);
-			if (questRunning_MapId.m_data.m_strID == "Q01010_05") {
+			if (questRunning_MapId != null && questRunning_MapId.m_data.m_strID == "Q01010_05") {
 				NpcDialogUISytle baseUISytle = new NpcDialogUISytle(Dialog_Style.Full, Dialog_InputType.BlackScreen, Dialog_ContentPlace.Right, Dialog_NpcType.WaterMan, 0.5f);
 				View_DialogCtrl instance = View_DialogCtrl.Instance;
 				instance.ShowDialog_Custom("_Intro_BossFail", baseUISytle);

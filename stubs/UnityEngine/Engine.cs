@@ -48,6 +48,7 @@ namespace UnityEngine
             s_PendingLevel = null; KeysDown.Clear(); s_NextKeys.Clear(); PendingGuiClick = null;
             QuitRequested = false; ExceptionCount = 0;
             Application.s_LoadedLevel = "";
+            Random.Reset();
             PlayerPrefs.Reload();
             Application.s_LogCallback = null;
         }

@@ -164,10 +164,10 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random s_Random = new System.Random();
+        static System.Random s_Random = new System.Random(0);
 
-        /// <summary>Sets the seed, so that runs and tests can repeat a roll.</summary>
-        public static void InitState(int seed) { s_Random = new System.Random(seed); }
+        /// <summary>A clean world rolls the same numbers again, so runs and tests repeat.</summary>
+        internal static void Reset() { s_Random = new System.Random(0); }
 
         public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }

@@ -1,7 +1,10 @@
 // The tests' short helper: each test gets its own persistentDataPath and a clean engine, boots the
 // game through the start's own boot method, and drives it with the start's commands.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -19,21 +22,56 @@ public abstract class GameTest : IDisposable
         Application.persistentDataPath = SaveDir;
     }
 
-    /// <summary>A phone starts each process afresh, while the tests share one: what the game keeps
-    /// for the life of its process (its Singleton objects, the log's folder, the popup queue) starts new.</summary>
+    static Dictionary<FieldInfo, object> s_Initial;
+
+    /// <summary>A phone starts each process afresh, while the tests share one: every static of the
+    /// game goes back to a copy of what a new process held (taken before the first test), and its
+    /// Singletons start new.</summary>
     static void FreshProcess()
     {
-        foreach (Type t in typeof(PreStart).Assembly.GetTypes())
+        if (s_Initial == null)
         {
-            if (t.IsAbstract || t.ContainsGenericParameters || t.GetConstructor(Type.EmptyTypes) == null) continue;
-            FieldInfo f = typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-            // A process ends without finalizing them (UIBuyManager's finalizer would throw).
-            if (f.GetValue(null) != null) GC.SuppressFinalize(f.GetValue(null));
-            f.SetValue(null, null);
+            s_Initial = new Dictionary<FieldInfo, object>();
+            foreach (Type t in typeof(PreStart).Assembly.GetTypes())
+            {
+                if (t.ContainsGenericParameters) continue;
+                RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) s_Initial[f] = Copy(f.GetValue(null));
+                if (!t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                    s_Initial[typeof(Singleton<>).MakeGenericType(t).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static)] = null;
+            }
         }
-        typeof(TLocalLog).GetField("m_strTextPath", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        PopupPriorityManager.Reset();
-        ((System.Collections.IList)typeof(PopupPriorityManager).GetField("listDailySign", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        foreach (var kv in s_Initial)
+        {
+            // A process ends without finalizing what it held (UIBuyManager's finalizer would throw).
+            object held = kv.Key.GetValue(null);
+            if (held != null && !held.GetType().IsValueType) GC.SuppressFinalize(held);
+            kv.Key.SetValue(null, Copy(kv.Value));
+        }
+    }
+
+    static object Copy(object v)
+    {
+        if (v == null || v is string || v is Delegate || v is UnityEngine.Object || v.GetType().IsValueType) return v;
+        if (v is Array) return ((Array)v).Clone();
+        if (v is IDictionary)
+        {
+            var d = (IDictionary)Activator.CreateInstance(v.GetType());
+            foreach (DictionaryEntry e in (IDictionary)v) d.Add(e.Key, e.Value);
+            return d;
+        }
+        if (v is IList)
+        {
+            var l = (IList)Activator.CreateInstance(v.GetType());
+            foreach (object e in (IList)v) l.Add(e);
+            return l;
+        }
+        object o = typeof(object).GetMethod("MemberwiseClone", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(v, null);
+        for (Type t = v.GetType(); t != null; t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                f.SetValue(o, Copy(f.GetValue(v)));
+        return o;
     }
 
     public virtual void Dispose()
