@@ -4,7 +4,7 @@
  * cast takes one use of the rod and, after the tutorial, the map's casting energy (too little
  * opens the energy shop), and asks which fish will bite (MsgManager.RequestFish). The camera
  * looks up into the sky's lens flare until the lure lands, after a second; the fish bites 2 to 5
- * seconds later (Hooking).
+ * seconds later (Hooking). In the lessons the cast moves the lesson on (see Enter).
  */
 using UnityEngine;
 
@@ -51,6 +51,15 @@ public sealed class CastingState : FSMState<FishingState>
         UI_InGame.Instance.RefreshEquip();
 
         EventManager.Notify(UIEvent_Actor.INGAME_MAIN, UI_STATE_INGAME.Casting);
+
+        // A lesson's cast: the casting lesson's Complete step (which saves it) ends it and the
+        // power-zone lesson shows its Casting step, or ends once its fish is in (Fighting).
+        m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameCasting.Casting, UserInfo.LessonInGamePowerZone.Start);
+        if (UserInfo.IsLessonStep(UserInfo.LessonInGameCasting.Complete, UserInfo.LessonInGamePowerZone.Fighting))
+        {
+            m_InGameProc.m_npcDialog.GoNext();
+        }
+
         m_InGameProc.SetEquipUIState(EQUIP_UI_STATE.Out);
         m_InGameProc.m_LureObject.SetLureState(LURE_STATE.Casting);
         m_InGameProc.m_FishLineObject.SetLineState(LINE_STATE.Curve);

@@ -8,7 +8,11 @@
  * swims away. Presses in the safe tension band make combos (FightingMessage), which fill the
  * stun gauge. The fish is landed when its HP is gone; the line breaks when the tension is full
  * (TensionHigh), slack for too long (TensionLow) or all line is out (MaxLineLength). The fight
- * holds while the fish or the scene is paused (a lesson step, the in-game menu).
+ * holds while the fish or the scene is paused (a lesson step, the in-game menu) or a lesson page
+ * waits for a tap (InGameData.bInputLock). In the lessons the line holds, the fish is landed
+ * only once its lesson's fight has come (the reeling lesson's fight, the power zone's success,
+ * the stunned fish), and the bite, the pages, the presses, the tension, the combos and the stun
+ * move the lesson's steps on (InGameProc.NextLessonStepAt).
  */
 using UnityEngine;
 
@@ -66,6 +70,26 @@ public sealed class FightingState : FSMState<FishingState>
         m_InGameProc.m_uiInGamePanel.Ready();
         m_InGameProc.SetTensionPanelState(TENSION_PANEL_STATE.BringIn);
         m_InGameProc.m_InGameTension.SetTension(EquipInfo.m_fCurrTensionGage / EquipInfo.m_fTensionQuantity);
+
+        if (!UserInfo.LessonEnd)
+        {
+            // A lesson's bite: the power-zone lesson's Find step (its fish's state is shown after
+            // it), else the reeling or stun lesson's first page; the pages go on with a tap.
+            if (m_InGameProc.NextLessonStepAt(UserInfo.LessonInGamePowerZone.Casting))
+            {
+                Lesson_ArrowText.Instance.Hide();
+                m_InGameProc.m_LessonCtrl.PlayFishInfoAnimation();
+            }
+            else
+            {
+                m_InGameProc.m_npcDialog.Show_LessonDialog(DIALOG_MODE.Tut_InGame);
+            }
+            m_InGameProc.m_npcDialog.m_delHide = delegate
+            {
+                m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameReeling.Summary, UserInfo.LessonInGamePowerZone.Find,
+                    UserInfo.LessonInGameStun.ComboSummary, UserInfo.LessonInGameStun.Summary, UserInfo.LessonInGameStun.StunGageReady);
+            };
+        }
     }
 
     /// <summary>
@@ -109,11 +133,27 @@ public sealed class FightingState : FSMState<FishingState>
     {
         if (m_fTime < HOOKING_TIME || IsPaused())
         {
+            // The stun lesson's full gauge is used with a press (Use).
+            if (UserInfo.IsLessonStep(UserInfo.LessonInGameStun.Use))
+            {
+                m_InGameProc.m_InGameFishingInfo.ShowFishState(FIGHTING_LOOPSTATE.StunCycle);
+            }
             return;
         }
 
+        // The reeling lesson's presses before its fight (Start) do the fish no harm.
         bool bStunned = InGameInfo.m_bStunDamaged;
-        TargetFishInfo.m_fCurrHP -= EquipInfo.m_fPower * FeverTimeInfo.instance.FeverDamagePercent * (bStunned ? 2f : 1f);
+        if (!m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameReeling.Start) &&
+            !UserInfo.IsLessonStep(UserInfo.LessonInGameReeling.ReelPressOn, UserInfo.LessonInGameReeling.ReelPressOff))
+        {
+            TargetFishInfo.m_fCurrHP -= EquipInfo.m_fPower * FeverTimeInfo.instance.FeverDamagePercent * (bStunned ? 2f : 1f);
+        }
+        if (!UserInfo.LessonEnd && !UserInfo.IsLessonStep(UserInfo.LessonInGameReeling.Fighting, UserInfo.LessonInGameReeling.HighTension,
+                UserInfo.LessonInGameReeling.LowTension, UserInfo.LessonInGameReeling.Complete, UserInfo.LessonInGamePowerZone.Success01,
+                UserInfo.LessonInGameStun.Reeling, UserInfo.LessonInGameStun.ReelingOK))
+        {
+            TargetFishInfo.m_fCurrHP = Mathf.Max(TargetFishInfo.m_fCurrHP, 1f);
+        }
         TargetFishInfo.m_fVirtualDist = Mathf.Max(0f, TargetFishInfo.m_fVirtualDist - EquipInfo.m_fGearRatio);
         if (!bStunned)
         {
@@ -123,6 +163,11 @@ public sealed class FightingState : FSMState<FishingState>
         m_InGameProc.PlayEffectSound(INGAME_EFFECT_SOUND.Reeling);
 
         float fRatio = EquipInfo.m_fCurrTensionGage / EquipInfo.m_fTensionQuantity;
+        if (fRatio > SAFE_MAX)
+        {
+            ShowMessage(FIGHTING_MSG.OverTensionGage);
+            m_InGameProc.NextLessonStepAt(UserInfo.LessonInGamePowerZone.PreExPowerZone1);
+        }
         m_iCombo = (fRatio >= SAFE_MIN && fRatio <= SAFE_MAX) ? m_iCombo + 1 : 0;
         int iStep = m_iCombo / COMBO_STEP;
         if (m_iCombo % COMBO_STEP == 0 && iStep >= 1 && iStep <= 5)
@@ -130,12 +175,21 @@ public sealed class FightingState : FSMState<FishingState>
             FightingInfo.m_fReelingCombo01 = FightingInfo.m_fReelingCombo02 = FightingInfo.m_fReelingCombo03 =
                 FightingInfo.m_fReelingCombo04 = FightingInfo.m_fReelingCombo05 = m_iCombo;
             ShowMessage(FIGHTING_MSG.ReelingCombo01 + (iStep - 1));
+            m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameStun.InduceCombo, UserInfo.LessonInGameStun.FirstCombo,
+                UserInfo.LessonInGameStun.Combo, UserInfo.LessonInGameStun.PreRealFighting);
         }
 
         if (!m_bGroggy && TargetFishInfo.m_fCurrHP < TargetFishInfo.m_fHP * 0.25f)
         {
             m_bGroggy = true;
             ShowMessage(FIGHTING_MSG.Groggy);
+        }
+
+        // The stun lesson's gauge is full: its fish waits for a press to use it.
+        if (!bStunned && InGameInfo.m_bStunDamaged && m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameStun.RealFighting))
+        {
+            m_InGameProc.m_FishObject.Pause();
+            m_InGameProc.m_LessonCtrl.PlayFishInfoAnimation();
         }
     }
 
@@ -153,7 +207,7 @@ public sealed class FightingState : FSMState<FishingState>
 
     bool IsPaused()
     {
-        return !m_InGameProc.m_FishObject.enabled || SceneMgr_InGame.Instance.IsInGamePause;
+        return !m_InGameProc.m_FishObject.enabled || SceneMgr_InGame.Instance.IsInGamePause || InGameData.bInputLock;
     }
 
     public override void Execute(FishingState fishingState)
@@ -173,6 +227,7 @@ public sealed class FightingState : FSMState<FishingState>
                 m_InGameProc.m_FishObject.SetFishState(FISH_STATE.Fighting);
                 m_InGameProc.m_uiInGamePanel.SetState(REEL_STATE.Active);
                 EventManager.Notify(UIEvent_Actor.INGAME_MAIN, UI_STATE_INGAME.Fighting);
+                m_InGameProc.m_InGameFishingInfo.ShowFishState(FIGHTING_LOOPSTATE.Fighting1StepCycle);
                 if (UserInfo.LessonEnd)
                 {
                     m_InGameProc.ChangeFishingState(FISHING_STATE.Fighting);
@@ -191,6 +246,7 @@ public sealed class FightingState : FSMState<FishingState>
         {
             m_fStunTime = 0f;
             m_InGameProc.SetTutStunDamage(0f);
+            m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameStun.Reeling);
         }
 
         TargetFishInfo.m_fFightingTime += fDelta;
@@ -205,6 +261,24 @@ public sealed class FightingState : FSMState<FishingState>
         {
             m_eWarning = eWarning;
             m_InGameProc.SetTensionWarnState(eWarning);
+
+            // The lesson steps the tension moves on: the reeling lesson's press into high tension
+            // and off it, then the warnings of its fight; the power-zone lesson's way into the
+            // power zone and back from over it.
+            if (eWarning == TENSION_WARNING_STATE.High)
+            {
+                m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameReeling.ReelPressOn, UserInfo.LessonInGamePowerZone.PostSummary);
+                ShowReelingWarning(UserInfo.LessonInGameReeling.HighTension);
+            }
+            else if (eWarning == TENSION_WARNING_STATE.Low)
+            {
+                ShowReelingWarning(UserInfo.LessonInGameReeling.LowTension);
+            }
+            else
+            {
+                m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameReeling.ReelPressOff, UserInfo.LessonInGamePowerZone.ExPowerZone);
+                ShowReelingWarning(UserInfo.LessonInGameReeling.Fighting);
+            }
         }
 
         m_fSlackTime = fRatio < SLACK_RATIO ? m_fSlackTime + fDelta : 0f;
@@ -222,8 +296,31 @@ public sealed class FightingState : FSMState<FishingState>
         }
     }
 
+    /// <summary>
+    /// The reeling lesson's fight warns of high and low tension, and goes back to the fight when
+    /// the tension is safe again.
+    /// </summary>
+    void ShowReelingWarning(UserInfo.LessonInGameReeling eStep)
+    {
+        if (UserInfo.IsLessonStep(UserInfo.LessonInGameReeling.Fighting, UserInfo.LessonInGameReeling.HighTension, UserInfo.LessonInGameReeling.LowTension))
+        {
+            UserInfo.eCurrLesson_InGameReeling = eStep;
+            m_InGameProc.m_npcDialog.Show_LessonDialog(DIALOG_MODE.Tut_InGame);
+        }
+    }
+
     void LineBreak(TargetFishInfo.LineBreakReason eReason)
     {
+        // A lesson's line holds; over the top of the power zone its lesson says to let go.
+        if (!UserInfo.LessonEnd)
+        {
+            if (eReason == TargetFishInfo.LineBreakReason.TensionHigh)
+            {
+                m_InGameProc.NextLessonStepAt(UserInfo.LessonInGamePowerZone.PreExPowerZone2);
+            }
+            return;
+        }
+
         TargetFishInfo.LastLineBreakReason = eReason;
         m_InGameProc.ChangeFishingState(FISHING_STATE.LineBreaking);
     }

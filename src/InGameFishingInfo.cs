@@ -8,5 +8,17 @@ using UnityEngine;
 
 public class InGameFishingInfo : MonoBehaviour
 {
+    public UISprite m_sprFishState;
     public Action<FIGHTING_LOOPSTATE, UISprite> m_delChangeTutFishStateUI = null;
+
+    /// <summary>
+    /// The fight calls it when the fish's state changes.
+    /// </summary>
+    public void ShowFishState(FIGHTING_LOOPSTATE eState)
+    {
+        if (m_delChangeTutFishStateUI != null)
+        {
+            m_delChangeTutFishStateUI(eState, m_sprFishState);
+        }
+    }
 }

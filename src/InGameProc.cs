@@ -393,6 +393,22 @@ public class InGameProc : FSMState<SceneProcedure>
         m_npcDialog.Init();
     }
 
+    /// <summary>
+    /// At one of the steps given (see UserInfo.IsLessonStep), the lesson goes on to its next step
+    /// and shows it; the fishing states call it at the points of the fight the steps wait for.
+    /// </summary>
+    public bool NextLessonStepAt(params object[] arrStep)
+    {
+        if (!UserInfo.IsLessonStep(arrStep))
+        {
+            return false;
+        }
+
+        m_npcDialog.GoNext();
+        m_npcDialog.Show_LessonDialog(DIALOG_MODE.Tut_InGame);
+        return true;
+    }
+
     public void InitShopArrowInTutorial()
     {
         Transform tmShop = UI_InGame.Instance.m_arrEquipItem[(int)EQUIP_UI_EVENT.TapShop].transform;

@@ -75,6 +75,17 @@ public sealed class LandingState : FSMState<FishingState>
         goResult.SetActive(true);
 
         UserInfo.CheckQuestCompleteAndShow();
+
+        // A lesson's fish is in: TutReadyState takes the lesson on from these steps.
+        if (UserInfo.eCurrLesson_InGame == UserInfo.LessonInGame.LessonReeling)
+        {
+            UserInfo.eCurrLesson_InGameReeling = UserInfo.LessonInGameReeling.Complete;
+        }
+        m_InGameProc.NextLessonStepAt(UserInfo.LessonInGamePowerZone.Success01);
+        if (UserInfo.IsLessonStep(UserInfo.LessonInGameStun.Reeling, UserInfo.LessonInGameStun.ReelingOK))
+        {
+            UserInfo.eCurrLesson_InGameStun = UserInfo.LessonInGameStun.Complete;
+        }
     }
 
     public override void Execute(FishingState fishingState)

@@ -44,17 +44,17 @@ public class UserInfo
 
     public enum LessonInGamePowerZone
     {
-        Start,
         Intro,
+        Start,
         Casting,
         Find,
         PostFind,
-        Success01,
         Summary,
         PostSummary,
         PreExPowerZone1,
         PreExPowerZone2,
         ExPowerZone,
+        Success01,
         Fighting,
         Max,
     }
@@ -250,6 +250,30 @@ public class UserInfo
     {
         AppendFirstEnter(eLesson.ToString());
         SaveNow();
+    }
+
+    /// <summary>
+    /// Whether the current lesson is at one of the steps given (values of the lessons' step enums).
+    /// </summary>
+    public static bool IsLessonStep(params object[] arrStep)
+    {
+        object eStep = null;
+        switch (eCurrLesson_InGame)
+        {
+            case LessonInGame.LessonCasting:
+                eStep = eCurrLesson_InGameCasting;
+                break;
+            case LessonInGame.LessonReeling:
+                eStep = eCurrLesson_InGameReeling;
+                break;
+            case LessonInGame.LessonPowerZone:
+                eStep = eCurrLesson_InGamePowerZone;
+                break;
+            case LessonInGame.LessonStun:
+                eStep = eCurrLesson_InGameStun;
+                break;
+        }
+        return System.Array.IndexOf(arrStep, eStep) >= 0;
     }
 
     #endregion

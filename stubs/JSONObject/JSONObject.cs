@@ -97,8 +97,6 @@ public class JSONObject
     public void SetField(string name, long l) { SetField(name, MakeValue(l)); }
     public void SetField(string name, bool v) { SetField(name, new JSONObject { type = Type.BOOL, b = v }); }
 
-    public bool HasField(string name) { return type == Type.OBJECT && keys.Contains(name); }
-
     /// <summary>The field's value; a missing field gives a NULL object.</summary>
     public JSONObject GetField(string name)
     {
@@ -123,7 +121,6 @@ public class JSONObject
 
     public int asInt() { return (int)asDouble(); }
     public float asFloat() { return (float)asDouble(); }
-    public long asLong() { return (long)asDouble(); }
 
     public bool asBool()
     {

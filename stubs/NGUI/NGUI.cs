@@ -28,8 +28,8 @@ public class UIWidget : UIRect
 
 public class UIBasicSprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum AdvancedType { Invisible, Sliced, Tiled }
+    public enum Type { Simple, Sliced, Advanced }
+    public enum AdvancedType { Invisible, Sliced }
 
     public Type type = Type.Simple;
     public AdvancedType leftType = AdvancedType.Sliced, rightType = AdvancedType.Sliced, topType = AdvancedType.Sliced, bottomType = AdvancedType.Sliced;
@@ -42,10 +42,7 @@ public class UISprite : UIBasicSprite
     public string spriteName = "";
 }
 
-public class UITexture : UIBasicSprite
-{
-    public Texture mainTexture;
-}
+public class UITexture : UIBasicSprite { }
 
 public class UIFont : MonoBehaviour { }
 
@@ -69,13 +66,11 @@ public class UIRoot : MonoBehaviour
 public class UIGrid : MonoBehaviour
 {
     public bool repositionNow;
-    public void Reposition() { repositionNow = false; }
-    void Update() { if (repositionNow) Reposition(); }
 }
 
 public class UIAnchor : MonoBehaviour
 {
-    public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
+    public enum Side { TopLeft, TopRight, Center }
     public Side side = Side.Center;
 }
 
@@ -171,7 +166,7 @@ public class UIInput : MonoBehaviour
 
 public class UIButtonColor : UIWidget
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Disabled }
     public State state = State.Normal;
     public Color defaultColor = Color.white;
 
@@ -259,7 +254,6 @@ public class UICamera : MonoBehaviour
 
 public static class RealTime
 {
-    public static float time { get { return Time.realtimeSinceStartup; } }
     public static float deltaTime { get { return Engine.FrameTime; } }
 }
 
@@ -281,8 +275,6 @@ public class EventDelegate : ICloneWithMap
         mTarget = call.Target as MonoBehaviour;
         mMethodName = call.Method.Name;
     }
-
-    public bool isValid { get { return mCallback != null; } }
 
     public void Execute() { if (mCallback != null) mCallback(); }
 
@@ -327,7 +319,7 @@ public class EventDelegate : ICloneWithMap
 
 public class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut, BounceIn, BounceOut }
+    public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
 
     public Method method = Method.Linear;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
@@ -339,13 +331,9 @@ public class UITweener : MonoBehaviour
     bool mStarted;
     int mDirection = 1;
 
-    public float tweenFactor { get { return mFactor; } }
-
     public void ResetToBeginning() { mStarted = false; mFactor = mDirection > 0 ? 0f : 1f; Sample(mFactor); }
 
     public void PlayForward() { Play(true); }
-
-    public void PlayReverse() { Play(false); }
 
     public void Play(bool forward)
     {

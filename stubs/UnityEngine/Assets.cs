@@ -25,9 +25,9 @@ namespace UnityEngine
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
 
-    public enum RenderTextureFormat { ARGB32, Depth, Default }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum RenderTextureFormat { ARGB32 }
+    public enum TextureWrapMode { Clamp }
+    public enum FilterMode { Bilinear }
 
     public class RenderTexture : Texture
     {
@@ -50,7 +50,6 @@ namespace UnityEngine
         public Texture mainTexture;
         public Vector2 mainTextureOffset, mainTextureScale = new Vector2(1f, 1f);
         public int renderQueue = 2000;
-        public Color color = Color.white;
         public Material() { }
         public Material(Shader shader) { this.shader = shader; }
         public void SetTexture(string prop, Texture t) { m_Values[prop] = t; }
@@ -58,7 +57,6 @@ namespace UnityEngine
         public void SetFloat(string prop, float f) { m_Values[prop] = f; }
         public float GetFloat(string prop) { object v; return m_Values.TryGetValue(prop, out v) ? (float)v : 0f; }
         public void SetColor(string prop, Color c) { m_Values[prop] = c; }
-        public Color GetColor(string prop) { object v; return m_Values.TryGetValue(prop, out v) ? (Color)v : Color.white; }
     }
 
     public class Mesh : Object { }
@@ -66,15 +64,12 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh mesh = new Mesh();
-        public Mesh sharedMesh;
     }
 
     public class Renderer : Component
     {
         Material m_Material;
-        public bool enabled = true;
         public Material material { get { return m_Material ?? (m_Material = new Material()); } set { m_Material = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -91,18 +86,17 @@ namespace UnityEngine
     }
 
     public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-    public enum DepthTextureMode { None = 0, Depth = 1 }
+    public enum DepthTextureMode { None = 0 }
 
     public class Camera : Behaviour
     {
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Color backgroundColor;
         public float near = 0.3f, far = 1000f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public float fieldOfView = 60f, orthographicSize = 1f, depth;
+        public float fieldOfView = 60f, orthographicSize = 1f;
         public bool orthographic;
         public RenderTexture targetTexture;
         public DepthTextureMode depthTextureMode;
-        public int cullingMask = -1;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -116,7 +110,6 @@ namespace UnityEngine
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
-        public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
     }
 
     public static class Graphics
@@ -124,26 +117,21 @@ namespace UnityEngine
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
 
-    public class AudioClip : Object
-    {
-        public float length = 1f;
-    }
+    public class AudioClip : Object { }
 
     /// <summary>Keeps what it was told to play, so a test or the screen can read it.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake = true, mute;
+        public bool loop, playOnAwake = true;
         public int priority = 128;
-        public float volume = 1f, pitch = 1f;
+        public float volume = 1f;
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot;
 
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { lastOneShot = c; }
-        public void PlayOneShot(AudioClip c, float volumeScale) { lastOneShot = c; }
     }
 
     public class ParticleSystem : Component
@@ -151,20 +139,16 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Clear() { }
     }
 
-    public class Collider : Component
-    {
-        public bool enabled = true;
-    }
+    public class Collider : Component { }
 
     public class BoxCollider : Collider
     {
-        public Vector3 size, center;
+        public Vector3 size;
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Loop = 2, PingPong = 4 }
 
     public class AnimationClip : Object
     {
@@ -176,16 +160,15 @@ namespace UnityEngine
         public string name;
         public AnimationClip clip;
         public WrapMode wrapMode;
-        public float speed = 1f, time;
+        public float speed = 1f;
     }
 
     /// <summary>Legacy animation: a clip plays for its length in game time, then stops
     /// (a looped clip plays until stopped).</summary>
-    public class Animation : Behaviour, System.Collections.IEnumerable
+    public class Animation : Behaviour
     {
         public AnimationClip clip;
         public string[] clips = new string[0];
-        public bool playAutomatically = true;
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         AnimationState m_Playing;
         float m_EndTime;
@@ -225,7 +208,6 @@ namespace UnityEngine
         }
 
         public void Stop() { m_Playing = null; }
-        public void Stop(string name) { if (m_Playing != null && m_Playing.name == name) m_Playing = null; }
 
         public bool isPlaying
         {
@@ -237,17 +219,7 @@ namespace UnityEngine
                 return m_Playing != null;
             }
         }
-
-        public bool IsPlaying(string name) { return isPlaying && m_Playing.name == name; }
-
-        public System.Collections.IEnumerator GetEnumerator()
-        {
-            foreach (string c in clips) yield return State(c);
-        }
     }
 
-    public class Font : Object { }
-    public class Sprite : Object { }
-
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { }
 }

@@ -56,14 +56,6 @@ namespace UnityEngine
             return go != null ? (Object)clone : (Object)map[comp];
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object o = Instantiate(original);
-            Transform t = o is GameObject ? ((GameObject)o).transform : (o as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return o;
-        }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         protected virtual Object CloneAsset()
@@ -100,8 +92,6 @@ namespace UnityEngine
 
         public int layer;
         public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false) { }
 
@@ -194,8 +184,6 @@ namespace UnityEngine
             foreach (Transform child in t.m_Children) Collect(child, includeInactive, list);
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -251,7 +239,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
     }
@@ -269,23 +256,17 @@ namespace UnityEngine
             set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; }
         }
 
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-
-        public void SendMessage(string methodName, object value = null) { m_GameObject.SendMessage(methodName, value); }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
         public Light light { get { return GetComponent<Light>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }
 
     public class Behaviour : Component

@@ -31,7 +31,6 @@ namespace UnityEngine
 
     public class AsyncOperation : YieldInstruction
     {
-        public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
     }
 
@@ -44,7 +43,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float time { get { return s_Time; } }
         public static float realtimeSinceStartup { get { return s_Real; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance(float step)
         {
@@ -56,9 +54,9 @@ namespace UnityEngine
 
     public enum RuntimePlatform { WindowsEditor = 7, WindowsPlayer = 2, Android = 11 }
 
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Application
     {
@@ -124,7 +122,7 @@ namespace UnityEngine
         public static int height = 720;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32, Return = 13 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -147,7 +145,6 @@ namespace UnityEngine
         }
 
         public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 
         static void Write(LogType type, object message)
         {
@@ -206,8 +203,6 @@ namespace UnityEngine
             string v;
             return Values.TryGetValue(key, out v) ? v : defaultValue;
         }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
     }
 
     public static class SystemInfo

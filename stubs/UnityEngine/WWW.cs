@@ -11,7 +11,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static HttpClient s_Client;
         static Dictionary<string, string> s_Hosts;
@@ -114,8 +114,6 @@ namespace UnityEngine
         }
 
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-
-        public void Dispose() { }
     }
 
     public class WWWForm
@@ -134,11 +132,6 @@ namespace UnityEngine
                 all.Write(end, 0, end.Length);
                 return all.ToArray();
             }
-        }
-
-        public void AddField(string fieldName, string value)
-        {
-            Write("--" + Boundary + "\r\nContent-Disposition: form-data; name=\"" + fieldName + "\"\r\n\r\n" + value + "\r\n");
         }
 
         public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)

@@ -3,6 +3,7 @@
 // sums, mission completion and time-out). A fish is landed the way the landing state does it:
 // the hooked fish is set and its record goes to the server through PhantomOfService.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -106,28 +107,46 @@ public class QuestTests : GameTest
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
+    /// <summary>Plays the lessons as a player following their prompts: a tap on a page goes
+    /// on; where told to hold the reel, to reel into the power zone or to use the stun, quick
+    /// presses; where told to let go, none; else presses keeping the tension in the middle.</summary>
     [Fact]
-    public void TheLastLessonMarksTheTutorialCompleteAndReturnsToTheMainScreen()
+    public void TheLessonsArePlayedThroughTheirStepsAndEndBackOnTheMainScreen()
     {
         Boot();
         Tap("btnGoFishing", 8f);
-        // Where the fight would have left the stun lesson (the fight's lesson steps are not in the code).
-        UserInfo.eCurrLesson_InGame = UserInfo.LessonInGame.LessonStun;
-        UserInfo.eCurrLesson_InGameStun = UserInfo.LessonInGameStun.Complete;
-        InGameProc.Instance.ChangeFishingState(FISHING_STATE.TutReady);
-        Wait(2f);
+        var lessons = new System.Collections.Generic.List<UserInfo.LessonInGame>();
+        var pages = new System.Text.StringBuilder();
+        string prompt = "";
+        Action<float> Press = seconds => { Do("tap ReelIcon"); Wait(seconds); }; // the button hides while a fish's state blinks
+        for (int step = 0; step < 1000 && !(UserInfo.LessonEnd && Screen().Contains("[view] UI_Main(")); step++)
+        {
+            if (lessons.Count == 0 || lessons[lessons.Count - 1] != UserInfo.eCurrLesson_InGame) lessons.Add(UserInfo.eCurrLesson_InGame);
+            string dialog = Screen();
+            dialog = dialog.Contains("[view] NPC_Dialog") ? dialog.Substring(dialog.IndexOf("[view] NPC_Dialog")) : "";
+            foreach (string line in dialog.Split('\n'))
+            {
+                if (line.Contains("Content label") && !line.Contains("(disabled)") && line != prompt) pages.AppendLine(prompt = line);
+            }
+            float fRatio = EquipInfo.m_fCurrTensionGage / EquipInfo.m_fTensionQuantity;
+            bool bFish = InGameProc.Instance != null && InGameProc.Instance.m_eFishingState != FISHING_STATE.Ready &&
+                InGameProc.Instance.m_eFishingState != FISHING_STATE.TutReady && InGameProc.Instance.m_eFishingState != FISHING_STATE.Waiting;
+            if (dialog.Contains("sprBlackBg sprite") && !dialog.Contains("sprBlackBg sprite black (disabled)") && dialog.Contains("Content label")) Tap("sprBlackBg", 0.3f);
+            else if (prompt.Contains("松开") && !prompt.Contains("松开时")) { if (fRatio > 0.3f) Wait(0.3f); else Press(0.3f); }
+            else if (new[] { "按住", "力量区", "继续收线", "点击使用" }.Any(prompt.Contains) || bFish && fRatio < 0.35f) Press(0f);
+            else if (bFish && fRatio > 0.5f) Wait(0.3f);
+            else Press(0.3f);
+        }
 
-        Assert.Contains("lblLeftContent label \"钓到了！\"", View("NPC_Dialog"));
-        Tap("sprBlackBg", 2f);
-        Assert.Contains("lblLeftContent label \"教学完成，这是给你的奖励。\"", View("NPC_Dialog"));
-        Assert.Equal("", DECustomEvent.Instance.rootJsonObj.GetField("TutComplete").ToString());
-        Tap("sprBlackBg", 2f);
-        Assert.Contains("lblCenterContent label \"你已经是一名钓手了，出海去吧！\"", View("NPC_Dialog"));
+        Assert.Equal(new[] { UserInfo.LessonInGame.LessonCasting, UserInfo.LessonInGame.LessonReeling, UserInfo.LessonInGame.LessonPowerZone,
+            UserInfo.LessonInGame.LessonStun, UserInfo.LessonInGame.LessonEnd }, lessons);
+        foreach (string page in new[] { "按住收线", "张力条的高处是力量区", "张力满了，快松开收线！", "试着打出连击！", "眩晕值满了，点击使用！", "教学完成，这是给你的奖励。", "你已经是一名钓手了，出海去吧！" })
+        {
+            Assert.Contains(page, pages.ToString());
+        }
         Assert.Equal("\"1\"", DECustomEvent.Instance.rootJsonObj.GetField("TutComplete").ToString());
-        Tap("sprBlackBg", 6f);
-
-        Assert.Contains("[view] UI_Main", Screen());
         Assert.NotNull(UserInfo.GetFirstEnter("WorldMapGuide"));
+        Assert.Equal(0, Engine.ExceptionCount);
         Restart();
         Assert.True(UserInfo.LessonEnd);
     }
