@@ -13,42 +13,49 @@ public class UI_BuyCharge : IView_Tiny
     public GameObject[] m_goItems;
     public UIButton m_btnClose;
 
-    List<PayData> m_listPay;
-
     protected override void Awake()
     {
         base.Awake();
         bDestroyOnClose = true;
         UI_BuyCharge.Instance = this;
 
-        m_listPay = GameData.GetPayData("Energy");
-        for (int i = 0; i < m_goItems.Length; i++)
-        {
-            if (i >= m_listPay.Count)
-            {
-                m_goItems[i].SetActive(false);
-                continue;
-            }
-            PayData data = m_listPay[i];
-            int nAdd = data.m_iGetNumberPurchase + data.m_iGiveNumber;
-            TCommonFunc.SetLabelText(m_goItems[i], "lblValueDes", data.m_sIndex);
-            TCommonFunc.SetLabelText(m_goItems[i], "lblValue", "x" + nAdd, false);
-            TCommonFunc.SetLabelText(m_goItems[i], "lblPrice", data.m_iConsumerPrices.ToString(), false);
-            UIButton btnBuy = m_goItems[i].transform.FindChild("btnBuy").GetComponent<UIButton>();
-            EventDelegate.Add(btnBuy.onClick, delegate()
-            {
-                SoundManager.Instance.PlayUISound(UI_SOUND.BtnPress);
-                Singleton<MsgManager>.Instance.BuyEnergy(nAdd, data.m_iConsumerPrices, delegate()
-                {
-                    SoundManager.Instance.PlayUISound(UI_SOUND.BtnBuy);
-                });
-            });
-        }
+        SetPacks(m_goItems, "Energy", (nAdd, nPrice, done) => Singleton<MsgManager>.Instance.BuyEnergy(nAdd, nPrice, done));
 
         EventDelegate.Add(m_btnClose.onClick, delegate()
         {
             OnTinyEscape();
         });
+    }
+
+    /// <summary>
+    /// Shows the packs of a pay table in the shop's rows (a row more than the packs is hidden);
+    /// a row's buy button buys its pack with buy (amount, jewel price, done).
+    /// </summary>
+    public static void SetPacks(GameObject[] arrGoItems, string strPayType, System.Action<int, int, System.Action> buy)
+    {
+        List<PayData> listPay = GameData.GetPayData(strPayType);
+        for (int i = 0; i < arrGoItems.Length; i++)
+        {
+            if (i >= listPay.Count)
+            {
+                arrGoItems[i].SetActive(false);
+                continue;
+            }
+            PayData data = listPay[i];
+            int nAdd = data.m_iGetNumberPurchase + data.m_iGiveNumber;
+            TCommonFunc.SetLabelText(arrGoItems[i], "lblValueDes", data.m_sIndex);
+            TCommonFunc.SetLabelText(arrGoItems[i], "lblValue", "x" + nAdd, false);
+            TCommonFunc.SetLabelText(arrGoItems[i], "lblPrice", data.m_iConsumerPrices.ToString(), false);
+            UIButton btnBuy = arrGoItems[i].transform.FindChild("btnBuy").GetComponent<UIButton>();
+            EventDelegate.Add(btnBuy.onClick, delegate()
+            {
+                SoundManager.Instance.PlayUISound(UI_SOUND.BtnPress);
+                buy(nAdd, data.m_iConsumerPrices, delegate()
+                {
+                    SoundManager.Instance.PlayUISound(UI_SOUND.BtnBuy);
+                });
+            });
+        }
     }
 
     public void Show()

@@ -3,7 +3,6 @@
  * Gold pay table, bought with jewels through MsgManager.BuyGold; too few jewels opens the
  * jewel shop instead.
  */
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UI_BuyGod : IView_Tiny
@@ -13,37 +12,13 @@ public class UI_BuyGod : IView_Tiny
     public GameObject[] m_goItems;
     public UIButton m_btnClose;
 
-    List<PayData> m_listPay;
-
     protected override void Awake()
     {
         base.Awake();
         bDestroyOnClose = true;
         UI_BuyGod.Instance = this;
 
-        m_listPay = GameData.GetPayData("Gold");
-        for (int i = 0; i < m_goItems.Length; i++)
-        {
-            if (i >= m_listPay.Count)
-            {
-                m_goItems[i].SetActive(false);
-                continue;
-            }
-            PayData data = m_listPay[i];
-            int nAdd = data.m_iGetNumberPurchase + data.m_iGiveNumber;
-            TCommonFunc.SetLabelText(m_goItems[i], "lblValueDes", data.m_sIndex);
-            TCommonFunc.SetLabelText(m_goItems[i], "lblValue", "x" + nAdd, false);
-            TCommonFunc.SetLabelText(m_goItems[i], "lblPrice", data.m_iConsumerPrices.ToString(), false);
-            UIButton btnBuy = m_goItems[i].transform.FindChild("btnBuy").GetComponent<UIButton>();
-            EventDelegate.Add(btnBuy.onClick, delegate()
-            {
-                SoundManager.Instance.PlayUISound(UI_SOUND.BtnPress);
-                Singleton<MsgManager>.Instance.BuyGold(nAdd, data.m_iConsumerPrices, delegate()
-                {
-                    SoundManager.Instance.PlayUISound(UI_SOUND.BtnBuy);
-                });
-            });
-        }
+        UI_BuyCharge.SetPacks(m_goItems, "Gold", (nAdd, nPrice, done) => Singleton<MsgManager>.Instance.BuyGold(nAdd, nPrice, done));
 
         EventDelegate.Add(m_btnClose.onClick, delegate()
         {
