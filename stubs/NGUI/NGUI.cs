@@ -291,8 +291,11 @@ public class EventDelegate : ICloneWithMap
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
 
+    /// <summary>As NGUI's: a callback on the same behaviour and method as one in the list is not added again.</summary>
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
+        EventDelegate same = list.Find(e => e != null && e.mTarget == callback.Target as MonoBehaviour && e.mMethodName == callback.Method.Name);
+        if (same != null) return same;
         var d = new EventDelegate(callback) { oneShot = oneShot };
         list.Add(d);
         return d;
