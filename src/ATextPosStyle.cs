@@ -1,10 +1,7 @@
 /*
- * Where a tutorial arrow text (ArrowTextStyle) is placed: at a target object, at a world
- * position, or at an offset from the text's own place.
+ * Where a tutorial arrow text (ArrowText.ePosStyle) is placed; nothing in the game sets or reads
+ * a value of it.
  */
 public enum ATextPosStyle
 {
-    Target = 0,
-    WorldPos,
-    LocalOffset
 }

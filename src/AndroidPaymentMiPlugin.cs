@@ -1,53 +1,13 @@
 /*
- * Xiaomi billing: pay sends the item index to the Mi Java invoker, and its answer comes back
- * through AndroidPluginSdk.onResponse to the caller's callback as (state, message), where state 0
- * means paid.
+ * Xiaomi billing: as MM billing (pay sends the item index to the Java invoker, and its answer
+ * comes back to the caller's callback as (state, message), where state 0 means paid), through the
+ * Mi invoker.
  */
-using UnityEngine;
-using AssemblyCSharp;
 
 /// <summary>
 /// android支付插件(小米)
 /// </summary>
-public class AndroidPaymentMiPlugin : IAndroidPluginLifeCircle
+public class AndroidPaymentMiPlugin : AndroidPaymentMmBillingPlugin
 {
-    const string pkgName = "com.ty.fishing.android.allv3.invoke.MethodInvokerMi";
-    const string Pay = pkgName + ".pay";
-
-    protected AndroidPluginSdk androidPluginSdk;
-
-    /// <summary>
-    /// (int state,string message)  | state:0-支付成功；其它-支付失败或取消
-    /// </summary>
-    protected System.Action<int, string> actionPay;
-
-    public void initialize(AndroidPluginSdk pluginSdk)
-    {
-        androidPluginSdk = pluginSdk;
-
-        // pay callback
-        androidPluginSdk.asyncHook(Pay, (state, message) =>
-        {
-            Debug.Log("Callback->" + Pay + "(state=" + state + ",message" + message);
-            if (actionPay != null)
-            {
-                actionPay(state, message);
-            }
-        });
-
-        Debug.Log("AndroidPaymentMiPlugin loaded!");
-    }
-
-    /// <summary>
-    /// 小米支付
-    /// </summary>
-    /// <param name="index">计费点</param>
-    /// <param name="callback">回调函数</param>
-    public void pay(int index, System.Action<int, string> callback)
-    {
-        actionPay = callback;
-        JSONObject jsonObject = new JSONObject();
-        jsonObject.Add(JSONObject.MakeValue(index));
-        androidPluginSdk.invokeAsync(Pay, jsonObject.ToString());
-    }
+    protected override string pkgName { get { return "com.ty.fishing.android.allv3.invoke.MethodInvokerMi"; } }
 }

@@ -11,8 +11,11 @@ using AssemblyCSharp;
 /// </summary>
 public class AndroidPaymentMmBillingPlugin : IAndroidPluginLifeCircle
 {
-    const string pkgName = "com.ty.fishing.android.allv3.invoke.MethodInvokerMmPayment";
-    const string Pay = pkgName + ".pay";
+    /// <summary>
+    /// The Java invoker that takes the pay.
+    /// </summary>
+    protected virtual string pkgName { get { return "com.ty.fishing.android.allv3.invoke.MethodInvokerMmPayment"; } }
+    string Pay { get { return pkgName + ".pay"; } }
 
     protected AndroidPluginSdk androidPluginSdk;
 
@@ -35,7 +38,7 @@ public class AndroidPaymentMmBillingPlugin : IAndroidPluginLifeCircle
             }
         });
 
-        Debug.Log("AndroidPaymentMmBillingPlugin loaded!");
+        Debug.Log(GetType().Name + " loaded!");
     }
 
     /// <summary>

@@ -63,8 +63,6 @@ namespace UnityEngine
 
         public Transform FindChild(string path) { return Find(path); }
 
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
-
         public Vector3 lossyScale
         {
             get
