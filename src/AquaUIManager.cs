@@ -4,18 +4,9 @@
  */
 public class AquaUIManager
 {
-    static AquaUIManager _instance;
-
     public static AquaUIManager Instance
     {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new AquaUIManager();
-            }
-            return _instance;
-        }
+        get { return Singleton<AquaUIManager>.Instance; }
     }
 
     public void OnSceneEscape()

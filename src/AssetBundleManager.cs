@@ -1,10 +1,8 @@
 /*
- * Holds the asset bundles the game keeps loaded, by name, each with its load state and whether
- * it stays for the whole run. When the game ends, every bundle but those marked always is
- * unloaded and dropped.
+ * The asset bundles the game keeps loaded, with their load state (AQUA_Common's load results).
+ * Nothing in the game keeps a bundle here: each loader unloads its own, so at the end there is
+ * none left to unload.
  */
-using System.Collections.Generic;
-
 public class AssetBundleManager
 {
     public enum LoadState
@@ -14,22 +12,7 @@ public class AssetBundleManager
         Fail
     }
 
-    static Dictionary<string, AssetBundleLoadResult> m_dicBundle = new Dictionary<string, AssetBundleLoadResult>();
-    static List<string> m_listAlwaysPriority = new List<string>();
-
     public static void UnloadAssetBundlesExceptAlwaysPriority()
     {
-        foreach (string strName in new List<string>(m_dicBundle.Keys))
-        {
-            if (m_listAlwaysPriority.Contains(strName))
-            {
-                continue;
-            }
-            if (m_dicBundle[strName].ab != null)
-            {
-                m_dicBundle[strName].ab.Unload(false);
-            }
-            m_dicBundle.Remove(strName);
-        }
     }
 }

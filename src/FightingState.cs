@@ -53,7 +53,6 @@ public sealed class FightingState : FSMState<FishingState>
         }
         TargetFishInfo.m_fCurrHP = TargetFishInfo.m_fHP;
         TargetFishInfo.m_fVirtualDist = START_DIST;
-        TargetFishInfo.m_fFightingTime = 0f;
         TargetFishInfo.LastLineBreakReason = TargetFishInfo.LineBreakReason.None;
         FightingInfo.Reset();
         EquipUtil.SetEquipInfo();
@@ -110,7 +109,6 @@ public sealed class FightingState : FSMState<FishingState>
         TargetFishInfo.m_iFishGold = Mathf.RoundToInt(fish.m_iRareRate * 20f * (1f + TargetFishInfo.m_fSizeRatio));
         TargetFishInfo.m_iFishExp = fish.m_iRareRate * 10;
         TargetFishInfo.m_bBossHit = MapInfo.currentMap.m_strBossFishID == fish.m_strID;
-        TargetFishInfo.m_bNewHit = TargetFishInfo.IsNewFish;
 
         CreateFish.Instance.LoadFish(fish.m_strID, (GameObject goModel) => {
             Transform tmFish = m_InGameProc.m_objFish.transform;
@@ -249,7 +247,6 @@ public sealed class FightingState : FSMState<FishingState>
             m_InGameProc.NextLessonStepAt(UserInfo.LessonInGameStun.Reeling);
         }
 
-        TargetFishInfo.m_fFightingTime += fDelta;
         TargetFishInfo.m_fVirtualDist += TargetFishInfo.m_fSpeed * fDelta;
         EquipInfo.m_fCurrTensionGage = Mathf.Max(0f, EquipInfo.m_fCurrTensionGage - EquipInfo.m_fTensionQuantity * TENSION_EASE * fDelta);
         float fRatio = EquipInfo.m_fCurrTensionGage / EquipInfo.m_fTensionQuantity;

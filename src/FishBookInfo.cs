@@ -5,18 +5,9 @@
  */
 public class FishBookInfo
 {
-    static FishBookInfo _instance;
-
     public static FishBookInfo Instance
     {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new FishBookInfo();
-            }
-            return _instance;
-        }
+        get { return Singleton<FishBookInfo>.Instance; }
     }
 
     public int GetNewCompleteCount()

@@ -7,11 +7,6 @@ using System.Collections.Generic;
 
 public class FishManager
 {
-    static readonly string[] m_strMapID = new string[] {
-        MapInfo.Map1_1, MapInfo.Map1_2, MapInfo.Map1_3,
-        MapInfo.Map2_1, MapInfo.Map2_2, MapInfo.Map2_3
-    };
-
     public string GetStrModel(string strFishID)
     {
         return GameData.GetFish(strFishID).m_strModel;
@@ -21,15 +16,8 @@ public class FishManager
     {
         List<string> listFish = new List<string>();
 
-        foreach (string strMapID in m_strMapID)
+        foreach (MapData map in GameData.GetMapList())
         {
-            MapData map = GameData.GetMap(strMapID);
-
-            if (map == null)
-            {
-                continue;
-            }
-
             foreach (MapFishData mapFish in map.m_fishes)
             {
                 if (!listFish.Contains(mapFish.m_strFishID))

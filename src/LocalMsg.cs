@@ -409,19 +409,7 @@ public class LocalMsg
     /// </summary>
     void GiveItem(string strItemID, int iCount)
     {
-        if (GameData.IsKey_King(strItemID))
-        {
-            UserInfo.Data.m_iBoxKey_King += iCount;
-        }
-        else if (GameData.IsKey_Silver(strItemID))
-        {
-            UserInfo.Data.m_iBoxKey_Silver += iCount;
-        }
-        else if (GameData.IsKey_Copper(strItemID))
-        {
-            UserInfo.Data.m_iBoxKey_Copper += iCount;
-        }
-        else
+        if (!UserInfo.AddKey(strItemID, iCount))
         {
             FishingItem item = new FishingItem();
             item.m_strItemID = strItemID;

@@ -14,18 +14,9 @@ public class QuestInfo
 {
     const int MAX_DAILY = 3;
 
-    static QuestInfo _instance;
-
     public static QuestInfo Instance
     {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new QuestInfo();
-            }
-            return _instance;
-        }
+        get { return Singleton<QuestInfo>.Instance; }
     }
 
     List<QuestDataAndParam> m_listQuest = new List<QuestDataAndParam>();

@@ -1,7 +1,7 @@
 /*
  * The state machine of a scene's procedure: Init enters the procedure state for a SCENE_PROC
- * (each one a shared Singleton), Update runs the current state once a frame, and ChangeState
- * leaves the current state for another.
+ * (the fishing scene's InGameProc, a shared Singleton), Update runs the current state once a
+ * frame, and ChangeState leaves the current state for another.
  */
 using UnityEngine;
 
@@ -13,17 +13,8 @@ public class SceneProcedure
     {
         switch (eSceneProc)
         {
-            case SCENE_PROC.Logo:
-                ChangeState(Singleton<LogoProc>.Instance);
-                break;
-            case SCENE_PROC.MainMenu:
-                ChangeState(Singleton<MainMenuProc>.Instance);
-                break;
             case SCENE_PROC.InGame:
                 ChangeState(Singleton<InGameProc>.Instance);
-                break;
-            case SCENE_PROC.End:
-                ChangeState(Singleton<EndProc>.Instance);
                 break;
             default:
                 Debug.LogError("SceneProcedure: no procedure for " + eSceneProc);

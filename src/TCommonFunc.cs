@@ -23,14 +23,10 @@ public class TCommonFunc
     }
 
     /// <summary>
-    /// With bPath, strName is a path of child names such as "bg/Texture"; without, a name at any depth.
+    /// With bPath, strName is a path of child names such as "bg/Texture".
     /// </summary>
     public static GameObject FindChildInObject(GameObject root, string strName, bool bPath)
     {
-        if (!bPath)
-        {
-            return FindChildInObject(root, strName);
-        }
         Transform tm = root.transform.FindChild(strName);
         return tm != null ? tm.gameObject : null;
     }

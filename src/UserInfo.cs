@@ -89,18 +89,9 @@ public class UserInfo
 
     static readonly string[] DEFAULT_ITEM_IDS = { CommonValue.DEFAULT_ROD_ID, CommonValue.DEFAULT_LINE_ID, CommonValue.DEFAULT_LURE_ID, CommonValue.DEFAULT_REEL_ID };
 
-    static UserInfo _instance;
-
     public static UserInfo Instance
     {
-        get
-        {
-            if (_instance == null)
-            {
-                _instance = new UserInfo();
-            }
-            return _instance;
-        }
+        get { return Singleton<UserInfo>.Instance; }
     }
 
     public static FishingUserData Data;
@@ -374,6 +365,30 @@ public class UserInfo
     {
         GetItem(nUID).m_iCount = iCount;
         Save();
+    }
+
+    /// <summary>
+    /// Chest keys are counted on the player's data, not kept as items; false for an item that is no key.
+    /// </summary>
+    public static bool AddKey(string strItemID, int iCount)
+    {
+        if (GameData.IsKey_King(strItemID))
+        {
+            Data.m_iBoxKey_King += iCount;
+        }
+        else if (GameData.IsKey_Silver(strItemID))
+        {
+            Data.m_iBoxKey_Silver += iCount;
+        }
+        else if (GameData.IsKey_Copper(strItemID))
+        {
+            Data.m_iBoxKey_Copper += iCount;
+        }
+        else
+        {
+            return false;
+        }
+        return true;
     }
 
     /// <summary>

@@ -121,9 +121,9 @@ public class ViewTiny_DailySign : IView_Tiny
         {
             Singleton<MsgManager>.Instance.AddCash(DataEyeSDK.DailySign, data.m__RewardCount);
         }
-        else if (GameData.IsKey(strItemID))
+        else if (UserInfo.AddKey(strItemID, data.m__RewardCount))
         {
-            AddKey(strItemID, data.m__RewardCount);
+            MarkMgr.Instance.SetAlive_NumMarkUp(NumMarkType.TreasureChest);
         }
         else
         {
@@ -143,26 +143,6 @@ public class ViewTiny_DailySign : IView_Tiny
         PlayerPrefs.SetString(DAILYSIGN_LASTDAY, DateTime.Today.ToString("yyyy/MM/dd"));
         UserInfo.SaveNow();
         Refresh();
-    }
-
-    /// <summary>
-    /// Chest keys are counted on the player's data, not kept as items.
-    /// </summary>
-    static void AddKey(string strItemID, int iCount)
-    {
-        if (GameData.IsKey_King(strItemID))
-        {
-            UserInfo.Data.m_iBoxKey_King += iCount;
-        }
-        else if (GameData.IsKey_Silver(strItemID))
-        {
-            UserInfo.Data.m_iBoxKey_Silver += iCount;
-        }
-        else
-        {
-            UserInfo.Data.m_iBoxKey_Copper += iCount;
-        }
-        MarkMgr.Instance.SetAlive_NumMarkUp(NumMarkType.TreasureChest);
     }
 
     public override void OnTinyEscape()

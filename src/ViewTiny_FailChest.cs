@@ -12,7 +12,6 @@ public class ViewTiny_FailChest : IView_Tiny
     /// <summary>
     /// The packs below and from level 16: jewels, gold and king keys.
     /// </summary>
-    static readonly string[] m_arrStrItemID = { CommonValue.CASH_ID, CommonValue.GOLD_ID, CommonValue.Key_King_ID };
     static readonly int[][] m_arrItemCount = { new int[] { 150, 30000, 1 }, new int[] { 200, 50000, 2 } };
 
     public Action<bool> ActJudge;
@@ -56,13 +55,7 @@ public class ViewTiny_FailChest : IView_Tiny
     {
         m_bHighLevel = UserInfo.Data.m_iLevel >= 16;
         int[] arrCount = m_arrItemCount[m_bHighLevel ? 1 : 0];
-        for (int i = 0; i < m_goItems.Length; i++)
-        {
-            Transform tmItem = m_goItems[i].transform;
-            tmItem.FindChild("sprIcon").GetComponent<UISprite>().spriteName = m_arrStrItemID[i];
-            tmItem.FindChild("lblItemName").GetComponent<UILabel>().SetText(m_arrStrItemID[i]);
-            tmItem.FindChild("lblItemCount").GetComponent<UILabel>().text = "x" + arrCount[i];
-        }
+        ViewTiny_FirstChest.SetPackItems(m_goItems, arrCount);
         m_lblPrice.text = m_bHighLevel ? "20元" : "15元";
         DataEyeSDK.Instance.OnEvent(m_bHighLevel ? DataEyeSDK.Event_EnterShop_Fail16 : DataEyeSDK.Event_EnterShop_Fail1);
         base.In();

@@ -1,9 +1,9 @@
 /*
- * The 1-cent gift pack, opened from the main screen's Event_yifenChest icon until it is bought.
- * Buying goes through MsgManager.BuyCash as the PAY_ONE pack: once paid, the jewels and the gold
- * come with the payment, the king key is added, the pack is marked bought and saved, the event
- * chest icons are refreshed and ActJudge runs. Closing runs ActHide. In m_bOneCentMode the price
- * reads one cent, else one jiao (SinglePay.IsOneCent).
+ * The 1-cent gift pack, opened from the Event_yifenChest icon of the main screen or the world
+ * map until it is bought. Buying goes through MsgManager.BuyCash as the PAY_ONE pack: once paid,
+ * the jewels and the gold come with the payment, the king key is added, the pack is marked bought
+ * and saved, the event chest icons are refreshed and ActJudge runs. Closing runs ActHide. In
+ * m_bOneCentMode the price reads one cent, else one jiao (SinglePay.IsOneCent).
  */
 using System;
 using UnityEngine;
@@ -38,18 +38,26 @@ public class ViewTiny_FirstChest : IView_Tiny
         }
     }
 
+    /// <summary>
+    /// Shows a pack's jewels, gold and king keys (arrCount, in that order) in its item rows.
+    /// </summary>
+    public static void SetPackItems(GameObject[] arrGoItems, int[] arrCount)
+    {
+        for (int i = 0; i < arrGoItems.Length; i++)
+        {
+            Transform tmItem = arrGoItems[i].transform;
+            tmItem.FindChild("sprIcon").GetComponent<UISprite>().spriteName = m_arrStrItemID[i];
+            tmItem.FindChild("lblItemName").GetComponent<UILabel>().SetText(m_arrStrItemID[i]);
+            tmItem.FindChild("lblItemCount").GetComponent<UILabel>().text = "x" + arrCount[i];
+        }
+    }
+
     protected override void Awake()
     {
         base.Awake();
         this.bDestroyOnClose = true;
 
-        for (int i = 0; i < m_goItems.Length; i++)
-        {
-            Transform tmItem = m_goItems[i].transform;
-            tmItem.FindChild("sprIcon").GetComponent<UISprite>().spriteName = m_arrStrItemID[i];
-            tmItem.FindChild("lblItemName").GetComponent<UILabel>().SetText(m_arrStrItemID[i]);
-            tmItem.FindChild("lblItemCount").GetComponent<UILabel>().text = "x" + m_arrItemCount[i];
-        }
+        SetPackItems(m_goItems, m_arrItemCount);
 
         EventDelegate.Add(this.m_btnClose.onClick, delegate()
         {

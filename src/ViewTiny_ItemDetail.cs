@@ -1,5 +1,5 @@
 /*
- * Shows one item as the caller hands it (from the bag, the shop or a quest reward): its icon,
+ * Shows one item as the caller hands it (a quest reward's, from ViewTiny_QuestDes): its icon,
  * its name with upgrade and first rod option, its count and each of its rod options.
  */
 using System.Collections.Generic;

@@ -102,7 +102,7 @@ public class ViewTiny_Quest : IView_Tiny
             m_eMode = QUEST_MODE.Default;
             PreStart.GoCoroutine(ShowQuestStory(qp));
         };
-        bool bComplete = qp.IsComplete && qp.m_param.m_strParam != "c";
+        bool bComplete = qp.IsComplete;
         if (m_eMode == QUEST_MODE.CurrMainQuest)
         {
             string strMapID = qp.m_data.m_strMap;
@@ -159,7 +159,7 @@ public class ViewTiny_Quest : IView_Tiny
         List<QuestDataAndParam> listRunning = QuestInfo.Instance.GetQuestList_Running();
         if (eMode == QUEST_MODE.Complete)
         {
-            return listRunning.Find(qp => qp.IsComplete && qp.m_param.m_strParam != "c");
+            return listRunning.Find(qp => qp.IsComplete);
         }
         if (eMode == QUEST_MODE.CurrMainQuest)
         {
