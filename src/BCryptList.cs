@@ -9,6 +9,8 @@ public class BCryptList<T> where T : BProtocolBase
     List<T> m_list = new List<T>();
     bool m_bCrypt;
 
+    public int Count { get { return m_list.Count; } }
+
     public void Add(T item)
     {
         if (m_bCrypt)

@@ -118,7 +118,10 @@ public class FishingUserData : BProtocolBase
         }
     }
 
-    static void ReadList<T>(JSONObject json, List<T> list) where T : BProtocolBase, new()
+    /// <summary>
+    /// Reads the records of a JSON array into list; WriteList writes a list of records as one.
+    /// </summary>
+    public static void ReadList<T>(JSONObject json, List<T> list) where T : BProtocolBase, new()
     {
         for (int i = 0; i < json.Count; i++)
         {
@@ -128,7 +131,7 @@ public class FishingUserData : BProtocolBase
         }
     }
 
-    static JSONObject WriteList<T>(List<T> list) where T : BProtocolBase
+    public static JSONObject WriteList<T>(List<T> list) where T : BProtocolBase
     {
         JSONObject json = JSONObject.arr;
         foreach (T t in list)

@@ -199,13 +199,11 @@ public class InGameProc : FSMState<SceneProcedure>
         }
 
         m_eFishingState = eState;
-        FishingManager.eFishingState = eState;
 
         if (state != m_CurrFishingState || state == m_TutReadyState)
         {
             m_CurrFishingState = state;
             m_FishingManager.ChangeState(state);
-            FishingManager.eFishingState = m_eFishingState;
 
             if (m_eFishingState == FISHING_STATE.Ready && UserInfo.LessonEnd)
             {
@@ -213,6 +211,7 @@ public class InGameProc : FSMState<SceneProcedure>
                 m_uiInGamePanel.SetState(REEL_STATE.ReadyToCast);
             }
         }
+        FishingManager.eFishingState = m_eFishingState;
     }
 
     /// <summary>

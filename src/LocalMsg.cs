@@ -200,7 +200,7 @@ public class LocalMsg
     public bool SaleAllFish(string strAquaID, List<int> ListIndex)
     {
         FishingAquarium aqua = UserInfo.m_AquaData.GetAqua(strAquaID);
-        if (aqua == null || ListIndex.Exists(i => i < 0 || i >= GetFishCount(aqua)))
+        if (aqua == null || ListIndex.Exists(i => i < 0 || i >= aqua.m_listAquaFish.Count))
         {
             return false;
         }
@@ -213,7 +213,7 @@ public class LocalMsg
     {
         FishingAquarium aquaFrom = UserInfo.m_AquaData.GetAqua(strCurAqua);
         FishingAquarium aquaTo = UserInfo.m_AquaData.GetAqua(strNewAqua);
-        bRet = aquaFrom != null && aquaTo != null && nIndex >= 0 && nIndex < GetFishCount(aquaFrom) && HasRoom(strNewAqua);
+        bRet = aquaFrom != null && aquaTo != null && nIndex >= 0 && nIndex < aquaFrom.m_listAquaFish.Count && HasRoom(strNewAqua);
         if (bRet)
         {
             aquaTo.m_listAquaFish.Add(RemoveFish(aquaFrom, new List<int> { nIndex })[0]);
@@ -223,17 +223,7 @@ public class LocalMsg
 
     bool HasRoom(string strAquaID)
     {
-        return GetFishCount(UserInfo.m_AquaData.GetAqua(strAquaID)) < UserInfo.m_AquaData.GetMaxCount(strAquaID);
-    }
-
-    static int GetFishCount(FishingAquarium aqua)
-    {
-        int iCount = 0;
-        foreach (FishingAquaFish fish in aqua.m_listAquaFish)
-        {
-            iCount++;
-        }
-        return iCount;
+        return UserInfo.m_AquaData.GetAqua(strAquaID).m_listAquaFish.Count < UserInfo.m_AquaData.GetMaxCount(strAquaID);
     }
 
     static List<FishingAquaFish> RemoveFish(FishingAquarium aqua, List<int> listIndex)
@@ -329,8 +319,7 @@ public class LocalMsg
             bool bReel = GameData.IsReel(strID);
             res.m_nItemUID = bRod || bReel || item == null ? 0 : item.m_nItemUID;
             res.m_iItemCount = bRod ? GameData.GetItemRod(strID).m_iMaxDuration : 1;
-            res.m_strItemAttr = bRod ? GameData.GetRandomRodOption(GameData.GetItemRod(strID).m_iGrade)
-                : bReel ? GameData.GetRandomRodOption(GameData.GetItemReel(strID).m_iGrade) : string.Empty;
+            res.m_strItemAttr = RandomOption(strID);
             break;
 
         case "UPGRADE_ITEM":
@@ -405,6 +394,15 @@ public class LocalMsg
     }
 
     /// <summary>
+    /// A new rod's or reel's random option for its grade; other items have none.
+    /// </summary>
+    static string RandomOption(string strItemID)
+    {
+        return GameData.IsRod(strItemID) ? GameData.GetRandomRodOption(GameData.GetItemRod(strItemID).m_iGrade)
+            : GameData.IsReel(strItemID) ? GameData.GetRandomRodOption(GameData.GetItemReel(strItemID).m_iGrade) : string.Empty;
+    }
+
+    /// <summary>
     /// Gives a reward item: a chest key, or an item for the bag (a rod or reel with a random option).
     /// </summary>
     void GiveItem(string strItemID, int iCount)
@@ -414,8 +412,7 @@ public class LocalMsg
             FishingItem item = new FishingItem();
             item.m_strItemID = strItemID;
             item.m_iCount = iCount;
-            item.m_strAttr = GameData.IsRod(strItemID) ? GameData.GetRandomRodOption(GameData.GetItemRod(strItemID).m_iGrade)
-                : GameData.IsReel(strItemID) ? GameData.GetRandomRodOption(GameData.GetItemReel(strItemID).m_iGrade) : string.Empty;
+            item.m_strAttr = RandomOption(strItemID);
             UserInfo.Instance.AddItem_Enhance(item);
         }
         DataEyeSDK.Instance.GetItem(strItemID, iCount, "任务");

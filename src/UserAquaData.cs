@@ -24,13 +24,10 @@ public class UserAquaData
             return;
         }
         m_strMainAquaID = json["m1"].str;
-        JSONObject jsonList = json["m2"];
-        for (int i = 0; i < jsonList.Count; i++)
+        FishingUserData.ReadList(json["m2"], m_listAqua);
+        foreach (FishingAquarium aqua in m_listAqua)
         {
-            FishingAquarium aqua = new FishingAquarium();
-            aqua.Read(jsonList[i]);
             aqua.SetCrypt();
-            m_listAqua.Add(aqua);
         }
     }
 
@@ -38,14 +35,7 @@ public class UserAquaData
     {
         JSONObject json = JSONObject.obj;
         json.SetField("m1", m_strMainAquaID);
-        JSONObject jsonList = JSONObject.arr;
-        foreach (FishingAquarium aqua in m_listAqua)
-        {
-            JSONObject jsonAqua = JSONObject.obj;
-            aqua.Write(jsonAqua);
-            jsonList.Add(jsonAqua);
-        }
-        json.SetField("m2", jsonList);
+        json.SetField("m2", FishingUserData.WriteList(m_listAqua));
         UserInfo.WriteSaveFile(SAVE_FILE, json);
     }
 

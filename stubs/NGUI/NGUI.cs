@@ -1,6 +1,6 @@
 // Stand-in for the NGUI user-interface library: widgets keep their state (text, sprite, alpha,
 // size, depth, value), buttons and listeners answer the taps UICamera delivers, and tweens run
-// over frames and fire their finish callbacks. Only the members the game calls.
+// over frames. Only the members the game calls.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -81,8 +81,6 @@ public class UIProgressBar : UIWidget
     public List<EventDelegate> onChange = new List<EventDelegate>();
     [SerializeField] float mValue = 1f;
 
-    public static UIProgressBar current;
-
     public float value
     {
         get { return mValue; }
@@ -91,10 +89,7 @@ public class UIProgressBar : UIWidget
             float v = Mathf.Clamp01(value);
             if (v == mValue) return;
             mValue = v;
-            UIProgressBar before = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = before;
         }
     }
 }
@@ -115,7 +110,6 @@ public class UIScrollView : MonoBehaviour
 public class UIToggle : UIWidget
 {
     static readonly List<UIToggle> s_List = new List<UIToggle>();
-    public static UIToggle current;
 
     public int group;
     public bool startsActive;
@@ -132,10 +126,7 @@ public class UIToggle : UIWidget
                 foreach (UIToggle t in s_List.ToArray())
                     if (t != this && t && t.group == group && t.mIsActive) t.value = false;
             mIsActive = value;
-            UIToggle before = current;
-            current = this;
             EventDelegate.Execute(onChange);
-            current = before;
         }
     }
 
@@ -146,7 +137,6 @@ public class UIToggle : UIWidget
 
 public class UIInput : MonoBehaviour
 {
-    public static UIInput current;
     public UILabel label;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     [SerializeField] string mValue = "";
@@ -157,26 +147,19 @@ public class UIInput : MonoBehaviour
     /// <summary>What the host does for a typed line: the text goes in and is submitted.</summary>
     public void Submit()
     {
-        UIInput before = current;
-        current = this;
         EventDelegate.Execute(onSubmit);
-        current = before;
     }
 }
 
 public class UIButtonColor : UIWidget
 {
-    public enum State { Normal, Disabled }
-    public State state = State.Normal;
     public Color defaultColor = Color.white;
 
-    public void SetState(State s, bool instant) { state = s; }
     public void ResetDefaultColor() { UIWidget w = GetComponent<UIWidget>(); if (w != null && w != this) w.color = defaultColor; }
 }
 
 public class UIButton : UIButtonColor
 {
-    public static UIButton current;
     public List<EventDelegate> onClick = new List<EventDelegate>();
     public string normalSprite;
     [SerializeField] bool mIsEnabled = true;
@@ -184,16 +167,13 @@ public class UIButton : UIButtonColor
     public bool isEnabled
     {
         get { return enabled && mIsEnabled; }
-        set { mIsEnabled = value; SetState(value ? State.Normal : State.Disabled, true); }
+        set { mIsEnabled = value; }
     }
 
     void OnClick()
     {
         if (!isEnabled) return;
-        UIButton before = current;
-        current = this;
         EventDelegate.Execute(onClick);
-        current = before;
     }
 }
 
@@ -201,15 +181,12 @@ public class UIEventListener : MonoBehaviour
 {
     public delegate void VoidDelegate(GameObject go);
     public delegate void BoolDelegate(GameObject go, bool state);
-    public delegate void VectorDelegate(GameObject go, Vector2 delta);
 
     public VoidDelegate onClick;
     public BoolDelegate onPress;
-    public VectorDelegate onDrag;
 
     void OnClick() { if (onClick != null) onClick(gameObject); }
     void OnPress(bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-    void OnDrag(Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
 
     public static UIEventListener Get(GameObject go)
     {
@@ -225,8 +202,6 @@ public class UICamera : MonoBehaviour
     public class MouseOrTouch
     {
         public GameObject current;
-        public GameObject pressed;
-        public Vector2 delta;
     }
 
     public static MouseOrTouch currentTouch;
@@ -234,7 +209,7 @@ public class UICamera : MonoBehaviour
 
     public static void Tap(GameObject go)
     {
-        currentTouch = new MouseOrTouch { current = go, pressed = go };
+        currentTouch = new MouseOrTouch { current = go };
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         if (go) go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
         if (go) go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
@@ -243,7 +218,7 @@ public class UICamera : MonoBehaviour
 
     public static void Drag(GameObject go, Vector2 delta)
     {
-        currentTouch = new MouseOrTouch { current = go, pressed = go, delta = delta };
+        currentTouch = new MouseOrTouch { current = go };
         go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
         if (go) go.SendMessage("OnDrag", delta, SendMessageOptions.DontRequireReceiver);
         if (go) go.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
@@ -264,7 +239,6 @@ public class EventDelegate : ICloneWithMap
 
     public MonoBehaviour mTarget;
     public string mMethodName;
-    public bool oneShot;
     [NonSerialized] Callback mCallback;
 
     public EventDelegate() { }
@@ -284,19 +258,16 @@ public class EventDelegate : ICloneWithMap
         foreach (EventDelegate d in list.ToArray())
         {
             if (d == null) continue;
-            if (d.oneShot) list.Remove(d);
             d.Execute();
         }
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
     /// <summary>As NGUI's: a callback on the same behaviour and method as one in the list is not added again.</summary>
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
         EventDelegate same = list.Find(e => e != null && e.mTarget == callback.Target as MonoBehaviour && e.mMethodName == callback.Method.Name);
         if (same != null) return same;
-        var d = new EventDelegate(callback) { oneShot = oneShot };
+        var d = new EventDelegate(callback);
         list.Add(d);
         return d;
     }
@@ -311,10 +282,10 @@ public class EventDelegate : ICloneWithMap
     /// the clone's behaviour) and drops one on anything else.</summary>
     public object CloneWithMap(Dictionary<object, object> map)
     {
-        if (mCallback == null || mTarget == null) return new EventDelegate { oneShot = oneShot };
+        if (mCallback == null || mTarget == null) return new EventDelegate();
         object target;
         if (!map.TryGetValue(mTarget, out target)) target = mTarget;
-        var d = new EventDelegate { mTarget = (MonoBehaviour)target, mMethodName = mMethodName, oneShot = oneShot };
+        var d = new EventDelegate { mTarget = (MonoBehaviour)target, mMethodName = mMethodName };
         d.mCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), target, mCallback.Method);
         return d;
     }
@@ -326,39 +297,29 @@ public class UITweener : MonoBehaviour
 
     public Method method = Method.Linear;
     public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
-    public float duration = 1f, delay;
-    public List<EventDelegate> onFinished = new List<EventDelegate>();
-    public static UITweener current;
+    public float duration = 1f;
 
-    float mFactor, mStart;
-    bool mStarted;
+    float mFactor;
     int mDirection = 1;
 
-    public void ResetToBeginning() { mStarted = false; mFactor = mDirection > 0 ? 0f : 1f; Sample(mFactor); }
+    public void ResetToBeginning() { mFactor = mDirection > 0 ? 0f : 1f; Sample(mFactor); }
 
     public void PlayForward() { Play(true); }
 
     public void Play(bool forward)
     {
         mDirection = forward ? 1 : -1;
-        mStarted = false;
         enabled = true;
     }
 
     void Update()
     {
-        if (!mStarted) { mStarted = true; mStart = Time.time + delay; }
-        if (Time.time < mStart) return;
         float step = duration > 0 ? Time.deltaTime / duration : 1f;
         mFactor = Mathf.Clamp01(mFactor + step * mDirection);
         Sample(mFactor);
         if ((mDirection > 0 && mFactor >= 1f) || (mDirection < 0 && mFactor <= 0f))
         {
             enabled = false;
-            UITweener before = current;
-            current = this;
-            EventDelegate.Execute(onFinished);
-            current = before;
         }
     }
 
@@ -376,7 +337,6 @@ public class UITweener : MonoBehaviour
     protected static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>() ?? go.AddComponent<T>();
-        comp.mStarted = false;
         comp.mFactor = 0f;
         comp.mDirection = 1;
         comp.duration = duration;

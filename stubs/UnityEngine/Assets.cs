@@ -14,16 +14,9 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Texture { }
 
     public enum RenderTextureFormat { ARGB32 }
     public enum TextureWrapMode { Clamp }
@@ -34,7 +27,7 @@ namespace UnityEngine
         public TextureWrapMode wrapMode;
         public bool useMipMap, isPowerOfTwo;
         public FilterMode filterMode;
-        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { }
         public bool Create() { return true; }
     }
 
@@ -136,9 +129,8 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Collider : Component { }
@@ -148,7 +140,7 @@ namespace UnityEngine
         public Vector3 size;
     }
 
-    public enum WrapMode { Loop = 2, PingPong = 4 }
+    public enum WrapMode { Loop = 2 }
 
     public class AnimationClip : Object
     {
@@ -157,7 +149,6 @@ namespace UnityEngine
 
     public class AnimationState
     {
-        public string name;
         public AnimationClip clip;
         public WrapMode wrapMode;
         public float speed = 1f;
@@ -167,7 +158,6 @@ namespace UnityEngine
     /// (a looped clip plays until stopped).</summary>
     public class Animation : Behaviour
     {
-        public AnimationClip clip;
         public string[] clips = new string[0];
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
         AnimationState m_Playing;
@@ -181,8 +171,8 @@ namespace UnityEngine
             AnimationState s;
             if (!m_States.TryGetValue(name, out s))
             {
-                if (Array.IndexOf(clips, name) < 0 && (clip == null || clip.name != name)) return null;
-                s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                if (Array.IndexOf(clips, name) < 0) return null;
+                s = new AnimationState { clip = new AnimationClip { name = name } };
                 m_States[name] = s;
             }
             return s;
@@ -192,11 +182,11 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            m_States[newName] = new AnimationState { name = newName, clip = clip };
+            m_States[newName] = new AnimationState { clip = clip };
             if (Array.IndexOf(clips, newName) < 0) { Array.Resize(ref clips, clips.Length + 1); clips[clips.Length - 1] = newName; }
         }
 
-        public bool Play() { return Play(clip != null ? clip.name : (clips.Length > 0 ? clips[0] : null)); }
+        public bool Play() { return Play(clips.Length > 0 ? clips[0] : null); }
 
         public bool Play(string name)
         {
@@ -214,7 +204,7 @@ namespace UnityEngine
             get
             {
                 if (m_Playing == null) return false;
-                if (m_Playing.wrapMode == WrapMode.Loop || m_Playing.wrapMode == WrapMode.PingPong) return true;
+                if (m_Playing.wrapMode == WrapMode.Loop) return true;
                 if (Time.time >= m_EndTime) m_Playing = null;
                 return m_Playing != null;
             }

@@ -40,13 +40,12 @@ namespace UnityEngine
         // comes before the first scene, about two seconds on a phone.
         static float s_Time, s_Real = 2f;
         public static float deltaTime { get; private set; }
-        public static float timeScale = 1f;
         public static float time { get { return s_Time; } }
         public static float realtimeSinceStartup { get { return s_Real; } }
 
         internal static void Advance(float step)
         {
-            deltaTime = step * timeScale;
+            deltaTime = step;
             s_Time += deltaTime;
             s_Real += step;
         }
@@ -83,7 +82,6 @@ namespace UnityEngine
                 }
                 return s_Root;
             }
-            set { s_Root = value; }
         }
 
         /// <summary>Where saves go; set by the FISHING_SAVE setting (tests set their own).</summary>

@@ -36,11 +36,9 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, null, (IDictionary)null) { }
 
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, (IDictionary)form.headers) { }
 
         public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, (IDictionary)headers) { }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, (IDictionary)headers) { }
 
         WWW(string url, byte[] postData, IDictionary headers)
         {
