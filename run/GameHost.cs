@@ -87,9 +87,8 @@ public static class GameHost
         GameObject root = Make("UI_Root", preStart.transform, typeof(UIRoot));
         GameObject camera = Make("Camera", root.transform, typeof(Camera), typeof(UICamera), typeof(ResizeUICamera));
         Camera cam = camera.GetComponent<Camera>();
-        cam.near = cam.nearClipPlane = -10f;
-        cam.far = cam.farClipPlane = 10f;
-        cam.orthographic = true;
+        cam.near = -10f;
+        cam.far = 10f;
         UICamera.mainCamera = cam;
 
         GameObject sceneMgr = Make("UISceneManager", root.transform, typeof(UI_ViewPool), typeof(UISceneManager));
@@ -122,7 +121,7 @@ public static class GameHost
         return preStart;
     }
 
-    static GameObject Make(string name, Transform parent, params Type[] components)
+    internal static GameObject Make(string name, Transform parent, params Type[] components)
     {
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent, false);

@@ -85,9 +85,8 @@ namespace UnityEngine
     {
         public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
         public Color backgroundColor;
-        public float near = 0.3f, far = 1000f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+        public float near = 0.3f, far = 1000f;
         public float fieldOfView = 60f, orthographicSize = 1f;
-        public bool orthographic;
         public RenderTexture targetTexture;
         public DepthTextureMode depthTextureMode;
 

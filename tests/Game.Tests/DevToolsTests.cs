@@ -156,27 +156,20 @@ public class DevToolsTests : GameTest
     public void TestFishForTopBarListsTheFishAndPicksTheTestFish()
     {
         Scene("TestFishForTopBar");
-        try
-        {
-            Do("tap TestFishForTopBar");
-            string screen = Screen();
-            Assert.Contains("Grid/Item(Clone)/lbl label \"Fish_01_03_14/金枪鱼\"", screen);
-            Assert.Equal(Singleton<FishManager>.Instance.GetFishList().Count, screen.Split('\n').Count(l => l.Contains("Grid/Item(Clone)/lbl")));
+        Do("tap TestFishForTopBar");
+        string screen = Screen();
+        Assert.Contains("Grid/Item(Clone)/lbl label \"Fish_01_03_14/金枪鱼\"", screen);
+        Assert.Equal(Singleton<FishManager>.Instance.GetFishList().Count, screen.Split('\n').Count(l => l.Contains("Grid/Item(Clone)/lbl")));
 
-            UICamera.Tap(Row(GameObject.Find("Grid"), "Fish_01_03_14/金枪鱼"));
-            Assert.Null(TestFishingData.GetFishID());
-            Do("tap lblOpen");
-            Assert.Contains("TestFishForTopBar/curr label \"Fish_01_03_14\"", Screen());
-            Assert.Contains("TestFishForTopBar/lblOpen label \"TestOpen\"", Screen());
-            Assert.Equal("Fish_01_03_14", TestFishingData.GetFishID());
+        UICamera.Tap(Row(GameObject.Find("Grid"), "Fish_01_03_14/金枪鱼"));
+        Assert.Null(TestFishingData.GetFishID());
+        Do("tap lblOpen");
+        Assert.Contains("TestFishForTopBar/curr label \"Fish_01_03_14\"", Screen());
+        Assert.Contains("TestFishForTopBar/lblOpen label \"TestOpen\"", Screen());
+        Assert.Equal("Fish_01_03_14", TestFishingData.GetFishID());
 
-            Do("tap TestFishForTopBar");
-            Assert.DoesNotContain("Grid/Item(Clone)", Screen());
-        }
-        finally
-        {
-            TestFishForTopBar.bEnhanceTestFishId = false;
-        }
+        Do("tap TestFishForTopBar");
+        Assert.DoesNotContain("Grid/Item(Clone)", Screen());
     }
 
     [Fact]

@@ -10,21 +10,6 @@ public class FishingTests : GameTest
 {
     static InGameProc Proc { get { return InGameProc.Instance; } }
 
-    static void Tap(string path, float seconds = 0.5f)
-    {
-        Assert.Equal("", Do("tap " + path));
-        Wait(seconds);
-    }
-
-    static string View(string name)
-    {
-        string screen = Screen();
-        int i = screen.IndexOf("[view] " + name);
-        Assert.True(i >= 0, name + " not shown:\n" + screen);
-        System.Text.RegularExpressions.Match next = new System.Text.RegularExpressions.Regex(@"^\[view\] .*\(", System.Text.RegularExpressions.RegexOptions.Multiline).Match(screen, i + 1);
-        return next.Success ? screen.Substring(i, next.Index - i) : screen.Substring(i);
-    }
-
     /// <summary>A player past the tutorial who has fished the first map before goes fishing
     /// there from the main screen's boat and the world map, until the rod is ready.</summary>
     void GoFishing()

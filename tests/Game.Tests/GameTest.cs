@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
+        Android.Java.Reset();
         Engine.Reset();
         FreshProcess();
         Application.persistentDataPath = SaveDir;
@@ -118,4 +119,28 @@ public abstract class GameTest : IDisposable
     }
 
     protected static string Screen() { return GameHost.Screen(); }
+
+    /// <summary>A tap on the active object whose path ends in path, then seconds of play.</summary>
+    protected static void Tap(string path, float seconds = 1f)
+    {
+        Assert.Equal("", Do("tap " + path));
+        Wait(seconds);
+    }
+
+    /// <summary>Skips the lessons from the main screen as a player would: the skip button, then yes.</summary>
+    protected static void SkipTutorial()
+    {
+        Tap("btnSkip");
+        Tap("ViewTiny_SimpleConfirm(Clone)/btnYes1", 3f);
+    }
+
+    /// <summary>A shown view's lines, up to the next view of its own (the top bar goes with the view above it).</summary>
+    protected static string View(string name)
+    {
+        string screen = Screen();
+        int i = screen.IndexOf("[view] " + name);
+        Assert.True(i >= 0, name + " not shown:\n" + screen);
+        System.Text.RegularExpressions.Match next = new System.Text.RegularExpressions.Regex(@"^\[view\] .*\(", System.Text.RegularExpressions.RegexOptions.Multiline).Match(screen, i + 1);
+        return next.Success ? screen.Substring(i, next.Index - i) : screen.Substring(i);
+    }
 }

@@ -8,31 +8,13 @@ using Xunit;
 
 public class MainScreenTests : GameTest
 {
-    public MainScreenTests()
-    {
-        Java.Reset();
-    }
-
-    static void Tap(string path, float seconds = 1f)
-    {
-        Assert.Equal("", Do("tap " + path));
-        Wait(seconds);
-    }
-
     static void Key(float seconds = 1f)
     {
         Do("key Escape");
         Wait(seconds);
     }
 
-    /// <summary>Skips the tutorial as a player would: the skip button, then yes.</summary>
-    static void SkipTutorial()
-    {
-        Tap("btnSkip");
-        Tap("ViewTiny_SimpleConfirm(Clone)/btnYes1", 3f);
-    }
-
-    static string View(string name)
+    static string ViewTitle(string name)
     {
         return "[view] " + name + "(Clone)";
     }
@@ -56,8 +38,8 @@ public class MainScreenTests : GameTest
         Tap(button);
 
         string screen = Screen();
-        Assert.Contains(View(view), screen);
-        Assert.Contains(shows, screen.Substring(screen.IndexOf(View(view))));
+        Assert.Contains(ViewTitle(view), screen);
+        Assert.Contains(shows, screen.Substring(screen.IndexOf(ViewTitle(view))));
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
@@ -92,7 +74,7 @@ public class MainScreenTests : GameTest
     [InlineData("mi;xiaomi;Fishing", false, false)]
     public void TheChannelDecidesTheLoginButtonAndTheEventChests(string sdkType, bool login, bool chests)
     {
-        TextAsset sdk = Resources.Load<TextAsset>("SDKType");
+        TextAsset sdk = (TextAsset)Resources.Load("SDKType", typeof(TextAsset));
         string shipped = sdk.text;
         sdk.text = sdkType;
         try
@@ -137,7 +119,7 @@ public class MainScreenTests : GameTest
         Assert.Equal("input locked", Do("tap btnMainMenu"));
         Wait(5f);
 
-        Assert.Contains(View("UI_InGame"), Screen());
+        Assert.Contains(ViewTitle("UI_InGame"), Screen());
         Assert.Equal("Fishing", Application.loadedLevelName);
         Assert.Equal("Map_0001_01", MapInfo.currentMap.m_strID);
         Assert.Equal(-1, UserInfo.Data.m_equipment.m_nRodUID);
@@ -150,8 +132,8 @@ public class MainScreenTests : GameTest
         SkipTutorial();
         Tap("btnGoFishing", 5f);
 
-        Assert.Contains(View("UI_WorldMap"), Screen());
-        Assert.DoesNotContain(View("UI_Main"), Screen());
+        Assert.Contains(ViewTitle("UI_WorldMap"), Screen());
+        Assert.DoesNotContain(ViewTitle("UI_Main"), Screen());
     }
 
     [Fact]
@@ -167,7 +149,7 @@ public class MainScreenTests : GameTest
         Tap("ViewTiny_SimpleConfirm(Clone)/btnYes2");
 
         Assert.False(UserInfo.LessonEnd);
-        Assert.DoesNotContain(View("ViewTiny_SimpleConfirm"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_SimpleConfirm"), Screen());
         Assert.Contains("PanelForTut/sprBlackScreen", Screen());
     }
 
@@ -206,11 +188,11 @@ public class MainScreenTests : GameTest
     {
         Boot();
         Tap("btnMainMenu");
-        Assert.Contains(View("View_MenuMain"), Screen());
+        Assert.Contains(ViewTitle("View_MenuMain"), Screen());
         Tap("View_MenuMain(Clone)/" + button);
 
-        Assert.DoesNotContain(View("View_MenuMain"), Screen());
-        Assert.Contains(View(view), Screen());
+        Assert.DoesNotContain(ViewTitle("View_MenuMain"), Screen());
+        Assert.Contains(ViewTitle(view), Screen());
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
@@ -220,12 +202,12 @@ public class MainScreenTests : GameTest
         Boot();
         Tap("btnMainMenu");
         Tap("View_MenuMain(Clone)/btnClose");
-        Assert.DoesNotContain(View("View_MenuMain"), Screen());
+        Assert.DoesNotContain(ViewTitle("View_MenuMain"), Screen());
 
         Tap("btnMainMenu");
         Key();
-        Assert.DoesNotContain(View("View_MenuMain"), Screen());
-        Assert.DoesNotContain(View("ViewTiny_Common"), Screen());
+        Assert.DoesNotContain(ViewTitle("View_MenuMain"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_Common"), Screen());
     }
 
     [Fact]
@@ -246,12 +228,7 @@ public class MainScreenTests : GameTest
         Assert.Contains(sources, s => s.volume == 0f);
         Assert.Contains(sources, s => s.volume == 0.5f);
 
-        Engine.Shutdown();
-        OptionInfo.m_bBGM = true;
-        OptionInfo.nVolumeSFX = 100;
-        OptionInfo.bDeviceVib = true;
-        Engine.Reset();
-        Boot();
+        Restart();
         Wait(1f);
         Tap("btnMainMenu");
         Tap("View_MenuMain(Clone)/btnSystem");
@@ -268,13 +245,13 @@ public class MainScreenTests : GameTest
         Boot();
         Tap("btnAbout");
         Key();
-        Assert.DoesNotContain(View("View_About"), Screen());
-        Assert.DoesNotContain(View("ViewTiny_Common"), Screen());
+        Assert.DoesNotContain(ViewTitle("View_About"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_Common"), Screen());
 
         Key();
         Assert.Contains("lblContent label \"确定要退出游戏吗？\"", Screen());
         Tap("ViewTiny_Common(Clone)/btnNo");
-        Assert.DoesNotContain(View("ViewTiny_Common"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_Common"), Screen());
         Assert.False(Engine.QuitRequested);
 
         File.Delete(Path.Combine(SaveDir, "Save", "UserData.json"));
@@ -307,7 +284,7 @@ public class MainScreenTests : GameTest
 
         Wait(1f);
         Assert.Equal(1, TinyPanelMgr.QueueSize);
-        Assert.DoesNotContain(View("ViewTiny_WhiteWhite"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_WhiteWhite"), Screen());
         Key();
         Assert.Equal(0, TinyPanelMgr.QueueSize);
         Assert.False(gray.gameObject.activeSelf);
@@ -320,7 +297,7 @@ public class MainScreenTests : GameTest
         SkipTutorial();
         Restart();
         Wait(1f);
-        Assert.Contains(View("ViewTiny_DailySign"), Screen());
+        Assert.Contains(ViewTitle("ViewTiny_DailySign"), Screen());
 
         var book = IView_Tiny.InstantiateIt("ViewTiny_FishBookComplete") as ViewTiny_FishBookComplete;
         PopupPriorityManager.ShowRequest(book);
@@ -329,18 +306,18 @@ public class MainScreenTests : GameTest
         levelUp.UserLevel = 2;
         levelUp.Show();
         Wait(1f);
-        Assert.DoesNotContain(View("ViewTiny_LevelUpMain"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_LevelUpMain"), Screen());
 
         Tap("ViewTiny_DailySign(Clone)/btnClose");
-        Assert.Contains(View("ViewTiny_LevelUpMain"), Screen());
-        Assert.DoesNotContain(View("ViewTiny_FishBookComplete"), Screen());
+        Assert.Contains(ViewTitle("ViewTiny_LevelUpMain"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_FishBookComplete"), Screen());
 
         // The day's mission, queued at the start, comes after the level-up and before the fish book.
         Tap("ViewTiny_LevelUpMain(Clone)/btnClose");
-        Assert.Contains(View("ViewTiny_Mission"), Screen());
-        Assert.DoesNotContain(View("ViewTiny_FishBookComplete"), Screen());
+        Assert.Contains(ViewTitle("ViewTiny_Mission"), Screen());
+        Assert.DoesNotContain(ViewTitle("ViewTiny_FishBookComplete"), Screen());
         Key();
-        Assert.Contains(View("ViewTiny_FishBookComplete"), Screen());
+        Assert.Contains(ViewTitle("ViewTiny_FishBookComplete"), Screen());
     }
 
     [Fact]

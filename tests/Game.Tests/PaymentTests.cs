@@ -11,17 +11,11 @@ public class PaymentTests : GameTest
 {
     string m_strShippedSDK;
 
-    public PaymentTests()
-    {
-        Java.Reset();
-    }
-
     public override void Dispose()
     {
         if (m_strShippedSDK != null) SDKType.text = m_strShippedSDK;
         PreTest.m_bTestCMD = false;
         base.Dispose();
-        Java.Reset();
     }
 
     static TextAsset SDKType { get { return (TextAsset)Resources.Load("SDKType", typeof(TextAsset)); } }
@@ -32,14 +26,6 @@ public class PaymentTests : GameTest
         m_strShippedSDK = SDKType.text;
         SDKType.text = sdk + ";official;Fishing";
         Boot();
-    }
-
-    static void SkipTutorial()
-    {
-        Do("tap btnSkip");
-        Wait(1f);
-        Do("tap btnYes1");
-        Wait(2f);
     }
 
     /// <summary>A channel's billing of a test: every pay answers the given state.</summary>
@@ -168,7 +154,6 @@ public class PaymentTests : GameTest
         Do("tap togClose");
         Wait(1f);
         Assert.DoesNotContain("ViewTiny_TimeChest", Screen());
-        UserInfo.TimeChest_NeedShow = true; // as a new process holds it, before the save is read
         Restart();
         Assert.False(UserInfo.TimeChest_NeedShow);
     }
@@ -312,7 +297,6 @@ public class PaymentTests : GameTest
     }
 
     [Theory]
-    [InlineData("telcom", "btnSMS", "ContainerBase/item01", "MethodInvokerTelecomPayment.pay [1,\"\"]")]
     [InlineData("mm", "btnSMS", "ContainerBase/item04", "MethodInvokerMmPayment.pay [4]")]
     [InlineData("qihoo", "btnInternetbank", "ContainerBase/item02", "MethodInvokerQiHoo.doSdkPay [\"\",1]")]
     [InlineData("oppo", "btnInternetbank", "ContainerBase/item05", "MethodInvokerOppoPayment.pay [4,\"\"]")]

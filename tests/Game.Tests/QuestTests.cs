@@ -9,27 +9,11 @@ using Xunit;
 
 public class QuestTests : GameTest
 {
-    static void Tap(string path, float seconds = 1f)
-    {
-        Assert.Equal("", Do("tap " + path));
-        Wait(seconds);
-    }
-
-    static string View(string name)
-    {
-        string screen = Screen();
-        int i = screen.IndexOf("[view] " + name);
-        Assert.True(i >= 0, name + " is not shown:\n" + screen);
-        int end = screen.IndexOf("[view] ", i + 1);
-        return end < 0 ? screen.Substring(i) : screen.Substring(i, end - i);
-    }
-
     /// <summary>Skips the lessons from the main screen as a player would.</summary>
     void BootPastLessons()
     {
         Boot();
-        Tap("btnSkip");
-        Tap("ViewTiny_SimpleConfirm(Clone)/btnYes1", 2f);
+        SkipTutorial();
     }
 
     static void Land(string strFishID, float fLength = 0.2f)

@@ -16,7 +16,6 @@ public class WebTests : GameTest
 
     public WebTests()
     {
-        Java.Reset();
         DCAgent.Told.Clear();
         WWW.SetHosts("*=127.0.0.1:" + m_Server.Port);
     }
