@@ -112,7 +112,7 @@ public class TinyPanelMgr : MonoBehaviour
 	
 	public static void PopAll() {
 		m_CurrPanelDepth = 0;
-		ViewGrayBg.Instance.SetState(GrayBGState.Reset, -1);
+		if(QueueSize == 0) ViewGrayBg.Instance.SetState(GrayBGState.Reset, -1);
 	}
 	
 	/// <summary>

@@ -188,6 +188,14 @@ public class PreStart : MonoBehaviour
                                                 });
     }
 
+    IEnumerator LoadUserID()
+    {
+        while (!WebUrlConfig.Instance.bLoadEnd)
+            yield return null;
+
+        UserData.Instance.LoadInfoFromLocal(AssetBundleConfig.StrWebUrl + "user.jsp", "fishinfo.json");
+    }
+
     bool m_bLoad = false;
     void LoadData()
     {
@@ -201,8 +209,8 @@ public class PreStart : MonoBehaviour
         // 成就信息 ; 读档的时候统一
         AchievementInfo.AddAchievementFromLocal ();
 
-        // The web user id (fishinfo.json, else asked of the server), and the blacklist and version check.
-        UserData.Instance.LoadInfoFromLocal(AssetBundleConfig.StrWebUrl + "user.jsp", "fishinfo.json");
+        // The web user id (fishinfo.json, else asked of the server once its address is settled), and the blacklist and version check.
+        StartCoroutine(LoadUserID());
         Singleton<UpdateVerManager>.Instance.Init();
         AndroidPluginSdk sdk = Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk;
         Singleton<UpdateVerManager>.Instance.SetInfor(sdk.GetPhoneNumber(), sdk.GetPacketSig());

@@ -262,7 +262,7 @@ public enum LANDING_PANEL_STATE {
 public enum LANGUAGE_OPTION {
     China_Hans = 1,
     English = 0,
-    China_Hant, German, French, Spanish, Japanese, Portuguese, Russian
+    China_Hant = 2, German, French, Spanish, Japanese, Portuguese, Russian
 }
 public enum LENS_EFF_STATE {
     EndLensEffect = 3,

@@ -2,7 +2,8 @@
 // plugins' method invokers: invoke/invokeAsync("<Java class>.<method>", JSON array) call that
 // method of the invoker in Java.Classes, and the invoker's answer to a method the game registered
 // (registerAsync) goes back as {"method","state","message"} through UnitySendMessage. It also
-// tells the build's channel and the device, vibrates, and takes the game's crash reports.
+// tells the build's channel and the device, vibrates, and sends the game's crash reports to the
+// host the game registered.
 // What the phone was told is kept below for tests and the screen; the clipboard is
 // TextEditor.clipboard, the one clipboard of this machine.
 using System;
@@ -91,10 +92,15 @@ namespace Android
             Console.WriteLine("Phone: toast " + text);
         }
 
+        /// <summary>A crash report: kept, shown, and posted to the registered crash host (through the
+        /// hosts setting, so to this machine only).</summary>
         public void unityBugAlert(string report)
         {
             BugReports.Add(report);
             Console.WriteLine("Phone: bug report " + report);
+            if (CrashHost == null) return;
+            var post = new WWW(CrashHost, System.Text.Encoding.UTF8.GetBytes(report), new System.Collections.Hashtable { { "Content-Type", "application/json" } });
+            if (post.error != null) Console.WriteLine("Phone: bug report not sent: " + post.error);
         }
 
         public void Vibrate(long milliseconds) { Vibrations.Add("vibrate " + milliseconds); }

@@ -1,6 +1,7 @@
 // Stand-in for the JSONObject library the game carried: a JSON tree with the members the game
 // calls. Written from the game's callers: a missing field reads as a NULL object (whose text is
-// ""), and the type order puts ARRAY first, as FishingPlayData's list check expects.
+// ""), the type order puts ARRAY first, as FishingPlayData's list check expects, and strings are
+// printed as they are (the game escapes them itself).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -173,18 +174,10 @@ public class JSONObject
         }
     }
 
+    /// <summary>A string goes out as it is, between quotes: the game escapes what it puts inside
+    /// itself (the user-id post's inner JSON).</summary>
     static void Quote(StringBuilder sb, string s)
     {
-        sb.Append('"');
-        foreach (char c in s)
-        {
-            if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-            else if (c == '\n') sb.Append("\\n");
-            else if (c == '\r') sb.Append("\\r");
-            else if (c == '\t') sb.Append("\\t");
-            else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-            else sb.Append(c);
-        }
-        sb.Append('"');
+        sb.Append('"').Append(s).Append('"');
     }
 }

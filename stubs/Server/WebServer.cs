@@ -4,8 +4,9 @@
 // request (GET .../xctg.jsp?key=CODE) from a file of codes, each used once, as
 // "code:C,reward:R,spreetype:null" (C: 0 given, 1 no such code, 2 already used, with R 0); gives a user id
 // to HttpHelper's post {"code":"10000","content":"{\"uName\":NAME}"}, the same id for the same
-// name, as {"content":"{\"uId\":ID,\"state\":1}"}; and takes its other posts (fish info, file
-// uploads) with {"content":"{\"state\":1}"}. What it was sent is kept in Received and printed.
+// name, as {"content":"{\"uId\":ID,\"state\":1}"}; and keeps the crash reports posted to /game/ (the
+// host the game registers with the phone) in ROOT/crashes.txt. What it was sent is kept in
+// Received and printed.
 // Usage: dotnet run --project stubs/Server -- --port 8080 --root Assets/Web [--codes FILE]
 // The codes file (default ROOT/codes.txt, never served) holds "CODE REWARD" a line, REWARD as the
 // game reads it: the amount (a multiple of ten) plus its kind, 1 gold or 2 jewels (501 = 500 gold).
@@ -28,6 +29,7 @@ public class WebServer
     readonly WebApplication m_App;
     readonly string m_strRoot;
     readonly string m_strCodes;
+    readonly string m_strCrashes;
     readonly Dictionary<string, string> m_dicCodes = new Dictionary<string, string>();
     readonly HashSet<string> m_setUsed = new HashSet<string>();
     readonly Dictionary<string, int> m_dicUserID = new Dictionary<string, int>();
@@ -41,6 +43,7 @@ public class WebServer
     {
         m_strRoot = Path.GetFullPath(root);
         m_strCodes = Path.GetFullPath(codes ?? Path.Combine(root, "codes.txt"));
+        m_strCrashes = Path.Combine(m_strRoot, "crashes.txt");
         if (File.Exists(m_strCodes))
             foreach (string[] line in File.ReadAllLines(m_strCodes).Select(l => l.Split(' ', StringSplitOptions.RemoveEmptyEntries)))
                 if (line.Length >= 2 && !line[0].StartsWith("#")) m_dicCodes[line[0]] = line[1];
@@ -72,9 +75,16 @@ public class WebServer
             await ctx.Response.WriteAsync(Redeem(req.Query["key"]));
             return;
         }
+        if (req.Method == "POST" && req.Path.Value == "/game/")
+        {
+            lock (m_strCrashes) File.AppendAllText(m_strCrashes, body + "\n");
+            return;
+        }
         if (req.Method == "POST")
         {
-            await ctx.Response.WriteAsync(Post(body));
+            string reply = Post(body);
+            if (reply == null) ctx.Response.StatusCode = 404;
+            else await ctx.Response.WriteAsync(reply);
             return;
         }
         string file = Path.GetFullPath(Path.Combine(m_strRoot, Uri.UnescapeDataString(req.Path.Value).TrimStart('/')));
@@ -97,6 +107,7 @@ public class WebServer
         return "code:0,reward:" + reward + ",spreetype:null";
     }
 
+    /// <summary>The reply to a user-id post, or null for any other body.</summary>
     string Post(string body)
     {
         try
@@ -105,8 +116,7 @@ public class WebServer
             JsonElement code, content;
             if (root.TryGetProperty("code", out code) && code.GetString() == "10000" && root.TryGetProperty("content", out content))
             {
-                // The game escapes the quotes of the inner JSON itself, so they may come escaped twice.
-                string name = JsonDocument.Parse(content.GetString().Replace("\\\"", "\"")).RootElement.GetProperty("uName").GetString();
+                string name = JsonDocument.Parse(content.GetString()).RootElement.GetProperty("uName").GetString();
                 int id;
                 lock (m_dicUserID)
                 {
@@ -116,7 +126,7 @@ public class WebServer
             }
         }
         catch (JsonException) { }
-        return "{\"content\":\"{\\\"state\\\":1}\"}";
+        return null;
     }
 
     public static void Main(string[] args)

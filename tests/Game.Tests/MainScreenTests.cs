@@ -298,6 +298,7 @@ public class MainScreenTests : GameTest
         Restart();
         Wait(1f);
         Assert.Contains(ViewTitle("ViewTiny_DailySign"), Screen());
+        Assert.Equal(0.45f, ViewGrayBg.Instance.m_sprN1.alpha);
 
         var book = IView_Tiny.InstantiateIt("ViewTiny_FishBookComplete") as ViewTiny_FishBookComplete;
         PopupPriorityManager.ShowRequest(book);

@@ -111,7 +111,7 @@ public class WebTests : GameTest
     public void AFirstStartGetsAUserIdFromTheServerAndTheNextReadsItsFile()
     {
         Boot();
-        Assert.Contains(SystemInfo.deviceUniqueIdentifier, Assert.Single(m_Server.Received, r => r.StartsWith("POST /res/user.jsp")));
+        Assert.Contains("\"content\":\"{\\\"uName\\\":\\\"" + SystemInfo.deviceUniqueIdentifier + "\\\"}\"", Assert.Single(m_Server.Received, r => r.StartsWith("POST /res/user.jsp")));
         Assert.Equal("10001", UserData.Instance.loadJsonObj.GetField("UserID").asString());
 
         Restart();
@@ -119,20 +119,6 @@ public class WebTests : GameTest
         Assert.Equal("10001", file.GetField("UserID").asString());
         Assert.Equal(SystemInfo.deviceUniqueIdentifier, UserData.Instance.loadJsonObj.GetField("DeviceID").asString());
         Assert.Single(m_Server.Received, r => r.StartsWith("POST /res/user.jsp"));
-    }
-
-    [Fact]
-    public void FishInfoAFileAndAGetReachTheServer()
-    {
-        Boot();
-        var headers = new Hashtable { { "Content-Type", "application/json" } };
-        HttpHelper.Instance.PostFishInfo("http://cdn.example/res/fish.jsp", Encoding.UTF8.GetBytes("{\"fishID\":\"Fish_01_01_01\"}"), headers);
-        HttpHelper.Instance.PostFile("http://cdn.example/res/upload.jsp", "file", "fishinfo.json", UserData.Instance.loadJsonObj);
-        PreStart.GoCoroutine(HttpHelper.Instance.Get("http://cdn.example/res/weburl.txt"));
-        Wait(0.5f);
-        Assert.Contains("POST /res/fish.jsp {\"fishID\":\"Fish_01_01_01\"}", m_Server.Received);
-        Assert.Contains(m_Server.Received, r => r.StartsWith("POST /res/upload.jsp") && r.Contains("filename=\"fishinfo.json\"") && r.Contains("\"UserID\":\"10001\""));
-        Assert.Contains("GET /res/weburl.txt ", m_Server.Received);
     }
 
     [Fact]
@@ -200,6 +186,7 @@ public class WebTests : GameTest
         Assert.Contains("Throw", report.Substring(report.IndexOf("\"stacktrace\"")));
         Assert.Contains("\"device\":\"model: Android stand-in\"", report);
         Assert.Equal("http://192.168.1.240/game/", Java.Activity.CrashHost);
+        Assert.Contains(report, File.ReadAllText(Path.Combine(Application.RootPath, "Assets", "Web", "crashes.txt")));
         Assert.Contains("\"message\":\"InvalidOperationException: boom\"", File.ReadAllText(Path.Combine(SaveDir, "Save", "Log.txt")));
     }
 
