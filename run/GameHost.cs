@@ -203,11 +203,13 @@ public static class GameHost
     }
 
     /// <summary>The active object whose path ends in the given path: the one in the shown view
-    /// with the highest panel depth (the popup on top), else the last one found.</summary>
+    /// with the highest panel depth (the popup on top), there the one that takes input (a
+    /// component answers OnClick or OnPress), else the last one found.</summary>
     static GameObject FindTarget(string path)
     {
         GameObject best = null;
         int bestDepth = int.MinValue;
+        bool bestInput = false;
         foreach (GameObject root in Engine.Roots())
             foreach (Transform t in root.GetComponentsInChildren<Transform>())
             {
@@ -216,7 +218,8 @@ public static class GameHost
                 IView view = t.GetComponentInParentView();
                 if (view != null && !view.Running) continue;
                 int depth = view != null && view.mPanel != null ? view.mPanel.depth : -1;
-                if (depth >= bestDepth) { best = t.gameObject; bestDepth = depth; }
+                bool input = t.GetComponents<MonoBehaviour>().Any(c => Engine.FindMethod(c.GetType(), "OnClick", 0) != null || Engine.FindMethod(c.GetType(), "OnPress", 1) != null);
+                if (depth > bestDepth || depth == bestDepth && (input || !bestInput)) { best = t.gameObject; bestDepth = depth; bestInput = input; }
             }
         return best;
     }

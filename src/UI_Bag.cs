@@ -87,6 +87,7 @@ public class UI_Bag : MonoBehaviour
             {
                 SetUpgradeData(view.m_data, item);
                 Select(item.m_nItemUID);
+                view.Show();
             };
             view.UpgradeFromBase();
         };

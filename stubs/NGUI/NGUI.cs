@@ -382,16 +382,17 @@ public class TweenAlpha : UITweener
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
         var comp = Begin<TweenAlpha>(go, duration);
-        UIRect rect = go.GetComponent<UIRect>();
+        UIRect rect = go.GetComponentInChildren<UIRect>();
         comp.from = rect != null ? rect.alpha : 1f;
         comp.to = alpha;
         if (duration <= 0f) { comp.Sample(1f); comp.enabled = false; }
         return comp;
     }
 
+    /// <summary>The widget or panel on this object, else the first one below it.</summary>
     protected override void OnUpdate(float f)
     {
-        UIRect rect = GetComponent<UIRect>();
+        UIRect rect = GetComponentInChildren<UIRect>();
         if (rect != null) rect.alpha = from * (1f - f) + to * f;
     }
 }

@@ -111,7 +111,8 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>Keeps what it was told to play, so a test or the screen can read it.</summary>
+    /// <summary>Keeps what it was told to play, so a test or the screen can read it, and prints a
+    /// line on standard output when a clip starts or stops, so a user of the start hears it.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -121,9 +122,9 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public AudioClip lastOneShot;
 
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { lastOneShot = c; }
+        public void Play() { isPlaying = clip != null; if (isPlaying) Console.WriteLine("Sound: play " + clip.name + " volume " + volume); }
+        public void Stop() { if (isPlaying) Console.WriteLine("Sound: stop " + clip.name); isPlaying = false; }
+        public void PlayOneShot(AudioClip c) { lastOneShot = c; if (c != null) Console.WriteLine("Sound: play once " + c.name + " volume " + volume); }
     }
 
     public class ParticleSystem : Component

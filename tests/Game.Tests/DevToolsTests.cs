@@ -173,7 +173,7 @@ public class DevToolsTests : GameTest
     }
 
     [Fact]
-    public void TestGodBlackTapSplitsTheFourQuartersThenPutsThemBack()
+    public void TestGodBlackTapSplitsTheFourQuartersFadesThemThenPutsThemBack()
     {
         GameObject scene = Scene("TestGodBlack");
         TestGodBlack god = scene.GetComponent<TestGodBlack>();
@@ -182,6 +182,7 @@ public class DevToolsTests : GameTest
         Assert.True(god._bRunning);
         Wait(0.5f);
         Assert.Equal(new Vector3(-128f, 128f, 0f), quarter.localPosition);
+        Assert.InRange(quarter.GetChild(0).GetComponent<UISprite>().alpha, 0.01f, 0.49f);
         Wait(0.5f);
         Assert.False(god._bRunning);
         Assert.Equal(scene.transform.Find("Anchor0").localPosition, quarter.localPosition);

@@ -248,7 +248,7 @@ public class FishingTests : GameTest
     }
 
     [Fact]
-    public void TheRodUpgradesForGoldAfterAConfirmAndShowsTheResult()
+    public void TheRodUpgradesForGoldAfterAConfirmAndShowsTheResultThenItsNextStep()
     {
         GoFishing();
         Singleton<MsgManager>.Instance.AddGold("test", 1000);
@@ -267,6 +267,10 @@ public class FishingTests : GameTest
         popup = View("ViewTiny_Upgrade");
         Assert.Contains("Upgrade/lblTitle label \"强化成功\"", popup);
         Assert.Contains("Upgrade/btnYes", popup);
+        Tap("Upgrade/btnYes", 1f);
+        popup = View("ViewTiny_Upgrade");
+        Assert.Contains("Base/Attr1/lblOld label \"11 →\"", popup);
+        Assert.DoesNotContain("btnUseGold button,sprite (disabled)", popup);
         Assert.Equal(0, Engine.ExceptionCount);
     }
 
@@ -312,6 +316,7 @@ public class FishingTests : GameTest
         AudioSource[] sources = Proc.m_SoundObject.GetComponentsInChildren<AudioSource>(true);
         AudioSource ambient = Array.Find(sources, a => a.clip != null && a.clip.name == "BGSea");
         Assert.True(ambient.isPlaying, OptionInfo.m_bBGM + " " + OptionInfo.nVolumeBGM + " " + ambient.volume + " " + Proc.m_eFishingState);
+        Assert.False(Array.Find(SoundManager.Instance.GetComponents<AudioSource>(), a => a.clip != null && a.clip.name == "BackGround_Main").isPlaying);
         Tap("btnMenu");
         Tap("Grid/btnSystem", 1f);
         Tap("togBGM");

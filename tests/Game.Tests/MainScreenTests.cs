@@ -23,7 +23,7 @@ public class MainScreenTests : GameTest
     [InlineData("btnSign", "ViewTiny_DailySign", "days/day01")]
     [InlineData("btnGift", "ViewTiny_CDK", "")]
     [InlineData("btnAbout", "View_About", "btnPhone")]
-    [InlineData("UI_Main(Clone)/btnFishTank", "UI_Aquarium", "row01/lblName label \"小鱼缸\"")]
+    [InlineData("btnFishTank", "UI_Aquarium", "row01/lblName label \"小鱼缸\"")]
     [InlineData("FishTank01", "UI_Aquarium", "row01/lblName label \"小鱼缸\"")]
     [InlineData("Grid/0", "UI_Achievement", "")]
     [InlineData("Grid/1", "UI_FishBook", "")]
