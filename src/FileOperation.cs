@@ -68,7 +68,7 @@ public class FileOperation
         for ( int i = 0; i < strLines.Length; i++ )
         {
             string[] strSplit = strLines[i].Split( ' ' );
-            if ( strSplit.Length > 6 )
+            if ( strSplit.Length > 4 )
             {
                 stFileName stFile = new stFileName();
                 stFile.strFileMD5Content = strSplit[1];

@@ -4,7 +4,7 @@ public class PreTest : MonoBehaviour
 {
     bool m_bTestAnimate = false;
 	
-    public static bool m_bTestCMD = false;
+    bool m_bTestCMD = false;
 	
 	//日夜之时
 	public static bool m_bDayNightCycle = false;

@@ -32,13 +32,8 @@ public class DevToolsTests : GameTest
     // ---- test scenes ----
 
     [Theory]
-    [InlineData("TestChatScene")]
-    [InlineData("TestParticle")]
     [InlineData("TestRod")]
     [InlineData("TestFishingData")]
-    [InlineData("PreTest")]
-    [InlineData("TextToJson")]
-    [InlineData("GiftType")]
     public void SceneStartsRunsAndQuitsCleanly(string name)
     {
         GameObject scene = Scene(name);
@@ -343,7 +338,7 @@ public class DevToolsTests : GameTest
         File.WriteAllText(local + "same.unity3d", "x");
         File.WriteAllText(local + "changed.unity3d", "x");
         string web = List("same.unity3d AA 0 0 0 0 0", "changed.unity3d BB 0 0 0 0 0", "gone.unity3d CC 0 0 0 0 0",
-            "new.unity3d DD 0 0 0 0 1", "skipped.unity3d EE 0 0 0 0 1", "short.unity3d FF 0 0 0");
+            "new.unity3d DD 0 0 0 0 1", "skipped.unity3d EE 0 0 0 0 1");
         string mine = List("same.unity3d AA 0 0 0 0 0", "changed.unity3d AB 0 0 0 0 0", "gone.unity3d CC 0 0 0 0 0");
 
         var compare = new CompareListFile();

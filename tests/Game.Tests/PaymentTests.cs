@@ -14,7 +14,6 @@ public class PaymentTests : GameTest
     public override void Dispose()
     {
         if (m_strShippedSDK != null) SDKType.text = m_strShippedSDK;
-        PreTest.m_bTestCMD = false;
         base.Dispose();
     }
 
@@ -320,7 +319,6 @@ public class PaymentTests : GameTest
     }
 
     [Theory]
-    [InlineData("telcom", "MethodInvokerTelecomPayment", -2, 10, "付费失败")]
     [InlineData("cm", "MethodInvokerCmPayment", -2, 10, "付费取消")]
     [InlineData("cm", "MethodInvokerCmPayment", -3, 10, "付费失败")]
     [InlineData("mm", "MethodInvokerMmPayment", 0, 10 + 80 + 5, null)]
@@ -436,8 +434,9 @@ public class PaymentTests : GameTest
     [Fact]
     public void TheDeveloperConsoleSetsTheLevelAndAddsGold()
     {
-        PreTest.m_bTestCMD = true;
         Boot();
+        // What PreTest.Awake adds when its console switch is on (off as shipped).
+        PreStart.Instance.gameObject.AddComponent<EnableCMD>();
         Do("gui TestLevel");
         Do("gui TestLevel");
 

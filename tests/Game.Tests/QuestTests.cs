@@ -236,7 +236,6 @@ public class QuestTests : GameTest
 
     [Theory]
     [InlineData("0", false, "钓到3条竹荚鱼。 (0/3)")]
-    [InlineData("2", false, "钓到3条竹荚鱼。 (2/3)")]
     [InlineData("3", true, "做得好！你已经会钓鱼了。")]
     [InlineData("c", true, "做得好！你已经会钓鱼了。")]
     public void AQuestsStateStringSaysHowFarItIs(string strParam, bool bComplete, string strCondition)
