@@ -1,6 +1,6 @@
 /*
  * A row of the aquarium table (AquariumData): the tank's id, its base id (the tank kind, also its
- * name key) and how many fish it holds.
+ * name key), how many fish it holds and its gold price (to buy it, or to enlarge a tank to it).
  */
 using Json;
 
@@ -11,6 +11,7 @@ public class AquariumData
         m_strID = value["t1"].asString();
         m_strBaseID = value["t2"].asString();
         m_iMaxSize = value["t3"].asInt();
+        m_iGoldPrice = value["t4"].asInt();
     }
 
     BCryptString __strID = new BCryptString(true);
@@ -32,5 +33,12 @@ public class AquariumData
     {
         get { return __iMaxSize.val; }
         set { __iMaxSize.val = value; }
+    }
+
+    BCryptInt __iGoldPrice = new BCryptInt(true);
+    public int m_iGoldPrice
+    {
+        get { return __iGoldPrice.val; }
+        set { __iGoldPrice.val = value; }
     }
 }

@@ -151,7 +151,7 @@ public class LocalMsg
         {
             listAqua.Insert(0, UserInfo.m_AquaData.m_strMainAquaID);
         }
-        return listAqua.Find(strID => HasRoom(strID)) ?? string.Empty;
+        return listAqua.Find(strID => UserInfo.m_AquaData.HasRoom(strID)) ?? string.Empty;
     }
 
     public void RequesetPutAqua(string strAquaID, FishingAquaFish objAquaFish)
@@ -179,8 +179,8 @@ public class LocalMsg
     /// </summary>
     public string IncreaseAquaSize(string strAquaID)
     {
-        string strNextID = strAquaID.Substring(0, strAquaID.Length - 2) + (int.Parse(strAquaID.Substring(strAquaID.Length - 2)) + 1).ToString("00");
-        if (GameData.GetAquarium(strNextID) == null)
+        string strNextID = UserInfo.m_AquaData.GetNextSizeID(strAquaID);
+        if (strNextID == null)
         {
             return strAquaID;
         }
@@ -213,17 +213,12 @@ public class LocalMsg
     {
         FishingAquarium aquaFrom = UserInfo.m_AquaData.GetAqua(strCurAqua);
         FishingAquarium aquaTo = UserInfo.m_AquaData.GetAqua(strNewAqua);
-        bRet = aquaFrom != null && aquaTo != null && nIndex >= 0 && nIndex < aquaFrom.m_listAquaFish.Count && HasRoom(strNewAqua);
+        bRet = aquaFrom != null && aquaTo != null && nIndex >= 0 && nIndex < aquaFrom.m_listAquaFish.Count && UserInfo.m_AquaData.HasRoom(strNewAqua);
         if (bRet)
         {
             aquaTo.m_listAquaFish.Add(RemoveFish(aquaFrom, new List<int> { nIndex })[0]);
             UserInfo.Save();
         }
-    }
-
-    bool HasRoom(string strAquaID)
-    {
-        return UserInfo.m_AquaData.GetAqua(strAquaID).m_listAquaFish.Count < UserInfo.m_AquaData.GetMaxCount(strAquaID);
     }
 
     static List<FishingAquaFish> RemoveFish(FishingAquarium aqua, List<int> listIndex)

@@ -155,7 +155,7 @@ public class MsgManager
         if (m_bLocal)
         {
             Singleton<LocalMsg>.Instance.SetMainAqua(strAquaID);
-            DataEyeSDK.Instance.OnAquariumEvent("水族箱--扩充", strAquaID);
+            DataEyeSDK.Instance.OnAquariumEvent(DataEyeSDK.Event_AquariumSetMain, strAquaID);
         }
     }
 

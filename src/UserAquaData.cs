@@ -52,6 +52,20 @@ public class UserAquaData
         return GameData.GetAquarium(strAquaID).m_iMaxSize;
     }
 
+    public bool HasRoom(string strAquaID)
+    {
+        return GetAqua(strAquaID).m_listAquaFish.Count < GetMaxCount(strAquaID);
+    }
+
+    /// <summary>
+    /// The next size of the tank's kind (Aqua_0001_01 -> Aqua_0001_02), or null at its biggest.
+    /// </summary>
+    public string GetNextSizeID(string strAquaID)
+    {
+        string strNextID = strAquaID.Substring(0, strAquaID.Length - 2) + (int.Parse(strAquaID.Substring(strAquaID.Length - 2)) + 1).ToString("00");
+        return GameData.GetAquarium(strNextID) == null ? null : strNextID;
+    }
+
     public FishingAquarium GetAqua(string strAquaID)
     {
         return m_listAqua.Find(aqua => aqua.m_strAquariumID == strAquaID);

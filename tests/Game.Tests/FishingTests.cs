@@ -376,35 +376,41 @@ public class FishingTests : GameTest
     }
 
     [Fact]
-    public void TheMenusAquariumListSetsTheMainTankAndTheTankCallsAreSaved()
+    public void TheAquariumListsEachTanksFishAndSellsMovesBuysAndEnlargesThem()
     {
         GoFishing();
         MsgManager msg = Singleton<MsgManager>.Instance;
-        msg.AddCash("test", 100);
-        msg.BuyAqua("Aqua_0002_01", true, 20, null);
+        foreach (string strFish in new[] { "Fish_01_01_01", "Fish_01_01_07", "Fish_01_01_02", "Fish_01_01_01", "Fish_01_01_01" })
+            msg.RequesetPutAqua(msg.GetPutAquaID(), new FishingAquaFish { m_strFishID = strFish, m_fFishLength = 0.3f });
+        Assert.Equal(string.Empty, msg.GetPutAquaID());
+        msg.AddGold("test", 3000);
         Tap("btnMenu");
         Tap("Grid/btnAqua", 1f);
+        Tap("row01/btnFish");
+        string list = View("UI_Aquarium");
+        Assert.Contains("fishes/lblAqua label \"小鱼缸 5/5\"", list);
+        Assert.Contains("fish02/lblName label \"" + LocalizationFish.Get("Fish_01_01_07") + "\"", list);
+        Assert.Contains("fish02/btnSell/lbl label \"60\"", list);
+        Assert.Contains("fish01/btnMove button,sprite (disabled)", list);
+
+        Tap("fish01/btnSell");
+        Assert.Equal("Aqua_0001_01", msg.GetPutAquaID());
+        Tap("btnBuy");
         Assert.Contains("row02/lblSize label \"6\"", View("UI_Aquarium"));
         Tap("row02/btnMain");
-        Assert.Equal("Aqua_0002_01", UserInfo.m_AquaData.m_strMainAquaID);
-
-        string strBigger = null;
-        msg.IncreaseAquaSize("Aqua_0001_01", false, 0, strID => strBigger = strID);
-        FishingAquaFish fish = new FishingAquaFish { m_strFishID = "Fish_01_01_01", m_fFishLength = 0.3f };
-        msg.RequesetPutAqua(msg.GetPutAquaID(), fish);
-        bool bMoved;
-        msg.ChangeFishPos("Aqua_0002_01", 0, strBigger, out bMoved);
-        UserInfo.SaveNow();
+        Tap("fish01/btnMove");
+        Tap("row01/btnSize");
+        Assert.Contains("fishes/lblAqua label \"小鱼缸 3/8\"", View("UI_Aquarium"));
+        Tap("btnSellAll");
         Restart();
 
-        Assert.Equal("Aqua_0001_02", strBigger);
-        Assert.True(bMoved);
         Assert.Equal(new[] { "Aqua_0001_02", "Aqua_0002_01" }, UserInfo.m_AquaData.GetUserAqua().ToArray());
-        Assert.Equal(110 - 20, UserInfo.Data.m_iCash);
-        int iGold = UserInfo.Data.m_iGold;
-        Singleton<MsgManager>.Instance.SaleAllFish("Aqua_0001_02", new System.Collections.Generic.List<int> { 0 }, 30, 0);
-        Assert.Equal(iGold + 30, UserInfo.Data.m_iGold);
-        foreach (FishingAquaFish left in UserInfo.m_AquaData.GetAqua("Aqua_0001_02").m_listAquaFish) Assert.Fail("sold fish " + left.m_strFishID);
+        Assert.Equal("Aqua_0002_01", UserInfo.m_AquaData.m_strMainAquaID);
+        Assert.Equal(0, UserInfo.m_AquaData.GetAqua("Aqua_0001_02").m_listAquaFish.Count);
+        Assert.Equal(1, UserInfo.m_AquaData.GetAqua("Aqua_0002_01").m_listAquaFish.Count);
+        Assert.Equal(3000 - 2000 - 1000 + 20 + 20 + 20 + 20, UserInfo.Data.m_iGold);
+        foreach (string strEvent in new[] { "打开鱼列表", "移动鱼到其他水族箱", "出售鱼", "出售全部" })
+            Assert.Contains("DCEvent.onEvent(水族箱里面, " + strEvent + ")", DCAgent.Told);
     }
 
     // ---------------- rules ----------------
