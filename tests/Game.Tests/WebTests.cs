@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Reflection;
-using System.Text;
 using Android;
 using UnityEngine;
 using Xunit;
