@@ -121,8 +121,9 @@ public class InGameProc : FSMState<SceneProcedure>
         FishingManager.eFishingState = FISHING_STATE.Init;
     }
 
-    // The scene's loading: the main screen's music stops, the loading screen (View_Loading) is half full once the scene's
-    // objects are set up, and full, which ends it, when the sound has loaded; then fishing begins.
+    // The scene's loading: the main screen's music stops; the loading screen (View_Loading) is half
+    // full once the scene's objects are set up, and full, which ends it, when the sound has loaded;
+    // then fishing begins.
     void StartFishing()
     {
         SoundManager.Instance.StopBGM();

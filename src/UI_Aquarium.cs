@@ -163,6 +163,7 @@ public class UI_Aquarium : IView_Tiny
         }
         BCryptList<FishingAquaFish> listFish = UserInfo.m_AquaData.GetAqua(m_strFishAqua).m_listAquaFish;
         m_lblFishAqua.text = LocalizationFish.Get(GameData.GetAquarium(m_strFishAqua).m_strBaseID) + " " + listFish.Count + "/" + UserInfo.m_AquaData.GetMaxCount(m_strFishAqua);
+        bool bCanMove = GetMoveAquaID() != null;
         int iTotalGold = 0;
         int iFish = 0;
         foreach (FishingAquaFish fish in listFish)
@@ -172,7 +173,7 @@ public class UI_Aquarium : IView_Tiny
             TCommonFunc.SetLabelText(goRow, "lblName", fish.m_strFishID);
             TCommonFunc.SetLabelText(goRow, "lblLength", LocalizationFish.GetLengthOfFish(fish.m_fFishLength), false);
             TCommonFunc.SetLabelText(goRow.transform.FindChild("btnSell").gameObject, "lbl", GetFishGold(fish).ToString(), false);
-            goRow.transform.FindChild("btnMove").GetComponent<UIButton>().isEnabled = GetMoveAquaID() != null;
+            goRow.transform.FindChild("btnMove").GetComponent<UIButton>().isEnabled = bCanMove;
             iTotalGold += GetFishGold(fish);
         }
         for (; iFish < m_goFishRows.Length; iFish++)

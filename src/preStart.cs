@@ -209,7 +209,8 @@ public class PreStart : MonoBehaviour
         // 成就信息 ; 读档的时候统一
         AchievementInfo.AddAchievementFromLocal ();
 
-        // The web user id (fishinfo.json, else asked of the server once its address is settled), and the blacklist and version check.
+        // The web user id (fishinfo.json, else asked of the server once its address is settled), and
+        // the blacklist and version check.
         StartCoroutine(LoadUserID());
         Singleton<UpdateVerManager>.Instance.Init();
         AndroidPluginSdk sdk = Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk;

@@ -7,8 +7,10 @@
 // What the phone was told is kept below for tests and the screen; the clipboard is
 // TextEditor.clipboard, the one clipboard of this machine.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Text;
 using UnityEngine;
 
 namespace Android
@@ -98,9 +100,7 @@ namespace Android
         {
             BugReports.Add(report);
             Console.WriteLine("Phone: bug report " + report);
-            if (CrashHost == null) return;
-            var post = new WWW(CrashHost, System.Text.Encoding.UTF8.GetBytes(report), new System.Collections.Hashtable { { "Content-Type", "application/json" } });
-            if (post.error != null) Console.WriteLine("Phone: bug report not sent: " + post.error);
+            new WWW(CrashHost, Encoding.UTF8.GetBytes(report), new Hashtable { { "Content-Type", "application/json" } });
         }
 
         public void Vibrate(long milliseconds) { Vibrations.Add("vibrate " + milliseconds); }
