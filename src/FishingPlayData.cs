@@ -126,6 +126,7 @@ public class FishingPlayData : BProtocolBase {
 		base.SetCrypt();
 		_fTotalPlayTime.SetCrypt();
 		_iCastingCount.SetCrypt();
+		_iIndexCount.SetCrypt();
 		_iCatchCount.SetCrypt();
 		_listNewItem.SetCrypt();
 		_iAchieve9CycleX100.SetCrypt();
@@ -153,6 +154,8 @@ public class FishingPlayData : BProtocolBase {
 		if ( !s.Write ( _fTotalPlayTime, 1) )
 			return false;
 		if ( !s.Write ( _iCastingCount, 2) )
+			return false;
+		if ( !s.Write ( _iIndexCount, 3) )
 			return false;
 		if ( !s.Write ( _iCatchCount, 4) )
 			return false;

@@ -524,14 +524,12 @@ public class DevToolsTests : GameTest
         {
             Assert.Equal(12.5f, copy.m_fTotalPlayTime);
             Assert.Equal(7, copy.m_iCastingCount);
+            Assert.Equal(3, copy.m_iIndexCount);
             Assert.Equal(4, copy.m_iCatchCount);
             Assert.Equal(1000000, copy.m_iAchieveMillionG);
             Assert.True(copy.m_bAchieveSetLegendItem && copy.m_bPutBoss_KUSUGUER && !copy.m_bPutBoss_TAIYANG);
             Assert.Equal(new[] { "Rod_0001_01", "鱼竿" }, ToList(copy.m_listNewItem).Select(k => k.m_strID));
         }
-        // The index count is kept in the save (JSON) but not sent on the stream.
-        Assert.Equal(0, Stream<FishingPlayData>(play).m_iIndexCount);
-        Assert.Equal(3, Json<FishingPlayData>(play).m_iIndexCount);
     }
 
     static List<T> ToList<T>(BCryptList<T> list) where T : BProtocolBase
