@@ -43,7 +43,7 @@ class HttpHelper : MonoBehaviour
 
     public IEnumerator Post1(string url, byte[] postData, Hashtable headers)
     {
-        www = new WWW(url, postData, headers);
+        WWW www = new WWW(url, postData, headers);
         yield return www;
 
         float timeOut = 0f;
@@ -95,7 +95,7 @@ class HttpHelper : MonoBehaviour
 
     public IEnumerator Post2(string url, byte[] postData, Hashtable headers)
     {
-        www = new WWW(url, postData, headers);
+        WWW www = new WWW(url, postData, headers);
         yield return www;
 
         float timeOut = 0f;
@@ -155,7 +155,7 @@ class HttpHelper : MonoBehaviour
 
     public IEnumerator Get(string url)
     {
-        www = new WWW(url);
+        WWW www = new WWW(url);
         yield return www;
 
         if (!string.IsNullOrEmpty(www.error))

@@ -22,7 +22,7 @@ public class WWWWriteFile
                 Debug.LogError(www.url);
             }
 
-            if ( null != www && null != www.bytes )
+            if ( null != www && string.IsNullOrEmpty( www.error ) && null != www.bytes )
             {
                 if ( File.Exists( strLocalFilePath ) )
                     File.Delete( strLocalFilePath );

@@ -212,4 +212,33 @@ public class WebTests : GameTest
         Assert.True(RunUntil(() => !View_Loading.Run && Screen().Contains("[view] UI_InGame"), 10f), Screen());
         Assert.Equal(0, Engine.ExceptionCount);
     }
+
+    [Fact]
+    public void AnApkTheServerLacksIsNotWrittenFromTheErrorReply()
+    {
+        Boot();
+        RestartWithData("UpdateVersionData", "[{\"t1\":\"official\",\"t2\":\"1.0.2\",\"t3\":\"\",\"t4\":\"1.0.3\"}]");
+        Do("tap btnYes1");
+        Wait(0.5f);
+        Assert.Contains(m_Server.Received, r => r.StartsWith("GET /res/APK/official/Fishing_official_1.0.3.apk"));
+        Assert.False(File.Exists(Path.Combine(SaveDir, "Temp", "APK", "Fishing_official_1.0.3.apk")));
+    }
+
+    static byte[] UserPost(string name)
+    {
+        return System.Text.Encoding.ASCII.GetBytes("{\"code\":\"10000\",\"status\":\"1\",\"content\":\"{\\\"uName\\\":\\\"" + name + "\\\"}\"}");
+    }
+
+    [Fact]
+    public void PostsStartedTogetherEachReadTheirOwnReply()
+    {
+        Boot();
+        UserData.Instance.loadJsonObj = new JSONObject();
+        string url = AssetBundleConfig.StrWebUrl + "user.jsp";
+        var headers = new Hashtable { { "Content-Type", "application/json" } };
+        HttpHelper.Instance.PostUserID(url, UserPost(SystemInfo.deviceUniqueIdentifier), headers);
+        HttpHelper.Instance.PostFishInfo(url, UserPost("another"), headers);
+        Wait(0.5f);
+        Assert.Equal("10001", UserData.Instance.loadJsonObj.GetField("UserID").asString());
+    }
 }
