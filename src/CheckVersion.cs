@@ -90,7 +90,7 @@ public class CheckVersion
             //非自动更新，手动模式
             if (m_stWebContent.m_strMD5 != null)
                 m_eFileVersion = EFileVersion.Web;
-            else
+            else if (m_stLocalContent.m_strMD5 != null)
                 m_eFileVersion = EFileVersion.Local;
         }
         else

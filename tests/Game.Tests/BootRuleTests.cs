@@ -65,4 +65,27 @@ public class BootRuleTests : GameTest
         Assert.Null(GameData.GetItemRod("Rod_0001_01"));
         Assert.Null(GameData.GetMap("Map_0001_01"));
     }
+
+    [Fact]
+    public void AManualCheckWithoutLocalListsTakesThePacketsList()
+    {
+        new GameObject("PreStart").AddComponent<WWWDownFile>();
+        bool bDone = false;
+        Singleton<CheckVersion>.Instance.Init(false, () => bDone = true);
+        Assert.True(RunUntil(() => bDone, 5f));
+        Assert.Equal(EFileVersion.Packet, Singleton<CheckVersion>.Instance.FileVersion);
+        string strNew, strPacket, strLocal;
+        Singleton<CheckVersion>.Instance.GetRetListContent(out strNew, out strPacket, out strLocal);
+        Assert.Equal(File.ReadAllText(Path.Combine(Application.streamingAssetsPath, "FileList", "FileList.unity3d")), strNew);
+    }
+
+    [Fact]
+    public void LocalizationLoadedAtBootAnswersALaterLoad()
+    {
+        Boot();
+        bool? bLoaded = null;
+        LocalizationData.LoadFontFromResources(b => bLoaded = b);
+        Wait(0.5f);
+        Assert.True(bLoaded);
+    }
 }
