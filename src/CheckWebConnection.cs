@@ -55,7 +55,7 @@ public class CheckWebConnection : MonoBehaviour
         while (!www.isDone)
         {
             timeOut += Time.deltaTime;
-            if (timeOut > 0.2f)
+            if (timeOut > 10f)
             {
                 if (DebugSwitch.UpLog)
                     Debug.Log("读取数据超时." + timeOut + "/:" + address);
@@ -75,9 +75,9 @@ public class CheckWebConnection : MonoBehaviour
 
                 _bNetOn = false;
             }
-            else if (!string.IsNullOrEmpty(www.text))//开服务器
+            else//开服务器
             {
-                _bNetOn = true;
+                _bNetOn = !string.IsNullOrEmpty(www.text);
             }
         }
 

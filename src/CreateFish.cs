@@ -69,6 +69,13 @@ public class CreateFish : MonoBehaviour
                         Callback( objGame );
                     }
                 }
+                else
+                {
+                    www.assetBundle.Unload( false );
+
+                    if ( null != Callback )
+                        Callback( null );
+                }
             }
             else
             {

@@ -221,10 +221,12 @@ public class WebUrlConfig : MonoBehaviour
         string[] tmp_split = tmp.Split(_charSplitLine);
         for(int i=0;i<tmp_split.Length;i++){
             string[] tmp2 = tmp_split[i].Split (_charSplitUrl_Type);
+            if (tmp2.Length < 2)
+                continue;
             string url = tmp2[0];
             string urlType = tmp2[1];
             url = url.Trim ();
-            switch (urlType.ToLower ()) {
+            switch (urlType.Trim ().ToLower ()) {
                 case "main":
                     _strMainUrl = url;
                     break;
