@@ -78,7 +78,7 @@ public class Lesson_ArrowText : MonoBehaviour
 	
 	public void Show(string strContentKey, Vector3 offset)
 	{
-		_tm.localPosition += offset;
+		_tm.localPosition = offset;
 		Show(strContentKey);
 	}
 	

@@ -159,7 +159,7 @@ public class ExpAutoCheck : MonoBehaviour
 				m_fCurrExpPercent += ratio * Time.deltaTime;
 				LevelPercentFillAmount = m_fCurrExpPercent;
 				LevelPercentLabel = string.Format("{0}%", (int)(m_fCurrExpPercent * 100));
-				if (m_fCurrExpPercent > nextPercent)
+				if (m_fCurrExpPercent >= nextPercent)
 				{
 					m_fCurrExpPercent = nextPercent;
 					LevelPercentFillAmount = m_fCurrExpPercent;
@@ -219,6 +219,10 @@ public class ExpAutoCheck : MonoBehaviour
 						Singleton<MsgManager>.Instance.AddEnergy("升级",30-UserInfo.Data.m_iEnergy);
 					}
 					Singleton<MsgManager>.Instance.AddCash("升级",2);
+            }
+            else
+            {
+                m_bPercentRun = false;
             }
         }
         else

@@ -754,6 +754,7 @@ public class LessonCtrl : MonoBehaviour
 
                         m_InGameProc.m_npcDialog.Show_LessonDialog(DIALOG_MODE.Tut_InGame);
                     }
+                    return;
                 }
 
                 c = fishInfo.color;

@@ -185,6 +185,7 @@ public class SoundManager : MonoBehaviour
                 }
                 System.IO.File.WriteAllBytes(strLocal, web.bytes);
             }
+            yield break;
         }
         else if (DebugSwitch.bOn)
         {
@@ -223,6 +224,7 @@ public class SoundManager : MonoBehaviour
             m_listAudio_WWW.Add(audioClip);
             auClipEffects[i] = audioClip;
         }
+        bundle.Unload(false);
 
         func(true);
     }

@@ -500,6 +500,10 @@ public class SoundObject : MonoBehaviour {
 						}
 					} );
 				}
+				else
+				{
+					func( false );
+				}
 			} );
 			
 			break;
@@ -548,7 +552,8 @@ public class SoundObject : MonoBehaviour {
 	/// Builds the effect name list for the scene, creates the shared effect source and a clip array
 	/// of the same length, then loads all the names from one bundle. InGame takes the first 51
 	/// names of m_strGameEffect from GameEffect, and the aquarium takes all four aqua names from
-	/// AquaEff. Once loading finishes, func receives true whatever the load result was.
+	/// AquaEff. Once loading finishes, func receives true whatever the load result was; any other
+	/// scene loads no effects and receives false at once.
 	/// </summary>
 	void InitEffectSound( SCENE_PROC eSceneProc, DelegateAudioClipReault func )
 	{
@@ -615,6 +620,10 @@ public class SoundObject : MonoBehaviour {
 
 				func( true );
 			} );
+		}
+		else
+		{
+			func( false );
 		}
 	}
 	
@@ -696,7 +705,7 @@ public class SoundObject : MonoBehaviour {
 
 	/// <summary>
 	/// Applies the BGM on/off flag. On restores the saved volume; off mutes the ambient and
-	/// fighting sources without stopping them.
+	/// fighting (normal and boss) sources without stopping them.
 	/// </summary>
 	public void ChangeBGMState()
 	{
@@ -713,6 +722,9 @@ public class SoundObject : MonoBehaviour {
 			
 			if ( m_auSourceFighting )
 				m_auSourceFighting.volume = fVolume;
+
+			if ( m_auSourceBossFighting )
+				m_auSourceBossFighting.volume = fVolume;
 		}
 	}
 
@@ -728,6 +740,9 @@ public class SoundObject : MonoBehaviour {
 		
 		if ( m_auSourceFighting )
 			m_auSourceFighting.volume = fVolume;
+
+		if ( m_auSourceBossFighting )
+			m_auSourceBossFighting.volume = fVolume;
 	}
 
 	/// <summary>
@@ -781,6 +796,9 @@ public class SoundObject : MonoBehaviour {
 			
 			if ( m_auSourceTensionWarning )
 				m_auSourceTensionWarning.volume = fVolume;
+
+			if ( m_auSourceRouletteSpin )
+				m_auSourceRouletteSpin.volume = fVolume;
 		}
 	}
 
@@ -815,6 +833,9 @@ public class SoundObject : MonoBehaviour {
 
 		if ( m_auSourceTensionWarning )
 			m_auSourceTensionWarning.volume = fVolume;
+
+		if ( m_auSourceRouletteSpin )
+			m_auSourceRouletteSpin.volume = fVolume;
 	}
 	
 	/// <summary>

@@ -26,7 +26,8 @@ public class TestAroundUpdate : MonoBehaviour
 
             rotAngle = temp.eulerAngles;
 
-            if(Mathf.Abs((m_tmAround.localRotation.eulerAngles - m_targetQ.eulerAngles).y) < 0.0001f)
+            float fDiff = Mathf.Abs((m_tmAround.localRotation.eulerAngles - m_targetQ.eulerAngles).y);
+            if(Mathf.Min(fDiff, 360.0f - fDiff) < 0.0001f)
             {
                 isRunning = false;
                 isOnRot = false;

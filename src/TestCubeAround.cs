@@ -61,7 +61,8 @@ public class TestCubeAround : MonoBehaviour
             else
                 TmAround.rotation = Quaternion.Slerp(TmAround.rotation, q, Time.deltaTime * 10);
 
-            if (Mathf.Abs((TmAround.rotation.eulerAngles - q.eulerAngles).y) < 0.001f)
+            float fDiff = Mathf.Abs((TmAround.rotation.eulerAngles - q.eulerAngles).y);
+            if (Mathf.Min(fDiff, 360.0f - fDiff) < 0.001f)
                 checkRun = false;
 
             yield return null;

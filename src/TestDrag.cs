@@ -74,6 +74,7 @@ public class TestDrag : MonoBehaviour {
 		switch(type)
 		{
 			case ChestType.Nil:
+				tmTemp = TargetChild[currIdx];
 				break;
 				
 			case ChestType.King:

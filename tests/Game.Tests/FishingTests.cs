@@ -484,4 +484,25 @@ public class FishingTests : GameTest
         Assert.Equal(1f, fever.FeverDamagePercent);
         Assert.Equal(0.6f, fever.GetFeverRemainGaugePercent(), 3);
     }
+
+    [Theory]
+    [InlineData(SCENE_PROC.InGame, "file:///missing")]
+    [InlineData(SCENE_PROC.Intro, "file://")]
+    public void TheSceneSoundReportsItsLoadWhenTheAmbientBundleFailsOrTheSceneHasNoSounds(SCENE_PROC eProc, string strURL)
+    {
+        TSinglePath.PathURL = strURL;
+        bool bDone = false;
+        new GameObject("SoundObject").AddComponent<SoundObject>().Init(eProc, (bool bResult) => bDone = true);
+        Assert.True(RunUntil(() => bDone, 2f));
+    }
+
+    [Fact]
+    public void ANightFlashEndsInThunder()
+    {
+        Boot();
+        Tap("btnGoFishing", 8f);
+        Proc.m_DayNightCycle.InitCheatDayNightCycle(SCENE_PROC.InGame, DAY_NIGHT_CYCLE.StartNightTime);
+        AudioSource effect = GameObject.Find("EffectSound").GetComponent<AudioSource>();
+        Assert.True(RunUntil(() => effect.lastOneShot != null && effect.lastOneShot.name == "conduct_thunder_1", 15f));
+    }
 }

@@ -446,4 +446,39 @@ public class PaymentTests : GameTest
         Assert.Equal(500, UserInfo.Data.m_iGold);
         Assert.Equal(3, UserInfo.Data.m_iLevel);
     }
+
+    [Fact]
+    public void ExpGainedOnAFullBarLevelsUp()
+    {
+        Boot();
+        UserInfo.Data.m_iExp = GameData.GetMaxExp(1);
+        Do("tap btnGoFishing");
+        Assert.True(RunUntil(() => ExpAutoCheck.Instance != null && UISceneManager.IsInGame, 20f), Screen());
+        Wait(2f);
+        Assert.Contains("lblLevelPercent label \"100%\"", Screen());
+
+        Singleton<MsgManager>.Instance.AddExp(10);
+        Wait(3f);
+        Assert.Equal(2, UserInfo.Data.m_iLevel);
+        Assert.Contains("[view] ViewTiny_LevelUpMain", Screen());
+    }
+
+    [Fact]
+    public void ExpIsStillCountedAfterTheConsoleSetsALevelAlreadyReached()
+    {
+        Boot();
+        PreStart.Instance.gameObject.AddComponent<ExpAutoCheck>();
+        PreStart.Instance.gameObject.AddComponent<EnableCMD>();
+        Do("gui TestLevel");
+        Do("gui TestLevel");
+        Do("type Input level 9");
+        Wait(2f);
+        Tap("ViewTiny_LevelUpMain(Clone)/btnClose");
+        Do("type Input level 9");
+        Wait(2f);
+
+        Singleton<MsgManager>.Instance.AddExp(10);
+        Wait(2f);
+        Assert.Equal(UserInfo.Data.m_iExp, ExpAutoCheck.Instance.m_CurrExp);
+    }
 }

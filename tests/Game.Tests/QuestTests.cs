@@ -421,4 +421,26 @@ public class QuestTests : GameTest
         Tap("btnGo", 5f);
         Assert.Contains("[view] UI_WorldMap", Screen());
     }
+
+    [Fact]
+    public void TheFishStateBlinksThreeTimesAndStaysShown()
+    {
+        Boot();
+        Tap("btnGoFishing", 8f);
+        InGameFishingInfo info = InGameProc.Instance.m_InGameFishingInfo;
+        InGameProc.Instance.m_LessonCtrl.PlayFishInfoAnimation();
+        info.ShowFishState(FIGHTING_LOOPSTATE.Fighting1StepCycle);
+        Assert.True(RunUntil(() => info.m_delChangeTutFishStateUI == null, 10f));
+        Wait(0.5f);
+        Assert.Equal(1f, info.m_sprFishState.color.a);
+    }
+
+    [Fact]
+    public void TheArrowTextStandsAtItsOffsetEachTimeItIsShown()
+    {
+        Boot();
+        Lesson_ArrowText.Instance.Show("Lesson_Power_Casting_01", new Vector3(0f, 40f, 0f));
+        Lesson_ArrowText.Instance.Show("Lesson_Power_Casting_01", new Vector3(0f, 40f, 0f));
+        Assert.Equal(new Vector3(0f, 40f, 0f), Lesson_ArrowText.Instance.transform.localPosition);
+    }
 }
