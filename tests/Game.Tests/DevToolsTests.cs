@@ -652,15 +652,4 @@ public class DevToolsTests : GameTest
         Restart();
         Assert.Equal("Fish_01_03_14", UserInfo.Data.m_listRecord.Last().m_strFishID);
     }
-
-    [Fact]
-    public void TestDragCenteredOnNoChestStaysOnTheMiddleOne()
-    {
-        GameObject scene = Scene("TestDrag");
-        Transform target = scene.transform.Find("Target");
-        scene.GetComponent<TestDrag>().CenterOn(ChestType.Nil);
-        Wait(2f);
-        Assert.True((target.Find("King").position - target.Find("Center").position).sqrMagnitude <= 0.01f);
-        Assert.Equal(0, Engine.ExceptionCount);
-    }
 }

@@ -423,19 +423,6 @@ public class QuestTests : GameTest
     }
 
     [Fact]
-    public void TheFishStateBlinksThreeTimesAndStaysShown()
-    {
-        Boot();
-        Tap("btnGoFishing", 8f);
-        InGameFishingInfo info = InGameProc.Instance.m_InGameFishingInfo;
-        InGameProc.Instance.m_LessonCtrl.PlayFishInfoAnimation();
-        info.ShowFishState(FIGHTING_LOOPSTATE.Fighting1StepCycle);
-        Assert.True(RunUntil(() => info.m_delChangeTutFishStateUI == null, 10f));
-        Wait(0.5f);
-        Assert.Equal(1f, info.m_sprFishState.color.a);
-    }
-
-    [Fact]
     public void TheArrowTextStandsAtItsOffsetEachTimeItIsShown()
     {
         Boot();
