@@ -70,8 +70,8 @@ public class DataEyeSDK : MonoBehaviour
         "停留时间";
     public const string InAqua = "水族箱里面";
     public const string AquaList = "水族箱列表";
-    public const string Bag = "商店";
-    public const string Shop = "背包";
+    public const string Bag = "背包";
+    public const string Shop = "商店";
     public const string BagOrShop = "背包商店";
     public const string WorldMapEnterGame = "地图进入关卡界面";
     public const string WorldMap = "世界地图";

@@ -126,12 +126,12 @@ public class View_BarBottom : IViewInner
         
         EventDelegate.Add(m_btnBag.onClick, () => {
             if (m_delBag != null)          m_delBag();            
-            OnEvent("商店");
+            OnEvent("背包");
         });
         
         EventDelegate.Add(m_btnShop.onClick, () => {
             if (m_delShop != null)         m_delShop();
-            OnEvent("背包");
+            OnEvent("商店");
         });
     }
 

@@ -50,7 +50,7 @@ public class View_MenuMain : IView_Tiny
 			PreStart.GoCoroutine( WaitToEnter(delegate() {
 				ShopInfo.Instance.m_delegateHide = delegate () {};
 				ShopInfo.Instance.ShowGotoInMy(-9999,BagViewItemType.Rod);
-				DataEyeSDK.Instance.OnEvent( "商店来源", "主界面" );
+				DataEyeSDK.Instance.OnEvent( "背包来源", "主界面" );
 			}));
 		};
 
@@ -58,7 +58,7 @@ public class View_MenuMain : IView_Tiny
 			PreStart.GoCoroutine( WaitToEnter(delegate() {
 				ShopInfo.Instance.m_delegateHide = delegate () {};
 				ShopInfo.Instance.ShowGotoInShop(-9999,BagViewItemType.Rod);
-				DataEyeSDK.Instance.OnEvent( "背包来源", "主界面" );
+				DataEyeSDK.Instance.OnEvent( "商店来源", "主界面" );
 			}));
 		};
 		
