@@ -83,12 +83,12 @@ public class AndroidPaymentOppoPlugin : MonoBehaviour, IAndroidPluginLifeCircle
                 case OppoApiResultState.GLOBAL_CODE_REQUEST_ERROR:
                 case OppoApiResultState.GLOBAL_CODE_SYSTEM_UNKNOW:
                     //给与登录失败返回值
-                    act(true);
+                    act(false);
                     break;
                 case OppoApiResultState.GLOBAL_CODE_USER_CANCEL:
                     //执行重登
                     act(false);
-                    SDK_doLogin((a,b) => { });
+                    SDK_doLogin((a,b) => OnLoginResult(a, act));
                     break;
                 default:
                     break;

@@ -439,7 +439,8 @@ public class AndroidPluginSdk : MonoBehaviour {
 			
 			//asyncComplete.
 			//hook method调用了AndroidJNI的进行java端反射.hook method为asyncHook传入的callback.
-			Action<int, string> responseAction = methodDictionary[method];
+			Action<int, string> responseAction;
+			methodDictionary.TryGetValue(method, out responseAction);
 			if (responseAction != null)
 			{
 				//回调的执行..委托的问题.

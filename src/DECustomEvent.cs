@@ -29,6 +29,10 @@ class DECustomEvent
         {
             _filePath = Application.persistentDataPath + "/" + p_filename;
         }
+        else
+        {
+            _filePath = Application.persistentDataPath + "/" + p_filename;
+        }
 
         return _filePath;
     }

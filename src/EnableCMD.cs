@@ -6,7 +6,7 @@ public class EnableCMD : MonoBehaviour
 	
 	private GameObject m_objUICMD;
 	
-	bool m_bShowUICMD = true;
+	bool m_bShowUICMD = false;
 	
 	void Awake()
 	{

@@ -179,7 +179,7 @@ public class LocalizationFish
 
 	public static string GetPercentInt(int percent)
 	{
-		return string.Format("{0:###}%", percent);
+		return string.Format("{0:##0}%", percent);
 	}
 
 	#endregion

@@ -127,7 +127,7 @@ public class TestFishingData : MonoBehaviour
             this.m_strPath = strPath;
 
             List<string[]> itemList = CSVOperation.ReadCSV( this.m_strPath );
-            if( itemList.Contains( strNameArr ) )
+            if( itemList.Exists( arr => string.Join( ",", arr ) == string.Join( ",", strNameArr ) ) )
             {
                 Debug.Log( "return Init" );
                 return;

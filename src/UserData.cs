@@ -34,6 +34,10 @@ public class UserData
         {
             _filePath = Application.persistentDataPath + "/" + p_filename;
         }
+        else
+        {
+            _filePath = Application.persistentDataPath + "/" + p_filename;
+        }
 
         return _filePath;
     }

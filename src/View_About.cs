@@ -51,8 +51,8 @@ public class View_About : IView_Tiny //客服
     //复制客服电话
     private void CopyText(string message)
     {
-        Singleton<SingleAndroidPluginSdk>.Instance.showCopiedToast();
         Singleton<SingleAndroidPluginSdk>.Instance.copy(message);
+        Singleton<SingleAndroidPluginSdk>.Instance.showCopiedToast();
 
         TextEditor editor = new TextEditor();
         editor.content = new GUIContent(message);

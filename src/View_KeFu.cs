@@ -70,8 +70,8 @@ public class View_KeFu : IView_Tiny
     {
         try
         {
-            Singleton<SingleAndroidPluginSdk>.Instance.showCopiedToast();
             Singleton<SingleAndroidPluginSdk>.Instance.copy(message);
+            Singleton<SingleAndroidPluginSdk>.Instance.showCopiedToast();
         }
         catch (Exception)
         {

@@ -438,12 +438,31 @@ public class PaymentTests : GameTest
         // What PreTest.Awake adds when its console switch is on (off as shipped).
         PreStart.Instance.gameObject.AddComponent<EnableCMD>();
         Do("gui TestLevel");
-        Do("gui TestLevel");
 
         Do("type Input money 500");
         Do("type Input level 3");
 
         Assert.Equal(500, UserInfo.Data.m_iGold);
         Assert.Equal(3, UserInfo.Data.m_iLevel);
+    }
+
+    public class OppoLoginOk : MethodInvokerOppoPayment
+    {
+        public override void SDK_doLogin(JSONObject args, Action<int, string> answer) { answer((int)OppoApiResultState.GLOBAL_CODE_OK, "logged in"); }
+    }
+
+    [Fact]
+    public void AFailedOppoLoginReportsFailureAndACancelLogsInAgainAndReportsThatResult()
+    {
+        Java.Classes[Java.Invokers + "MethodInvokerOppoPayment"] = new OppoLoginOk();
+        BootAs("oppo");
+        AndroidPaymentOppoPlugin oppo = Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk.AndroidPaymentOppoPlugin;
+        var results = new System.Collections.Generic.List<bool>();
+
+        oppo.OnLoginResult((int)OppoApiResultState.GLOBAL_CODE_NET_ERROR, results.Add);
+        oppo.OnLoginResult((int)OppoApiResultState.GLOBAL_CODE_USER_CANCEL, results.Add);
+        Wait(1f);
+
+        Assert.Equal(new[] { false, false, true }, results);
     }
 }
