@@ -20,7 +20,7 @@ class DECustomEvent
 	/// 读取文件目录
     public string GetDataPath(string p_filename)
     {
-        string _filePath = string.Empty;
+        string _filePath = Application.persistentDataPath + "/" + p_filename;
         if (Application.platform == RuntimePlatform.Android)
         {
             _filePath = Application.persistentDataPath + "/" + p_filename;

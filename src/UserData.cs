@@ -25,7 +25,7 @@ public class UserData
 	/// 读取文件目录
     public string GetDataPath(string p_filename)
     {
-        string _filePath = string.Empty;
+        string _filePath = Application.persistentDataPath + "/" + p_filename;
         if (Application.platform == RuntimePlatform.Android)
         {
             _filePath = Application.persistentDataPath + "/" + p_filename;

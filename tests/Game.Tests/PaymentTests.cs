@@ -438,7 +438,6 @@ public class PaymentTests : GameTest
         // What PreTest.Awake adds when its console switch is on (off as shipped).
         PreStart.Instance.gameObject.AddComponent<EnableCMD>();
         Do("gui TestLevel");
-        Do("gui TestLevel");
 
         Do("type Input money 500");
         Do("type Input level 3");
@@ -470,7 +469,6 @@ public class PaymentTests : GameTest
         PreStart.Instance.gameObject.AddComponent<ExpAutoCheck>();
         PreStart.Instance.gameObject.AddComponent<EnableCMD>();
         Do("gui TestLevel");
-        Do("gui TestLevel");
         Do("type Input level 9");
         Wait(2f);
         Tap("ViewTiny_LevelUpMain(Clone)/btnClose");
@@ -480,5 +478,25 @@ public class PaymentTests : GameTest
         Singleton<MsgManager>.Instance.AddExp(10);
         Wait(2f);
         Assert.Equal(UserInfo.Data.m_iExp, ExpAutoCheck.Instance.m_CurrExp);
+    }
+
+    public class OppoLoginOk : MethodInvokerOppoPayment
+    {
+        public override void SDK_doLogin(JSONObject args, Action<int, string> answer) { answer((int)OppoApiResultState.GLOBAL_CODE_OK, "logged in"); }
+    }
+
+    [Fact]
+    public void AFailedOppoLoginReportsFailureAndACancelLogsInAgainAndReportsThatResult()
+    {
+        Java.Classes[Java.Invokers + "MethodInvokerOppoPayment"] = new OppoLoginOk();
+        BootAs("oppo");
+        AndroidPaymentOppoPlugin oppo = Singleton<SingleAndroidPluginSdk>.Instance.AndriodPluginSdk.AndroidPaymentOppoPlugin;
+        var results = new System.Collections.Generic.List<bool>();
+
+        oppo.OnLoginResult((int)OppoApiResultState.GLOBAL_CODE_NET_ERROR, results.Add);
+        oppo.OnLoginResult((int)OppoApiResultState.GLOBAL_CODE_USER_CANCEL, results.Add);
+        Wait(1f);
+
+        Assert.Equal(new[] { false, false, true }, results);
     }
 }
