@@ -19,7 +19,7 @@ public class MyTimerManager
 		m_bSafeState = false;
 		foreach (MyTimer timer in m_listTimer)
 		{
-			if (string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
+			if (!m_dicRemoveTimer.ContainsKey(timer) && string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
 			{
 				timer.Start();
 				m_bSafeState = true;
@@ -42,7 +42,7 @@ public class MyTimerManager
 		m_bSafeState = false;
 		foreach (MyTimer timer in m_listTimer)
 		{
-			if (string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
+			if (!m_dicRemoveTimer.ContainsKey(timer) && string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
 			{
 				if (DebugSwitch.bOn)
 					Debug.LogWarning("Remove : " + strTimerID);
@@ -59,7 +59,7 @@ public class MyTimerManager
 		m_bSafeState = false;
 		foreach (MyTimer timer in m_listTimer)
 		{
-			if (string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
+			if (!m_dicRemoveTimer.ContainsKey(timer) && string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
 			{
 				if (DebugSwitch.bOn)
 					Debug.LogWarning("ResetTimer id : " + strTimerID);
@@ -76,7 +76,7 @@ public class MyTimerManager
 		m_bSafeState = false;
 		foreach (MyTimer timer in m_listTimer)
 		{
-			if (string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
+			if (!m_dicRemoveTimer.ContainsKey(timer) && string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
 			{
 				timer.Start();
 				break;
@@ -90,7 +90,7 @@ public class MyTimerManager
 		m_bSafeState = false;
 		foreach (MyTimer timer in m_listTimer)
 		{
-			if (string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
+			if (!m_dicRemoveTimer.ContainsKey(timer) && string.Compare(timer.m_strTimerID, strTimerID, true) == 0)
 			{
 				timer.Stop();
 				break;
@@ -105,20 +105,22 @@ public class MyTimerManager
 		{
 			if ((m_listTimer != null) && (m_listTimer.Count > 0))
 			{
-				foreach (MyTimer timer in m_listTimer)
+				foreach (MyTimer timer in m_listTimer.ToArray())
 				{
 					timer.Update();
 				}
-				using (Dictionary<MyTimer, DelegateRemoveTimerAfter>.KeyCollection.Enumerator enumerator2 = m_dicRemoveTimer.Keys.GetEnumerator())
+				Dictionary<MyTimer, DelegateRemoveTimerAfter> dicRemoveTimer = m_dicRemoveTimer;
+				m_dicRemoveTimer = new Dictionary<MyTimer, DelegateRemoveTimerAfter>();
+				using (Dictionary<MyTimer, DelegateRemoveTimerAfter>.KeyCollection.Enumerator enumerator2 = dicRemoveTimer.Keys.GetEnumerator())
 				{
 					while (enumerator2.MoveNext())
 					{
 						MyTimer time2 = enumerator2.Current;
 						m_listTimer.Remove(time2);
-						m_dicRemoveTimer[time2]();
+						dicRemoveTimer[time2]();
 					}
 				}
-				m_dicRemoveTimer.Clear();
+				dicRemoveTimer.Clear();
 			}
 		}
 	}

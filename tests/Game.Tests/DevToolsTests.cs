@@ -654,4 +654,28 @@ public class DevToolsTests : GameTest
         Restart();
         Assert.Equal("Fish_01_03_14", UserInfo.Data.m_listRecord.Last().m_strFishID);
     }
+
+    [Fact]
+    public void MyTimersAreMadeAndReleasedAgainFromCallbacksAndBeforeTheNextUpdate()
+    {
+        var timers = new MyTimerManager();
+        var said = new List<string>();
+        timers.CreateTimer("a", 0.05f, () =>
+        {
+            said.Add("a");
+            timers.ReleaseTimer("a", () => { said.Add("a gone"); timers.ReleaseTimer("b", () => said.Add("b gone")); });
+            timers.CreateTimer("b", 1f, () => said.Add("b"));
+        });
+        Engine.Frame();
+        for (int i = 0; i < 4; i++) timers.Update();
+        Assert.Equal(new[] { "a", "a gone", "b gone" }, said);
+
+        said.Clear();
+        timers.CreateTimer("c", 0.05f, () => said.Add("c"));
+        timers.ReleaseTimer("c", () => said.Add("c gone"));
+        timers.ReleaseTimer("c", () => said.Add("c gone twice"));
+        timers.CreateTimer("c", 0.1f, () => said.Add("new c"));
+        for (int i = 0; i < 5; i++) timers.Update();
+        Assert.Equal(new[] { "c gone", "new c" }, said.Distinct());
+    }
 }
