@@ -136,7 +136,9 @@ public class IView : MonoBehaviour
         // 只执行一次的事件
         if(_actOnceBringInAfter != null)
         {
-            _actOnceBringInAfter();
+            System.Action act = _actOnceBringInAfter;
+            _actOnceBringInAfter = null;
+            act();
         }
     }
 
@@ -166,7 +168,9 @@ public class IView : MonoBehaviour
         // 只执行一次的事件
         if(_actOnceDisMissAfter != null)
         {
-            _actOnceDisMissAfter();
+            System.Action act = _actOnceDisMissAfter;
+            _actOnceDisMissAfter = null;
+            act();
         }
     }
 
@@ -191,7 +195,9 @@ public class IView : MonoBehaviour
         // 只执行一次的事件
         if (_actOnceDisMissAfter != null)
         {
-            _actOnceDisMissAfter();
+            System.Action act = _actOnceDisMissAfter;
+            _actOnceDisMissAfter = null;
+            act();
         }
     }
 

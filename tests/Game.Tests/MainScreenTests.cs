@@ -389,4 +389,22 @@ public class MainScreenTests : GameTest
         string line = System.Array.Find(Screen().Split('\n'), l => l.TrimStart().StartsWith(path + " label"));
         return line.Substring(line.IndexOf('"')).Trim('"');
     }
+
+    [Fact]
+    public void AViewsOnceActionsRunAtTheNextBringInAndDismissOnly()
+    {
+        Boot();
+        Tap("btnGift");
+        IView view = GameObject.Find("ViewTiny_CDK(Clone)").GetComponent<IView>();
+        int broughtIn = 0, dismissed = 0;
+        view.SetOnceAct_BringIn(() => broughtIn++);
+        view.SetOnceAct_DisMissAfter(() => dismissed++);
+        for (int i = 0; i < 2; i++)
+        {
+            Key();
+            Tap("btnGift");
+        }
+
+        Assert.Equal(new[] { 1, 1 }, new[] { broughtIn, dismissed });
+    }
 }
