@@ -149,6 +149,7 @@ public class UISceneManager : MonoBehaviour
 
 		if(targetUI == null)
 		{
+			ViewLock(false);
 			yield break;
 		}
 		
