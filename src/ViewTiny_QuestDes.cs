@@ -906,6 +906,7 @@ public class ViewTiny_QuestDes : IView_Tiny
 			if (Running)
 			{
 				UnityEngine.Debug.Log("跳的了");
+				ViewMask.Instance.Lock(false);
 				yield break;
 			}
 			In();

@@ -421,4 +421,22 @@ public class QuestTests : GameTest
         Tap("btnGo", 5f);
         Assert.Contains("[view] UI_WorldMap", Screen());
     }
+
+    [Fact]
+    public void AMainQuestAskedForWhileItsDescriptionIsShownLeavesInputUnlocked()
+    {
+        BootPastLessons();
+        Tap("btnMainMenu");
+        Tap("btnQuest");
+        Tap("btnDaily01");
+        Assert.Contains("[view] ViewTiny_QuestDes", Screen());
+
+        ViewTiny_QuestDes.Instance.ShowMainQuest(Quest("Q01010_01"));
+        Wait(1f);
+
+        Assert.False(ViewMask.IsLock);
+        Do("key Escape");
+        Wait(1f);
+        Assert.DoesNotContain("[view] ViewTiny_QuestDes", Screen());
+    }
 }
