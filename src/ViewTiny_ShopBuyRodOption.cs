@@ -311,7 +311,7 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 		{
 			UnityEngine.Debug.Log("OnClose");
 		}
-		if (!this.m_btnClose.gameObject.activeSelf)
+		if (!this.m_btnClose.isEnabled)
 		{
 			if (DebugSwitch.bOn)
 			{

@@ -446,4 +446,24 @@ public class PaymentTests : GameTest
         Assert.Equal(500, UserInfo.Data.m_iGold);
         Assert.Equal(3, UserInfo.Data.m_iLevel);
     }
+
+    [Fact]
+    public void TheBackKeyWaitsForTheRodOptionsToBeRevealed()
+    {
+        Boot();
+        SkipTutorial();
+        Singleton<MsgManager>.Instance.AddGold("test", 1000);
+        Do("tap Grid/4");
+        Wait(1f);
+        Do("tap items/item01");
+        Wait(1f);
+        Do("tap btnBuyGold");
+        Assert.True(RunUntil(() => Screen().Contains("bg/bg1/equipName") && !ViewMask.IsLock, 3f), Screen());
+
+        Do("key Escape");
+        Wait(4f);
+
+        Assert.Contains("bg/bg3/btnYes", Screen());
+        Assert.False(ViewMask.IsLock);
+    }
 }
