@@ -71,6 +71,7 @@ public class ViewTiny_BuyBag : IView_Tiny
 
     public void Init(InvenExtendData data = null)
     {
+        if (data == null) data = GameData.GetBuySlot(UserInfo.Data.m_iSlotRod);
         m_data = data;
         UnityUtil.SetButtonScript(this);
         m_lblTitle.SetText("_Shop_BuyBagTitle");

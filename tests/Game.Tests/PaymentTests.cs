@@ -466,4 +466,18 @@ public class PaymentTests : GameTest
         Assert.Contains("bg/bg3/btnYes", Screen());
         Assert.False(ViewMask.IsLock);
     }
+
+    [Fact]
+    public void TheBuyBagPopupWithoutDataOffersTheNextBagSize()
+    {
+        Boot();
+        SkipTutorial();
+        ViewTiny_BuyBag popup = ViewTiny_BuyBag.Instance;
+        popup.Init();
+        popup.Show();
+        Wait(1f);
+
+        Assert.Contains("lblMyBagDes label \"扩充后背包容量为25格。\"", Screen());
+        Assert.Contains("btnEnsure/lblBuyPrice label \"5,000\"", Screen());
+    }
 }
