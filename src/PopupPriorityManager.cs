@@ -71,7 +71,7 @@ public class PopupPriorityManager
             popup.TryShow();
         }
 
-        if (ViewTiny_Quest.Instance != null)
+        if (current == null && ViewTiny_Quest.Instance != null)
         {
             if (ViewTiny_Quest.Instance.IsShow)
                 return;
