@@ -42,7 +42,7 @@ public class MarkMgr : MonoBehaviour
 	
 	private bool _bScaleUp;
 	
-	private Vector3 _v3BtnScale;
+	private Vector3 _v3BtnScale = Vector3.one;
 	
 	private NumMarkType[] _eTypeRewardAnim = new NumMarkType[]
 	{

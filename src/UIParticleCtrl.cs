@@ -314,6 +314,12 @@ public class UIParticleCtrl : MonoBehaviour {
 		tempGo.transform.position = fallPoint;
 		yield return null;
 		
+		if(View_UserInfo_TopBar.Info_Instance == null)
+		{
+			Destroy(tempGo);
+			yield break;
+		}
+		
 		tempGo.gameObject.SetActive(true);
 		// The first child's particle system is started explicitly once the clone is active.
 		tempGo.transform.GetChild(0).particleSystem.Play();
@@ -339,6 +345,12 @@ public class UIParticleCtrl : MonoBehaviour {
 		
 		tempGo.transform.position = fallPoint;
 		yield return null;
+		
+		if(View_UserInfo_TopBar.Info_Instance == null)
+		{
+			Destroy(tempGo);
+			yield break;
+		}
 		
 		tempGo.gameObject.SetActive(true);
 		tempGo.transform.GetChild(0).particleSystem.Play();

@@ -20,7 +20,7 @@ class ViewTiny_Toast : IView_Tiny
 
 	private void toHide ()
 	{
-		this.m_bgSprite.alpha -= 5f;
+		this.m_bgSprite.alpha -= 5f / 255f;
 		bool bFaded = this.m_bgSprite.alpha <= 0f;
 		if (bFaded) {
 			this.m_bgSprite.alpha = 0f;
@@ -37,8 +37,9 @@ class ViewTiny_Toast : IView_Tiny
 	public void Show (string content)
 	{
 		base.In ();
+		base.CancelInvoke ("toHide");
 		base.InvokeRepeating ("toHide", 1f, 0.05f);
-		this.m_bgSprite.alpha = 255f;
+		this.m_bgSprite.alpha = 1f;
 		this.m_label.SetText(content, false);
 	}
 
