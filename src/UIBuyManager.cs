@@ -14,15 +14,15 @@ public sealed class UIBuyManager
 	/// </summary>
 	~UIBuyManager()
 	{
-		if (UI_BuyCharge.Instance.gameObject != null)
+		if (UI_BuyCharge.Instance != null)
 		{
 			UnityEngine.Object.Destroy(UI_BuyCharge.Instance.gameObject);
 		}
-		if (UI_BuyGod.Instance.gameObject != null)
+		if (UI_BuyGod.Instance != null)
 		{
 			UnityEngine.Object.Destroy(UI_BuyGod.Instance.gameObject);
 		}
-		if (UI_BuyJewel.Instance.gameObject != null)
+		if (UI_BuyJewel.Instance != null)
 		{
 			UnityEngine.Object.Destroy(UI_BuyJewel.Instance.gameObject);
 		}

@@ -480,4 +480,17 @@ public class PaymentTests : GameTest
         Assert.Contains("lblMyBagDes label \"扩充后背包容量为25格。\"", Screen());
         Assert.Contains("btnEnsure/lblBuyPrice label \"5,000\"", Screen());
     }
+
+    [Fact]
+    public void TheBuyManagersFinalizerPassesShopsNeverOpenedOrClosed()
+    {
+        Boot();
+        SkipTutorial();
+        Tap("btnBuyGold");
+        Tap("UI_BuyGod(Clone)/btnClose");
+        UIBuyManager manager = Singleton<UIBuyManager>.Instance;
+
+        typeof(UIBuyManager).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(manager, null);
+        GC.SuppressFinalize(manager);
+    }
 }
