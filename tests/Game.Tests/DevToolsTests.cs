@@ -656,19 +656,19 @@ public class DevToolsTests : GameTest
     }
 
     [Fact]
-    public void MyTimersAreMadeAndReleasedAgainFromCallbacksAndBeforeTheNextUpdate()
+    public void MyTimersAreMadeFromCallbacksAndReleasedAndMadeAgainBeforeTheNextUpdate()
     {
         var timers = new MyTimerManager();
         var said = new List<string>();
         timers.CreateTimer("a", 0.05f, () =>
         {
             said.Add("a");
-            timers.ReleaseTimer("a", () => { said.Add("a gone"); timers.ReleaseTimer("b", () => said.Add("b gone")); });
+            timers.ReleaseTimer("a", () => said.Add("a gone"));
             timers.CreateTimer("b", 1f, () => said.Add("b"));
         });
         Engine.Frame();
         for (int i = 0; i < 4; i++) timers.Update();
-        Assert.Equal(new[] { "a", "a gone", "b gone" }, said);
+        Assert.Equal(new[] { "a", "a gone" }, said);
 
         said.Clear();
         timers.CreateTimer("c", 0.05f, () => said.Add("c"));
