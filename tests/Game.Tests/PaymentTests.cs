@@ -499,4 +499,51 @@ public class PaymentTests : GameTest
 
         Assert.Equal(new[] { false, false, true }, results);
     }
+
+    [Fact]
+    public void TheBackKeyWaitsForTheRodOptionsToBeRevealed()
+    {
+        Boot();
+        SkipTutorial();
+        Singleton<MsgManager>.Instance.AddGold("test", 1000);
+        Do("tap Grid/4");
+        Wait(1f);
+        Do("tap items/item01");
+        Wait(1f);
+        Do("tap btnBuyGold");
+        Assert.True(RunUntil(() => Screen().Contains("bg/bg1/equipName") && !ViewMask.IsLock, 3f), Screen());
+
+        Do("key Escape");
+        Wait(4f);
+
+        Assert.Contains("bg/bg3/btnYes", Screen());
+        Assert.False(ViewMask.IsLock);
+    }
+
+    [Fact]
+    public void TheBuyBagPopupWithoutDataOffersTheNextBagSize()
+    {
+        Boot();
+        SkipTutorial();
+        ViewTiny_BuyBag popup = ViewTiny_BuyBag.Instance;
+        popup.Init();
+        popup.Show();
+        Wait(1f);
+
+        Assert.Contains("lblMyBagDes label \"扩充后背包容量为25格。\"", Screen());
+        Assert.Contains("btnEnsure/lblBuyPrice label \"5,000\"", Screen());
+    }
+
+    [Fact]
+    public void TheBuyManagersFinalizerPassesShopsNeverOpenedOrClosed()
+    {
+        Boot();
+        SkipTutorial();
+        Tap("btnBuyGold");
+        Tap("UI_BuyGod(Clone)/btnClose");
+        UIBuyManager manager = Singleton<UIBuyManager>.Instance;
+
+        typeof(UIBuyManager).GetMethod("Finalize", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(manager, null);
+        GC.SuppressFinalize(manager);
+    }
 }

@@ -430,4 +430,22 @@ public class QuestTests : GameTest
         Lesson_ArrowText.Instance.Show("Lesson_Power_Casting_01", new Vector3(0f, 40f, 0f));
         Assert.Equal(new Vector3(0f, 40f, 0f), Lesson_ArrowText.Instance.transform.localPosition);
     }
+
+    [Fact]
+    public void AMainQuestAskedForWhileItsDescriptionIsShownLeavesInputUnlocked()
+    {
+        BootPastLessons();
+        Tap("btnMainMenu");
+        Tap("btnQuest");
+        Tap("btnDaily01");
+        Assert.Contains("[view] ViewTiny_QuestDes", Screen());
+
+        ViewTiny_QuestDes.Instance.ShowMainQuest(Quest("Q01010_01"));
+        Wait(1f);
+
+        Assert.False(ViewMask.IsLock);
+        Do("key Escape");
+        Wait(1f);
+        Assert.DoesNotContain("[view] ViewTiny_QuestDes", Screen());
+    }
 }
