@@ -76,8 +76,8 @@ public class FileOperation
                 int nType = int.Parse( strSplit[3] );
                 stFile.emType = ( FileType )System.Enum.ToObject( typeof( FileType ), nType );
                 stFile.bLocal = strSplit[4] == "0" ? false : true;
-                stFile.bText = strSplit[5] == "0" ? false : true;
-                stFile.bNewAdd = strSplit[6] == "0" ? false : true;
+                stFile.bText = strSplit.Length > 5 && strSplit[5] != "0";
+                stFile.bNewAdd = strSplit.Length > 6 && strSplit[6] != "0";
                 DicFile.Add( strSplit[0], stFile );
             }
         }

@@ -339,7 +339,7 @@ public class DevToolsTests : GameTest
         File.WriteAllText(local + "changed.unity3d", "x");
         string web = List("same.unity3d AA 0 0 0 0 0", "changed.unity3d BB 0 0 0 0 0", "gone.unity3d CC 0 0 0 0 0",
             "new.unity3d DD 0 0 0 0 1", "skipped.unity3d EE 0 0 0 0 1");
-        string mine = List("same.unity3d AA 0 0 0 0 0", "changed.unity3d AB 0 0 0 0 0", "gone.unity3d CC 0 0 0 0 0");
+        string mine = List("same.unity3d AA 0 0 0 0 0", "changed.unity3d AB 0 0 0 0", "gone.unity3d CC 0 0 0");
 
         var compare = new CompareListFile();
         compare.m_Compare = f => f.strFileMD5Content != "EE";
