@@ -1,4 +1,4 @@
-// The fishing scene and the gear (issue 7): gear slots, the cast, the fight the reel button
+// The fishing scene and the gear: gear slots, the cast, the fight the reel button
 // drives, landing, the line-break and casting-fail popups, the upgrade popup, the in-game menu,
 // the scene's sound and scenery, the fish and map models and the aquarium; then the rules of
 // gear stats, retry price, the day/night phase and the fever timer.

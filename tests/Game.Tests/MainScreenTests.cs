@@ -1,4 +1,4 @@
-// The main screen and what it opens (issue 3): its buttons, the bottom bar and the menu open their
+// The main screen and what it opens: its buttons, the bottom bar and the menu open their
 // screens; going fishing; the tutorial's black screen and skip; the settings; the popups' shared
 // stack, gray background and queue; the back key and the exit dialog; badges and the top bar.
 using System.IO;

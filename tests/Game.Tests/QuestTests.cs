@@ -1,4 +1,4 @@
-// NPC dialog, tutorial, quests, missions, achievements, daily sign and stage-up (issue 6): each job
+// NPC dialog, tutorial, quests, missions, achievements, daily sign and stage-up: each job
 // as a player reaches it, then the rules they rest on (lesson stage order, quest states, reward
 // sums, mission completion and time-out). A fish is landed the way the landing state does it:
 // the hooked fish is set and its record goes to the server through PhantomOfService.
