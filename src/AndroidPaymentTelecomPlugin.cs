@@ -73,7 +73,7 @@ public class AndroidPaymentTelecomPlugin : IAndroidPluginLifeCircle
                         resultState = TelecomExitStates.Cancel;
                         break;
                 }
-                actionExit((TelecomExitStates)resultState, message);
+                actionExit(resultState, message);
             }
         });
         // pay callback

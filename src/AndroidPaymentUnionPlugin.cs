@@ -71,7 +71,7 @@ public class AndroidPaymentUnionPlugin : MonoBehaviour, IAndroidPluginLifeCircle
                         resultState = UnionExitStates.Cancel;
                         break;
                 }
-                actionExit((UnionExitStates)resultState, message);
+                actionExit(resultState, message);
             }
         });
         // pay callback

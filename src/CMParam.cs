@@ -45,8 +45,7 @@ public class CMParam : PayBaseParam
 
     public override string GetOrderID(PayItemType_SanWang eType)
     {
-        var s = m_GoodInputIDArr[(int)eType];
-        return s;
+        return m_GoodInputIDArr[(int)eType];
     }
 
 }

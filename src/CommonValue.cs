@@ -19,10 +19,10 @@ public class CommonValue
 	private const int BOXTYPE_RANDOM = 2;
 	public const int BAIT_TYPE_NORMAL = 1;
 	public const int BAIT_TYPE_NAMED = 2;
-	public const long DEFAULT_ROD_UID = (long)(-1);
-	public const long DEFAULT_LINE_UID = (long)(-2);
-	public const long DEFAULT_LURE_UID = (long)(-3);
-	public const long DEFAULT_REEL_UID = (long)(-4);
+	public const long DEFAULT_ROD_UID = -1L;
+	public const long DEFAULT_LINE_UID = -2L;
+	public const long DEFAULT_LURE_UID = -3L;
+	public const long DEFAULT_REEL_UID = -4L;
 	public const string DEFAULT_ROD_ID = "Rod_0001_01";
 	public const string DEFAULT_LINE_ID = "Line_0001_01";
 	public const string DEFAULT_LURE_ID = "Bait_0001_01";

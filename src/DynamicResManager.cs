@@ -73,7 +73,6 @@ public class DynamicResManager
     // 判断是下载有效，错误恢复后会有问题
     public bool IsFileDownFinish()
     {
-        bool bFinish = Singleton<DownAllWebRes>.Instance.GetFileDownFinishFlag();
-        return bFinish;
+        return Singleton<DownAllWebRes>.Instance.GetFileDownFinishFlag();
     }
 }

@@ -5,8 +5,7 @@ public class FilePath
     // 读一个资源的完整路径
     public static string GetFileURL( EFileVersion eFileVersion, FileType eType, string strName, bool bAbsolute = false )
     {
-        string strFilePath = GetFileURLPath( eFileVersion, eType, bAbsolute ) + strName;
-        return strFilePath;
+        return GetFileURLPath( eFileVersion, eType, bAbsolute ) + strName;
     }
 
     // 资源文件所在的资源的路径

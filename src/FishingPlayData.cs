@@ -85,7 +85,7 @@ public class FishingPlayData : BProtocolBase {
 		return true;
 		}
 	public override void Read(JSONObject json) {
-		m_fTotalPlayTime = (float) (double) ( json [ "m1" ].n );
+		m_fTotalPlayTime = (float) ( json [ "m1" ].n );
 		m_iCastingCount = (int) ( json [ "m2" ].n );
 		m_iIndexCount = (int) ( json [ "m3" ].n );
 		m_iCatchCount = (int) ( json [ "m4" ].n );

@@ -111,14 +111,10 @@ public class MyTimerManager
 				}
 				Dictionary<MyTimer, DelegateRemoveTimerAfter> dicRemoveTimer = m_dicRemoveTimer;
 				m_dicRemoveTimer = new Dictionary<MyTimer, DelegateRemoveTimerAfter>();
-				using (Dictionary<MyTimer, DelegateRemoveTimerAfter>.KeyCollection.Enumerator enumerator2 = dicRemoveTimer.Keys.GetEnumerator())
+				foreach (MyTimer timer in dicRemoveTimer.Keys)
 				{
-					while (enumerator2.MoveNext())
-					{
-						MyTimer time2 = enumerator2.Current;
-						m_listTimer.Remove(time2);
-						dicRemoveTimer[time2]();
-					}
+					m_listTimer.Remove(timer);
+					dicRemoveTimer[timer]();
 				}
 				dicRemoveTimer.Clear();
 			}

@@ -36,7 +36,7 @@ public class SoundManager : MonoBehaviour
 			if (!instance)
 			{
 				GameObject go = new GameObject("SoundForUI");
-				instance = go.AddComponent<SoundManager>() as SoundManager;
+				instance = go.AddComponent<SoundManager>();
 			}
 			return instance;
 		}
@@ -248,7 +248,7 @@ public class SoundManager : MonoBehaviour
     //--------------------------------------------------------------------
     public void PlayUISound(UI_SOUND eSound)
     {
-        if ((int)eSound < 29 && m_AudioSourceUI != null)
+        if ((int)eSound < (int)UI_SOUND.UI_SOUND_MAX && m_AudioSourceUI != null)
         {
             int i = (int)eSound;
             m_AudioSourceUI.PlayOneShot(m_arrAudioClipUI[i]);

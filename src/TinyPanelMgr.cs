@@ -18,9 +18,9 @@ public class TinyPanelMgr : MonoBehaviour
 	{
 		get {
 			if(_instance == null) {
-				var newName = new GameObject("@IOvOI");
-				DontDestroyOnLoad(newName);
-				_instance = newName.AddComponent<TinyPanelMgr>();
+				var go = new GameObject("@IOvOI");
+				DontDestroyOnLoad(go);
+				_instance = go.AddComponent<TinyPanelMgr>();
 			}
 			return _instance;
 		}
@@ -41,7 +41,7 @@ public class TinyPanelMgr : MonoBehaviour
 		for (var i = 0; i < list.Count; i++) {
 			if (list[i].GetPanel() == false) {
 				m_CurrPanelDepth -= m_iDepthStart;
-				m_CurrPanelDepth = m_CurrPanelDepth < 25 ? 0 : m_CurrPanelDepth;
+				m_CurrPanelDepth = m_CurrPanelDepth < m_iDepthStart ? 0 : m_CurrPanelDepth;
 				list.RemoveAt(i);
 				i--;
 				continue;

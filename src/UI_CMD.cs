@@ -15,34 +15,33 @@ public class UI_CMD : MonoBehaviour
 		this.m_Input = TCommonFunc.FindChildInObject(base.gameObject, "Input").GetComponent<UIInput>();
 		EventDelegate.Set(this.m_Input.onSubmit, delegate
 		{
-			string text = this.m_Input.text;
-			string[] array = text.Split(new char[]
+			string[] arrTokens = this.m_Input.text.Split(new char[]
 			{
 				' '
 			});
-			if (array.Length < 2)
+			if (arrTokens.Length < 2)
 			{
 				return;
 			}
 			// Matching is case-insensitive and by substring, so a token containing both words runs
 			// both commands. A non-integer second token does nothing.
-			if (array[0].ToLower().Contains("level"))
+			if (arrTokens[0].ToLower().Contains("level"))
 			{
-				int num = 0;
-				if (int.TryParse(array[1], out num))
+				int iLevel = 0;
+				if (int.TryParse(arrTokens[1], out iLevel))
 				{
 					// m_iExp is set to a fixed value before SetLevel is called; for example "level
 					// 20" does both.
 					UserInfo.Data.m_iExp = 40000000;
-					Singleton<MsgManager>.Instance.SetLevel(num);
+					Singleton<MsgManager>.Instance.SetLevel(iLevel);
 				}
 			}
-			if (array[0].ToLower().Contains("money"))
+			if (arrTokens[0].ToLower().Contains("money"))
 			{
-				int num2 = 0;
-				if (int.TryParse(array[1], out num2))
+				int iGold = 0;
+				if (int.TryParse(arrTokens[1], out iGold))
 				{
-					Singleton<MsgManager>.Instance.AddGold("自测", num2);
+					Singleton<MsgManager>.Instance.AddGold("自测", iGold);
 				}
 			}
 		});

@@ -54,7 +54,7 @@ public class ViewInGame_FailV2 : IView_Tiny
 	{
 		base.Awake();
 		this.m_shaderMobile = Shader.Find("Mobile/Diffuse");
-		this.m_arrStrDesc = new string[3];
+		this.m_arrStrDesc = new string[DESC_COUNT];
 		this.m_arrStrDesc[1] = LocalizationFish.Get("_LandingFail_Retry_01", new object[0]);
 		this.m_arrStrDesc[2] = LocalizationFish.Get("_LandingFail_Retry_02", new object[0]);
 		this.m_evtPageLeft.onClick = delegate(GameObject go)
@@ -120,9 +120,9 @@ public class ViewInGame_FailV2 : IView_Tiny
 			QuestDataAndParam questRunning_MapId = QuestInfo.Instance.GetQuestRunning_MapId(MapInfo.currentMap.m_strID);
 			if (questRunning_MapId != null && questRunning_MapId.m_data.m_strID == "Q01010_05") {
 				NpcDialogUISytle baseUISytle = new NpcDialogUISytle(Dialog_Style.Full, Dialog_InputType.BlackScreen, Dialog_ContentPlace.Right, Dialog_NpcType.WaterMan, 0.5f);
-				View_DialogCtrl instance = View_DialogCtrl.Instance;
-				instance.ShowDialog_Custom("_Intro_BossFail", baseUISytle);
-				instance.ActHide = delegate {
+				View_DialogCtrl dialogCtrl = View_DialogCtrl.Instance;
+				dialogCtrl.ShowDialog_Custom("_Intro_BossFail", baseUISytle);
+				dialogCtrl.ActHide = delegate {
 					PreStart.GoCoroutine(this._ExperienceQuit());
 				};
 				return;
@@ -131,11 +131,11 @@ public class ViewInGame_FailV2 : IView_Tiny
 		if (Singleton<SinglePay>.Instance.OnlinePayType != PayType_Online.mi && UserInfo.Data.m_iLevel > 2 && UserInfo.Instance.CheckFailChest()) {
 			if (this.isShowChest) {
 				this.isShowChest = false;
-				ViewTiny_FailChest instance2 = ViewTiny_FailChest.Instance;
-				instance2.ActJudge = new Action<bool>((bool yes) => {
+				ViewTiny_FailChest failChest = ViewTiny_FailChest.Instance;
+				failChest.ActJudge = new Action<bool>((bool yes) => {
 				    PreStart.GoCoroutine(this._RunForward());
 				});
-				instance2.In();
+				failChest.In();
 				this.m_bFromGift = true;
 				return;
 			}
@@ -225,16 +225,16 @@ public class ViewInGame_FailV2 : IView_Tiny
 		this.m_iDescIdx = ((this.m_iDescIdx <= 2) ? this.m_iDescIdx : 2);
 		this.m_iDescIdx = ((this.m_iDescIdx >= 0) ? this.m_iDescIdx : 0);
 		this.m_lblDesc.text = this.m_arrStrDesc[this.m_iDescIdx];
-		this.m_lblPageNum.text = string.Format("{0}/{1}", this.m_iDescIdx + 1, 3);
+		this.m_lblPageNum.text = string.Format("{0}/{1}", this.m_iDescIdx + 1, DESC_COUNT);
 		this.m_lblDesc.text = this.m_arrStrDesc[this.m_iDescIdx];
 	}
 	private void _ReadyToRun() {
 		this.mGo.SetActive(true);
 		this.mTm.localPosition = new Vector3(3000f, 0f, 0f);
 		this.m_RetryJewel = 1;
-		foreach (MapFishData current in MapInfo.currentMap.m_fishes) {
-			if (current.m_strFishID == TargetFishInfo.currentFish.m_strID) {
-				this.m_RetryJewel = current.m_iRetryCashPrice;
+		foreach (MapFishData fishData in MapInfo.currentMap.m_fishes) {
+			if (fishData.m_strFishID == TargetFishInfo.currentFish.m_strID) {
+				this.m_RetryJewel = fishData.m_iRetryCashPrice;
 				break;
 			}
 		}
@@ -245,33 +245,33 @@ public class ViewInGame_FailV2 : IView_Tiny
 		}
 		this.m_goFish = (UnityEngine.Object.Instantiate(Singleton<InGameProc>.Instance.m_objFish) as GameObject);
 		this.m_goFish.name = "FishView";
-		Transform transform = this.m_goFish.transform;
-		transform.parent = this.m_tmParentFish;
-		transform.localScale = new Vector3(320f, 320f, 320f);
+		Transform tmFish = this.m_goFish.transform;
+		tmFish.parent = this.m_tmParentFish;
+		tmFish.localScale = new Vector3(320f, 320f, 320f);
 		if (GameData.IsKey(TargetFishInfo.currentFish.m_strID)) {
-			transform.localPosition = new Vector3(170f, 0f, 180f);
-			transform.localRotation = Quaternion.Euler(0f, 0f, 90f);
-			Transform child = transform.GetChild(0);
+			tmFish.localPosition = new Vector3(170f, 0f, 180f);
+			tmFish.localRotation = Quaternion.Euler(0f, 0f, 90f);
+			Transform child = tmFish.GetChild(0);
 			child.localRotation = Quaternion.identity;
 			child.localPosition = Vector3.zero;
 			child.localScale = Vector3.one;
 		}
 		else if (TargetFishInfo.currentFish.m_strModel.Contains("boot")) {
-			transform.localPosition = new Vector3(-70f, 0f, 180f);
-			transform.localRotation = Quaternion.Euler(0f, -90f, 120f);
-			transform.localScale = new Vector3(300f, 300f, 300f);
+			tmFish.localPosition = new Vector3(-70f, 0f, 180f);
+			tmFish.localRotation = Quaternion.Euler(0f, -90f, 120f);
+			tmFish.localScale = new Vector3(300f, 300f, 300f);
 		}
 		else {
-			transform.localPosition = new Vector3(0f, 0f, 180f);
-			transform.localRotation = Quaternion.Euler(0f, -90f, 0f);
+			tmFish.localPosition = new Vector3(0f, 0f, 180f);
+			tmFish.localRotation = Quaternion.Euler(0f, -90f, 0f);
 		}
 		this.m_goFish.SetActive(false);
 		if (this.m_particleBubble == null) {
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("ParticleEffect/Prefab/shibai")) as GameObject;
-			Transform transform2 = gameObject.transform;
-			transform2.parent = this.m_tmParentFish;
-			transform2.localPosition = new Vector3(0f, 0f, 100f);
-			this.m_particleBubble = transform2.GetChild(0).GetComponent<ParticleSystem>();
+			GameObject goBubble = UnityEngine.Object.Instantiate(Resources.Load("ParticleEffect/Prefab/shibai")) as GameObject;
+			Transform tmBubble = goBubble.transform;
+			tmBubble.parent = this.m_tmParentFish;
+			tmBubble.localPosition = new Vector3(0f, 0f, 100f);
+			this.m_particleBubble = tmBubble.GetChild(0).GetComponent<ParticleSystem>();
 			this.m_particleBubble.GetComponent<Renderer>().material.renderQueue = 3025;
 		}
 		this.m_particleBubble.gameObject.SetActive(false);
@@ -316,19 +316,19 @@ public class ViewInGame_FailV2 : IView_Tiny
 		this.m_lblFishLength.text = lengthOfFish;
 		this.m_lblFishName.text = name;
 		this.m_goFish.SetActive(true);
-		int num = LayerMask.NameToLayer("NGUI");
-		this.m_goFish.layer = num;
-		Transform[] componentsInChildren = this.m_goFish.GetComponentsInChildren<Transform>();
-		foreach (Transform transform in componentsInChildren) {
-			transform.gameObject.layer = num;
+		int nguiLayer = LayerMask.NameToLayer("NGUI");
+		this.m_goFish.layer = nguiLayer;
+		Transform[] children = this.m_goFish.GetComponentsInChildren<Transform>();
+		foreach (Transform tm in children) {
+			tm.gameObject.layer = nguiLayer;
 		}
-		Animation componentInChildren = this.m_goFish.transform.GetComponentInChildren<Animation>();
-		componentInChildren.Play(FishAni.strAni[0]);
-		componentInChildren[FishAni.strAni[0]].wrapMode = WrapMode.Loop;
-		componentInChildren[FishAni.strAni[0]].speed = 0.7f;
-		Renderer componentInChildren2 = this.m_goFish.GetComponentInChildren<Renderer>();
-		componentInChildren2.material.renderQueue = 3020;
-		componentInChildren2.material.shader = this.m_shaderMobile;
+		Animation anim = this.m_goFish.transform.GetComponentInChildren<Animation>();
+		anim.Play(FishAni.strAni[0]);
+		anim[FishAni.strAni[0]].wrapMode = WrapMode.Loop;
+		anim[FishAni.strAni[0]].speed = 0.7f;
+		Renderer fishRenderer = this.m_goFish.GetComponentInChildren<Renderer>();
+		fishRenderer.material.renderQueue = 3020;
+		fishRenderer.material.shader = this.m_shaderMobile;
 		this.m_particleBubble.gameObject.SetActive(true);
 		this.m_particleBubble.Play();
 	}

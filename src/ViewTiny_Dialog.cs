@@ -233,13 +233,13 @@ public class ViewTiny_Dialog : IViewInner
 
             if(LocalizationFish.IsExists(tag1))
             {
-                string s1 = MapDesc(tag1);
+                string strDesc = MapDesc(tag1);
 
                 m_fBlackBgAlpha = 0.75f;
                 SetInputType(Dialog_InputType.BlackScreen);
                 
                 JudgeStyle(Dialog_Style.Full, Dialog_ContentPlace.Left, Dialog_NpcType.Angel_Large);
-                SetContent(s1);
+                SetContent(strDesc);
             } 
             else
             {
@@ -276,13 +276,13 @@ public class ViewTiny_Dialog : IViewInner
 
             if(LocalizationFish.IsExists(tagBefore))
             {
-                string s1 = GetString(tagBefore);
+                string strDesc = GetString(tagBefore);
                 
                 m_fBlackBgAlpha = mCustomStyle.m_fBgAlpha;
                 SetInputType(mCustomStyle.eInputType);
                 JudgeStyle(mCustomStyle.eType, mCustomStyle.eDescAlign, mCustomStyle.eNpcType);
                 
-                SetContent(s1);
+                SetContent(strDesc);
             } 
             else
             {
@@ -1436,7 +1436,7 @@ public class ViewTiny_Dialog : IViewInner
         switch (UserInfo.eCurrLesson_InGame)
         {
         case UserInfo.LessonInGame.LessonReeling:
-            if ((int)UserInfo.eCurrLesson_InGameReeling == 0)
+            if (UserInfo.eCurrLesson_InGameReeling == UserInfo.LessonInGameReeling.Summary)
             {
                 result = true;
             }
@@ -1448,7 +1448,7 @@ public class ViewTiny_Dialog : IViewInner
             }
             break;
         case UserInfo.LessonInGame.LessonStun:
-            if ((int)UserInfo.eCurrLesson_InGameStun == 0 || UserInfo.eCurrLesson_InGameStun == UserInfo.LessonInGameStun.Summary)
+            if (UserInfo.eCurrLesson_InGameStun == UserInfo.LessonInGameStun.ComboSummary || UserInfo.eCurrLesson_InGameStun == UserInfo.LessonInGameStun.Summary)
             {
                 result = true;
             }
