@@ -434,7 +434,7 @@ public class AndroidPluginSdk : MonoBehaviour {
 			
 			string method = value["method"].asString();
 			int state = value["state"].asInt();
-			string message_2 = value["message"].asString();
+			string responseMessage = value["message"].asString();
 			Debug.LogError("AndroidPluginSdk.onResponse:[ method:" + method + "state:" + state + "message:" + message);
 			
 			//asyncComplete.
@@ -444,7 +444,7 @@ public class AndroidPluginSdk : MonoBehaviour {
 			if (responseAction != null)
 			{
 				//回调的执行..委托的问题.
-				responseAction(state, message_2);
+				responseAction(state, responseMessage);
 			}
 			else
 			{

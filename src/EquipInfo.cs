@@ -63,11 +63,11 @@ public class EquipInfo
 	public static void ResetAbility()
 	{
 		ItemRodData itemRodData = null;
-		string attr = string.Empty;
-		int upg = 0;
+		string rodAttr = string.Empty;
+		int rodUpgrade = 0;
 		ItemReelData itemReelData = null;
-		string attr2 = string.Empty;
-		int upg2 = 0;
+		string reelAttr = string.Empty;
+		int reelUpgrade = 0;
 		ItemBaitData itemLureData = null;
 		ItemLineData itemLineData = null;
 		// Boosters keep slot order and skip empty or unresolved slots. With slots 1 and 3 filled,
@@ -78,8 +78,8 @@ public class EquipInfo
 		{
 			FishingItem item = UserInfo.Instance.GetItem(equipment.m_nRodUID);
 			itemRodData = GameData.GetItemRod(item.m_strItemID);
-			attr = item.m_strAttr;
-			upg = item.m_iUpgrade;
+			rodAttr = item.m_strAttr;
+			rodUpgrade = item.m_iUpgrade;
 		}
 		else if (DebugSwitch.bOn)
 		{
@@ -87,10 +87,10 @@ public class EquipInfo
 		}
 		if (UserInfo.Instance.IsExists(equipment.m_nReelUID))
 		{
-			FishingItem item2 = UserInfo.Instance.GetItem(equipment.m_nReelUID);
-			itemReelData = GameData.GetItemReel(item2.m_strItemID);
-			attr2 = item2.m_strAttr;
-			upg2 = item2.m_iUpgrade;
+			FishingItem item = UserInfo.Instance.GetItem(equipment.m_nReelUID);
+			itemReelData = GameData.GetItemReel(item.m_strItemID);
+			reelAttr = item.m_strAttr;
+			reelUpgrade = item.m_iUpgrade;
 		}
 		else if (DebugSwitch.bOn)
 		{
@@ -124,29 +124,28 @@ public class EquipInfo
 		}
 		if (UserInfo.Instance.IsExists(equipment.m_nSodaUID_2))
 		{
-			ItemEtcData itemEtcData2 = GameData.GetItemEtc(UserInfo.Instance.GetItem(equipment.m_nSodaUID_2).m_strItemID);
-			if (itemEtcData2 != null)
+			ItemEtcData itemEtcData = GameData.GetItemEtc(UserInfo.Instance.GetItem(equipment.m_nSodaUID_2).m_strItemID);
+			if (itemEtcData != null)
 			{
-				sodaList.Add(itemEtcData2);
+				sodaList.Add(itemEtcData);
 			}
 		}
 		if (UserInfo.Instance.IsExists(equipment.m_nSodaUID_3))
 		{
-			ItemEtcData itemEtcData3 = GameData.GetItemEtc(UserInfo.Instance.GetItem(equipment.m_nSodaUID_3).m_strItemID);
-			if (itemEtcData3 != null)
+			ItemEtcData itemEtcData = GameData.GetItemEtc(UserInfo.Instance.GetItem(equipment.m_nSodaUID_3).m_strItemID);
+			if (itemEtcData != null)
 			{
-				sodaList.Add(itemEtcData3);
+				sodaList.Add(itemEtcData);
 			}
 		}
 		EquipAbilityInfo equipAbilityInfo = new EquipAbilityInfo();
-		equipAbilityInfo = new EquipAbilityInfo();
 		if (itemRodData != null)
 		{
-			equipAbilityInfo.SetRod(itemRodData, attr, upg);
+			equipAbilityInfo.SetRod(itemRodData, rodAttr, rodUpgrade);
 		}
 		if (itemReelData != null)
 		{
-			equipAbilityInfo.SetReel(itemReelData, attr2, upg2);
+			equipAbilityInfo.SetReel(itemReelData, reelAttr, reelUpgrade);
 		}
 		if (itemLureData != null)
 		{
@@ -169,7 +168,7 @@ public class EquipInfo
 
 	/// <summary>
 	/// Compares all seven slot UIDs against the recorded ones and rebuilds on any difference.
-	/// Example: the reel UID changes from 100 to 200, flag becomes false, ResetAbility runs and the
+	/// Example: the reel UID changes from 100 to 200, sameEquipment becomes false, ResetAbility runs and the
 	/// new object is returned. Only UIDs are compared, so an upgrade or attribute change on the
 	/// same item keeps the cached ability until ResetAbility is called directly.
 	/// </summary>
@@ -177,38 +176,37 @@ public class EquipInfo
 	{
 		get
 		{
-			FishingEquipment fishingEquipment = lastEquipment;
 			FishingEquipment equipment = UserInfo.Data.m_equipment;
-			bool flag = true;
-			if (fishingEquipment.m_nRodUID != equipment.m_nRodUID)
+			bool sameEquipment = true;
+			if (lastEquipment.m_nRodUID != equipment.m_nRodUID)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nReelUID != equipment.m_nReelUID)
+			if (lastEquipment.m_nReelUID != equipment.m_nReelUID)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nLureUID != equipment.m_nLureUID)
+			if (lastEquipment.m_nLureUID != equipment.m_nLureUID)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nLineUID != equipment.m_nLineUID)
+			if (lastEquipment.m_nLineUID != equipment.m_nLineUID)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nSodaUID_1 != equipment.m_nSodaUID_1)
+			if (lastEquipment.m_nSodaUID_1 != equipment.m_nSodaUID_1)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nSodaUID_2 != equipment.m_nSodaUID_2)
+			if (lastEquipment.m_nSodaUID_2 != equipment.m_nSodaUID_2)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (fishingEquipment.m_nSodaUID_3 != equipment.m_nSodaUID_3)
+			if (lastEquipment.m_nSodaUID_3 != equipment.m_nSodaUID_3)
 			{
-				flag = false;
+				sameEquipment = false;
 			}
-			if (!flag)
+			if (!sameEquipment)
 			{
 				ResetAbility();
 			}
@@ -226,13 +224,13 @@ public class EquipInfo
 		get
 		{
 			List<ItemEtcData> list = new List<ItemEtcData>();
-			long[] array = new long[]
+			long[] sodaUIDs = new long[]
 			{
 				UserInfo.Data.m_equipment.m_nSodaUID_1,
 				UserInfo.Data.m_equipment.m_nSodaUID_2,
 				UserInfo.Data.m_equipment.m_nSodaUID_3
 			};
-			foreach (long id in array)
+			foreach (long id in sodaUIDs)
 			{
 				if (id != 0L)
 				{

@@ -170,18 +170,18 @@ public class LessonCtrl : MonoBehaviour
         DestroyArrow2();
     }
 
-    UserInfo.LessonInGame temp = UserInfo.LessonInGame.LessonCasting;
+    UserInfo.LessonInGame m_eLastLesson = UserInfo.LessonInGame.LessonCasting;
 
     public void UpdateTutorialUIState()
     {
         if ( !gameObject.activeSelf )
             gameObject.SetActive( true );
 
-        if ( temp != UserInfo.eCurrLesson_InGame )
+        if ( m_eLastLesson != UserInfo.eCurrLesson_InGame )
         {
-            temp = UserInfo.eCurrLesson_InGame;
+            m_eLastLesson = UserInfo.eCurrLesson_InGame;
             
-            if (DebugSwitch.LessonLog) Debug.Log("InGame Tut Running." + temp);
+            if (DebugSwitch.LessonLog) Debug.Log("InGame Tut Running." + m_eLastLesson);
         }
 
         if ( m_tmInGamePanel_Reel == null )
@@ -285,8 +285,7 @@ public class LessonCtrl : MonoBehaviour
 
     void UpdateStunTutorialUIState()
     {
-        UserInfo.LessonInGameStun eCurrLesson_InGameStun = UserInfo.eCurrLesson_InGameStun;
-        switch( eCurrLesson_InGameStun )
+        switch( UserInfo.eCurrLesson_InGameStun )
         {
         case UserInfo.LessonInGameStun.InduceCombo:
         case UserInfo.LessonInGameStun.FirstCombo:
@@ -321,7 +320,7 @@ public class LessonCtrl : MonoBehaviour
 
     public void InitLessonArrow1( float fRot, Vector3 vStartPos )
     {
-        InitLessonArrow1(fRot,vStartPos,(Transform)null);
+        InitLessonArrow1(fRot,vStartPos,null);
     }
 
     public void InitLessonArrow1( float fRot, Vector3 vStartPos, Transform tmParent )
@@ -348,7 +347,7 @@ public class LessonCtrl : MonoBehaviour
 
     public void InitLessonArrow2( float fRot, Vector3 vStartPos )
     {
-        InitLessonArrow2(fRot,vStartPos,(Transform)null);
+        InitLessonArrow2(fRot,vStartPos,null);
     }
 
     public void InitLessonArrow2( float fRot, Vector3 vStartPos, Transform tmParent )

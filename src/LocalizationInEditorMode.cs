@@ -92,15 +92,15 @@ public class LocalizationInEditorMode : MonoBehaviour
 				string format_key = format[ 0 ];
 				string format_value = ( s_dic.ContainsKey( format_key ) ) ? s_dic[ format_key ] : format_key;
 
-				List<string> array = new List<string>();
+				List<string> format_args = new List<string>();
 				for ( int k=1; k<format.Count; k++ )
 				{
 					format_key = format[ k ];
 
-					array.Add( ( s_dic.ContainsKey( format_key ) ) ? s_dic[ format_key ] : format_key );
+					format_args.Add( ( s_dic.ContainsKey( format_key ) ) ? s_dic[ format_key ] : format_key );
 				}
 
-				s = string.Format( format_value, array.ToArray() );
+				s = string.Format( format_value, format_args.ToArray() );
 			}
 			catch( System.Exception )
 			{

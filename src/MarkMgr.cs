@@ -30,9 +30,9 @@ public class MarkMgr : MonoBehaviour
 	
 	private List<NumMarkAttr> _listAttr = new List<NumMarkAttr>();
 	
-	private int _length7;
+	private int _attrCount;
 	
-	private NumMarkAttr _item7;
+	private NumMarkAttr _attrItem;
 	
 	private float fReTime = 1.5f;
 	
@@ -156,29 +156,29 @@ public class MarkMgr : MonoBehaviour
 					numMarkAttr.goMark.name = numMarkAttr.goParent.name.ToString();
 					numMarkAttr.lblCount = numMarkAttr.goMark.GetComponent<UILabel>();
 				}
-				int num = GetCount(eType);
-				num = Mathf.Min(num, 99);
-				if (num <= 0)
+				int markCount = GetCount(eType);
+				markCount = Mathf.Min(markCount, 99);
+				if (markCount <= 0)
 				{
 					Object.Destroy(numMarkAttr.goMark);
 					numMarkAttr.bAlive = false;
 					continue;
 				}
-				numMarkAttr.lblCount.text = num.ToString();
+				numMarkAttr.lblCount.text = markCount.ToString();
 				numMarkAttr.bAlive = true;
 			}
 			else if (numMarkAttr.goMark != null)
 			{
-				int num2 = GetCount(eType);
-				num2 = Mathf.Min(num2, 99);
-				if (num2 <= 0)
+				int markCount = GetCount(eType);
+				markCount = Mathf.Min(markCount, 99);
+				if (markCount <= 0)
 				{
 					Object.Destroy(numMarkAttr.goMark);
 					numMarkAttr.bAlive = false;
 				}
 				else
 				{
-					numMarkAttr.lblCount.text = num2.ToString();
+					numMarkAttr.lblCount.text = markCount.ToString();
 					numMarkAttr.bAlive = true;
 				}
 			}
@@ -244,19 +244,19 @@ public class MarkMgr : MonoBehaviour
 	
 	private void UpdateRewardBtnAnim()
 	{
-		_length7 = _listAttr.Count;
-		for (int i = 0; i < _length7; i++)
+		_attrCount = _listAttr.Count;
+		for (int i = 0; i < _attrCount; i++)
 		{
-			_item7 = _listAttr[i];
-			if (!_item7.bAlive || !_item7.goParent.activeInHierarchy)
+			_attrItem = _listAttr[i];
+			if (!_attrItem.bAlive || !_attrItem.goParent.activeInHierarchy)
 			{
 				continue;
 			}
 			for (int j = 0; j < _eTypeRewardAnim.Length; j++)
 			{
-				if (_item7.eType == _eTypeRewardAnim[j])
+				if (_attrItem.eType == _eTypeRewardAnim[j])
 				{
-					_item7.goParent.transform.localScale = _v3BtnScale;
+					_attrItem.goParent.transform.localScale = _v3BtnScale;
 				}
 			}
 		}
@@ -300,10 +300,10 @@ public class MarkMgr : MonoBehaviour
 	
 	private void AutoCalcu_AquariumNewMax()
 	{
-		int num = CalcuAquariumMax();
-		if (num > _iAquariumLastMaxCount)
+		int maxCount = CalcuAquariumMax();
+		if (maxCount > _iAquariumLastMaxCount)
 		{
-			_iAquariumLastMaxCount = num;
+			_iAquariumLastMaxCount = maxCount;
 			SetAlive_NumMarkUp(NumMarkType.Aquarium);
 		}
 	}
@@ -312,12 +312,12 @@ public class MarkMgr : MonoBehaviour
 	{
 		List<string> userAqua = UserInfo.m_AquaData.GetUserAqua();
 		int count = userAqua.Count;
-		int num = 0;
+		int maxCount = 0;
 		for (int i = 0; i < count; i++)
 		{
-			num += UserInfo.m_AquaData.GetMaxCount(userAqua[i]);
+			maxCount += UserInfo.m_AquaData.GetMaxCount(userAqua[i]);
 		}
-		return num;
+		return maxCount;
 	}
 	
 	private int CalcuFishBookComplete()
@@ -332,10 +332,10 @@ public class MarkMgr : MonoBehaviour
 	
 	private int CalcuTreasureChestKey()
 	{
-		int num = 0;
-		num += UserInfo.Data.m_iBoxKey_King;
-		num += UserInfo.Data.m_iBoxKey_Silver;
-		return num + UserInfo.Data.m_iBoxKey_Copper;
+		int keyCount = 0;
+		keyCount += UserInfo.Data.m_iBoxKey_King;
+		keyCount += UserInfo.Data.m_iBoxKey_Silver;
+		return keyCount + UserInfo.Data.m_iBoxKey_Copper;
 	}
 	
 	public void ClearForClear()
@@ -358,23 +358,23 @@ public class MarkMgr : MonoBehaviour
 		for (int i = 0; i < count; i++)
 		{
 			NumMarkAttr numMarkAttr = _listAttr[i];
-			int num = 0;
+			int markCount = 0;
 			switch (numMarkAttr.eType)
 			{
 			case NumMarkType.Aquarium:
-				num = CalcuAquariumMax();
+				markCount = CalcuAquariumMax();
 				break;
 			case NumMarkType.Achievement:
-				num = CalcuAchievementComplete();
+				markCount = CalcuAchievementComplete();
 				break;
 			case NumMarkType.TreasureChest:
-				num = CalcuTreasureChestKey();
+				markCount = CalcuTreasureChestKey();
 				break;
 			case NumMarkType.FishBook:
-				num = CalcuFishBookComplete();
+				markCount = CalcuFishBookComplete();
 				break;
 			}
-			if (num > 0)
+			if (markCount > 0)
 			{
 				numMarkAttr.bAlive = true;
 				if (numMarkAttr.goMark == null)
@@ -383,8 +383,8 @@ public class MarkMgr : MonoBehaviour
 					numMarkAttr.goMark.name = numMarkAttr.goParent.name.ToString();
 					numMarkAttr.lblCount = numMarkAttr.goMark.GetComponent<UILabel>();
 				}
-				num = Mathf.Min(num, 99);
-				numMarkAttr.lblCount.text = num.ToString();
+				markCount = Mathf.Min(markCount, 99);
+				numMarkAttr.lblCount.text = markCount.ToString();
 			}
 			else
 			{

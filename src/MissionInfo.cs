@@ -21,40 +21,40 @@ public class MissionInfo
 
 	public static bool CheckMissionComplete()
 	{
-		bool flag;
+		bool bComplete;
 		try
 		{
-			flag = (Data.m_bCatch_1 && Data.m_bCatch_2) && Data.m_bCatch_3;
+			bComplete = (Data.m_bCatch_1 && Data.m_bCatch_2) && Data.m_bCatch_3;
 		}
 		catch (Exception exception)
 		{
 			if (DebugSwitch.bOn)
 				Debug.LogError("CheckMissionCompleteError e=" + exception.Message);
 
-			flag = false;
+			bComplete = false;
 		}
-		return flag;
+		return bComplete;
 	}
 
 	public static bool CheckMissionFish()
 	{
 		string strID = TargetFishInfo.currentFish.m_strID;
 		
-		bool flag = false;
+		bool bMissionFish = false;
 		for (int i = 0; i < m_arrMissionFish.Length; i++)
 		{
 			if ((string.Compare(strID, m_arrMissionFish[i], true) == 0) && !GetGotFishState(i))
 			{
-				flag = true;
+				bMissionFish = true;
 				m_iUpdateIdx = i;
 				break;
 			}
 		}
 
 		if (DebugSwitch.bOn)
-			Debug.Log("CheckMissionFish res : " + flag);
+			Debug.Log("CheckMissionFish res : " + bMissionFish);
 
-		return flag;
+		return bMissionFish;
 	}
 
 	public static bool CheckTimeOver()
@@ -82,19 +82,19 @@ public class MissionInfo
 
 	public static bool GetGotFishState(int idx)
 	{
-		bool flag;
+		bool bGot;
 		try
 		{
-			flag = m_arrGotFish[idx];
+			bGot = m_arrGotFish[idx];
 		}
 		catch (Exception exception)
 		{
 			if (DebugSwitch.bOn)
 				Debug.LogError("e:" + exception.Message);
 
-			flag = false;
+			bGot = false;
 		}
-		return flag;
+		return bGot;
 	}
 
 	public static int GetLastGotFishIdx()
@@ -138,10 +138,10 @@ public class MissionInfo
 		m_arrGotFish[m_iUpdateIdx] = true;
 
 		MissionParam param = null;
-		foreach (MissionParam param2 in UserInfo.Data.m_listMissionParam)
+		foreach (MissionParam item in UserInfo.Data.m_listMissionParam)
 		{
-			if (param2.m_strMissionId == Data.m_strMissionID)
-				param = param2;
+			if (item.m_strMissionId == Data.m_strMissionID)
+				param = item;
 		}
 
 		switch (m_iUpdateIdx)

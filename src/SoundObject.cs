@@ -211,11 +211,11 @@ public class SoundObject : MonoBehaviour {
 			// Volume is applied here because the ambient and fighting sources exist only once the
 			// ambient loading has finished.
 			ChangeVolumeBGM();
-			InitEffectSound( eSceneProc, (bool bResult2) => {
+			InitEffectSound( eSceneProc, (bool bEffectResult) => {
 				// Applied after the effect load so that the dedicated sources created in its
 				// callback receive the SFX volume.
 				ChangeVolumeSFX();
-				func( bResult2 );
+				func( bEffectResult );
 			} );
 		} );		
 	}
@@ -461,10 +461,10 @@ public class SoundObject : MonoBehaviour {
 					m_auSourceFighting = new GameObject("FightingSound").AddComponent<AudioSource>();
 					SetParent(m_auSourceFighting.transform);
 					
-					_LoadingAudio( "BackGround_Fish", (AudioClip audioclip2) => {
-						if( audioclip2 != null )
+					_LoadingAudio( "BackGround_Fish", (AudioClip audioclipFighting) => {
+						if( audioclipFighting != null )
 						{
-							m_auClipFighting = audioclip2;
+							m_auClipFighting = audioclipFighting;
 							
 							m_auSourceFighting.clip = m_auClipFighting;
 							m_auSourceFighting.loop = true;
@@ -473,10 +473,10 @@ public class SoundObject : MonoBehaviour {
 							m_auSourceBossFighting = new GameObject("BossFightingSound").AddComponent<AudioSource>();
 							SetParent(m_auSourceBossFighting.transform);
 							
-							_LoadingAudio( "BackGround_Boss", (AudioClip audioclip3) => {
-								if( audioclip3 != null ) 
+							_LoadingAudio( "BackGround_Boss", (AudioClip audioclipBoss) => {
+								if( audioclipBoss != null ) 
 								{
-									m_auClipBossFighting = audioclip3;
+									m_auClipBossFighting = audioclipBoss;
 									
 									m_auSourceBossFighting.clip = m_auClipBossFighting;
 									m_auSourceBossFighting.loop = true;

@@ -30,7 +30,7 @@ public sealed class UIBuyManager
 
 	public void ShowChargeUI(BuyType eType, string strEventParam = null)
 	{
-		string text = string.Empty;
+		string strEventName = string.Empty;
 		// Scene flags are tested in priority order and the first true one wins. If none is true,
 		// the parameter stays null and the event is sent without a source.
 		if (strEventParam == null)
@@ -70,26 +70,26 @@ public sealed class UIBuyManager
 		{
 		case BuyType.Energy:
 		{
-			UI_BuyCharge uI_BuyCharge = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyCharge, CustomPrefix.Charge) as UI_BuyCharge;
-			uI_BuyCharge.Show();
-			text = "进入商城--体力";
+			UI_BuyCharge viewBuyCharge = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyCharge, CustomPrefix.Charge) as UI_BuyCharge;
+			viewBuyCharge.Show();
+			strEventName = "进入商城--体力";
 			break;
 		}
 		case BuyType.Gold:
 		{
-			UI_BuyGod uI_BuyGod = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyGod, CustomPrefix.Charge) as UI_BuyGod;
-			uI_BuyGod.Show();
-			text = "进入商城--金币";
+			UI_BuyGod viewBuyGod = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyGod, CustomPrefix.Charge) as UI_BuyGod;
+			viewBuyGod.Show();
+			strEventName = "进入商城--金币";
 			break;
 		}
 		case BuyType.Jewel:
 		{
-			UI_BuyJewel uI_BuyJewel = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyJewel, CustomPrefix.Charge) as UI_BuyJewel;
-			uI_BuyJewel.Show();
-			text = "进入商城--钻石";
+			UI_BuyJewel viewBuyJewel = UI_ViewPool.Instance.GiveTinyUI(VIEWType.UI_BuyJewel, CustomPrefix.Charge) as UI_BuyJewel;
+			viewBuyJewel.Show();
+			strEventName = "进入商城--钻石";
 			break;
 		}
 		}
-		DataEyeSDK.Instance.OnEvent(text, strEventParam);
+		DataEyeSDK.Instance.OnEvent(strEventName, strEventParam);
 	}
 }

@@ -23,8 +23,8 @@ public class UIParticleCtrl : MonoBehaviour {
 	{
 		get {
 			if(_instance == null) {
-				var newName = new GameObject("ParticleGod");
-				newName.AddComponent<UIParticleCtrl>();
+				var go = new GameObject("ParticleGod");
+				go.AddComponent<UIParticleCtrl>();
 				return _instance;
 			}
 			return _instance;

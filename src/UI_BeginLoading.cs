@@ -115,14 +115,13 @@ public class UI_BeginLoading : MonoBehaviour
 
 	private void Start()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("ParticleEffect/Prefab/Star_libao")) as GameObject;
-		gameObject.transform.parent = base.transform.FindChild("bg");
-		gameObject.transform.localPosition = Vector3.zero;
-		Renderer[] componentsInChildren = gameObject.GetComponentsInChildren<Renderer>();
-		Renderer[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		GameObject goStar = UnityEngine.Object.Instantiate(Resources.Load("ParticleEffect/Prefab/Star_libao")) as GameObject;
+		goStar.transform.parent = base.transform.FindChild("bg");
+		goStar.transform.localPosition = Vector3.zero;
+		Renderer[] renderers = goStar.GetComponentsInChildren<Renderer>();
+		for (int i = 0; i < renderers.Length; i++)
 		{
-			Renderer renderer = array[i];
+			Renderer renderer = renderers[i];
 			renderer.material.renderQueue = 3100;
 		}
 		DataEyeSDK.Instance.OnEvent("进入加载界面", (Dictionary<string, string>)null);
@@ -155,19 +154,19 @@ public class UI_BeginLoading : MonoBehaviour
 		this.m_objProgress = TCommonFunc.FindChildInObject(base.gameObject, "sprLoading");
 		this.m_ProgressBk = TCommonFunc.FindChildInObject(this.m_objProgress, "Foreground").GetComponent<UISprite>();
 		this.m_Label_Version = TCommonFunc.FindChildInObject(base.gameObject, "Label_Version").GetComponent<UILabel>();
-		Vector2 vector = new Vector2(768f, 1024f);
+		Vector2 vcDesignSize = new Vector2(768f, 1024f);
 		// For the version label, 1024/2 − 360 − 7 = 145, so it sits at y = 145 when fY = 1024 and
 		// at 290 when fY = 2048.
-		float num = Mathf.Abs(vector.y / 2f) - 360f - 7f;
-		float y = (float)fY / vector.y * num;
+		float fDesignY = Mathf.Abs(vcDesignSize.y / 2f) - 360f - 7f;
+		float fLabelY = (float)fY / vcDesignSize.y * fDesignY;
 		// Reads the bar's x before the bar is moved below, so the label lines up with the bar's
 		// position as authored.
-		this.m_Label_Version.gameObject.transform.localPosition = new Vector3(this.m_objProgress.transform.localPosition.x, y, 0f);
+		this.m_Label_Version.gameObject.transform.localPosition = new Vector3(this.m_objProgress.transform.localPosition.x, fLabelY, 0f);
 		this.m_Label_Version.text = "V" + BuildManager.GetVersion();
 		// For the bar, 512 − 930 = −418, scaled the same way: −836 when fY = 2048.
-		num = Mathf.Abs(vector.y / 2f) - 930f;
-		float y2 = (float)fY / vector.y * num;
-		this.m_objProgress.transform.localPosition = new Vector3(0f, y2, 0f);
+		fDesignY = Mathf.Abs(vcDesignSize.y / 2f) - 930f;
+		float fBarY = (float)fY / vcDesignSize.y * fDesignY;
+		this.m_objProgress.transform.localPosition = new Vector3(0f, fBarY, 0f);
 		this.m_ProgressBk.fillAmount = 0f;
 	}
 
@@ -182,8 +181,8 @@ public class UI_BeginLoading : MonoBehaviour
 	/// </summary>
 	private void GoNextState(int nAdd = 0)
 	{
-		int num = (int)(this.m_eState + 1 + nAdd);
-		LoadState eState = (LoadState)num;
+		int iNextState = (int)(this.m_eState + 1 + nAdd);
+		LoadState eState = (LoadState)iNextState;
 		this.SetState(eState, 0);
 	}
 
@@ -211,7 +210,6 @@ public class UI_BeginLoading : MonoBehaviour
 
 	public float GetPercent(float fPercent)
 	{
-		float result = 0f;
 		// Clamps the fraction to 0–1 so an overrunning state never spills into the next state's
 		// segment.
 		if (fPercent > 1f)
@@ -223,7 +221,7 @@ public class UI_BeginLoading : MonoBehaviour
 			fPercent = 0f;
 		}
 		// Each state's share of the bar, indexed like m_fTotalTime; the twelve weights sum to 1.
-		float[] array = new float[]
+		float[] fWeights = new float[]
 		{
 			0f,
 			0.1f,
@@ -239,15 +237,14 @@ public class UI_BeginLoading : MonoBehaviour
 			0.05f
 		};
 		int eState = (int)this.m_eState;
-		float num = 0f;
+		float fDone = 0f;
 		// Adds the full weights of all earlier states, then the current one scaled by fPercent. In
 		// state 2 at half done: 0 + 0.1 + 0.5 × 0.4 = 0.3.
 		for (int i = 0; i < eState; i++)
 		{
-			num += array[i];
+			fDone += fWeights[i];
 		}
-		result = num + fPercent * array[eState];
-		return result;
+		return fDone + fPercent * fWeights[eState];
 	}
 
 	private void SetPercent(float fPercent)
@@ -275,8 +272,8 @@ public class UI_BeginLoading : MonoBehaviour
 		// A window counts as shown only when its local z lies within the camera's near–far range,
 		// it is active in the hierarchy and its panel alpha is above 0.99, meaning it has finished
 		// fading in.
-		bool flag = objWnd.mTm.localPosition.z >= this.m_transCamera.GetComponent<Camera>().near && objWnd.mTm.localPosition.z <= this.m_transCamera.GetComponent<Camera>().far;
-		return flag && objWnd.mGo.activeInHierarchy && objWnd.mPanel.alpha > 0.99f;
+		bool bInCameraRange = objWnd.mTm.localPosition.z >= this.m_transCamera.GetComponent<Camera>().near && objWnd.mTm.localPosition.z <= this.m_transCamera.GetComponent<Camera>().far;
+		return bInCameraRange && objWnd.mGo.activeInHierarchy && objWnd.mPanel.alpha > 0.99f;
 	}
 
 	private void checkloading()
@@ -290,21 +287,21 @@ public class UI_BeginLoading : MonoBehaviour
 			DECustomEvent instance = DECustomEvent.Instance;
 			// Bands are below 50, 50–89, and 90 and above. A bar of 0.55 gives 55 and sends the
 			// middle milestone.
-			int num = (int)(percent * 100f);
-			JSONObject field = instance.rootJsonObj.GetField("loading0");
-			JSONObject field2 = instance.rootJsonObj.GetField("loading50");
-			JSONObject field3 = instance.rootJsonObj.GetField("loading100");
-			if (num >= 0 && num < 50 && (field == null || string.IsNullOrEmpty(field.ToString())))
+			int iPercent = (int)(percent * 100f);
+			JSONObject fieldLoading0 = instance.rootJsonObj.GetField("loading0");
+			JSONObject fieldLoading50 = instance.rootJsonObj.GetField("loading50");
+			JSONObject fieldLoading100 = instance.rootJsonObj.GetField("loading100");
+			if (iPercent >= 0 && iPercent < 50 && (fieldLoading0 == null || string.IsNullOrEmpty(fieldLoading0.ToString())))
 			{
 				DataEyeSDK.Instance.OnEvent("①游戏开始进度条", "①Loading加载0%");
 				instance.rootJsonObj.AddField("loading0", JSONObject.MakeString("1"));
 			}
-			if (num >= 50 && num < 90 && (field2 == null || string.IsNullOrEmpty(field2.ToString())))
+			if (iPercent >= 50 && iPercent < 90 && (fieldLoading50 == null || string.IsNullOrEmpty(fieldLoading50.ToString())))
 			{
 				DataEyeSDK.Instance.OnEvent("①游戏开始进度条", "①Loading加载50%");
 				instance.rootJsonObj.AddField("loading50", JSONObject.MakeString("1"));
 			}
-			if (num >= 90 && (field3 == null || string.IsNullOrEmpty(field3.ToString())))
+			if (iPercent >= 90 && (fieldLoading100 == null || string.IsNullOrEmpty(fieldLoading100.ToString())))
 			{
 				DataEyeSDK.Instance.OnEvent("①游戏开始进度条", "①Loading加载100%");
 				instance.rootJsonObj.AddField("loading100", JSONObject.MakeString("1"));
@@ -443,13 +440,13 @@ public class UI_BeginLoading : MonoBehaviour
 			// On first entry, the remaining display time becomes this state's budget, so the bar
 			// eases to full over it. Once m_fTotalShowTime has passed since ExtractPacketFile, the
 			// bar is set to 100% and the state advances.
-			float num = Time.realtimeSinceStartup - this.m_fStartTime;
-			if (num < this.m_fTotalShowTime)
+			float fElapsed = Time.realtimeSinceStartup - this.m_fStartTime;
+			if (fElapsed < this.m_fTotalShowTime)
 			{
 				if (!this.m_bSwitch)
 				{
 					this.m_fCurTime = Time.realtimeSinceStartup;
-					this.m_fLeftTime = this.m_fTotalShowTime - num;
+					this.m_fLeftTime = this.m_fTotalShowTime - fElapsed;
 					this.m_bSwitch = true;
 				}
 				this.IsTimeUp();
@@ -492,8 +489,8 @@ public class UI_BeginLoading : MonoBehaviour
 			{
 				this.m_transMain = UI_Main.Instance.gameObject.transform;
 			}
-			GameObject gameObject = this.m_transMain.gameObject;
-			if (gameObject.activeInHierarchy && gameObject.GetComponent<UIPanel>().alpha > 0.99f)
+			GameObject goMain = this.m_transMain.gameObject;
+			if (goMain.activeInHierarchy && goMain.GetComponent<UIPanel>().alpha > 0.99f)
 			{
 				this.GoNextState(0);
 			}
@@ -601,17 +598,17 @@ public class UI_BeginLoading : MonoBehaviour
 	{
 		// Expects at least two '#'-separated parts with an integer second part. Fewer parts throw
 		// IndexOutOfRangeException, and a non-numeric second part makes int.Parse throw.
-		string[] array = content.Split(new char[]
+		string[] strParts = content.Split(new char[]
 		{
 			'#'
 		});
 		Debug.Log(string.Concat(new string[]
 		{
-			array[0],
+			strParts[0],
 			"/",
-			array[1]
+			strParts[1]
 		}));
-		int num = int.Parse(array[1]);
+		int num = int.Parse(strParts[1]);
 		// Only some channel types mark login success here; the others leave the flag as it is.
 		switch (Singleton<SingleAndroidPluginSdk>.Instance.EPayTypeOnline)
 		{

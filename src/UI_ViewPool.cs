@@ -28,10 +28,10 @@ public class UI_ViewPool : MonoBehaviour
     {
 
         IView_UI view = null;
-        bool b = m_dicUI.TryGetValue(name, out view);
-        bool b2 = (view != null);
-        if (b && !b2) m_dicUI.Remove(name);
-        if (!b || !b2)
+        bool bCached = m_dicUI.TryGetValue(name, out view);
+        bool bAlive = (view != null);
+        if (bCached && !bAlive) m_dicUI.Remove(name);
+        if (!bCached || !bAlive)
         {
 
             string path = "UI/IUI/" + name;
@@ -56,12 +56,12 @@ public class UI_ViewPool : MonoBehaviour
     public IView_Tiny GiveTinyUI(string name, CustomPrefix c= CustomPrefix.Nil)
     {
         IView_Tiny view = null;
-        bool b = m_dicTiny.TryGetValue(name, out view);
-        bool b2 = (view != null);
+        bool bCached = m_dicTiny.TryGetValue(name, out view);
+        bool bAlive = (view != null);
 
-        if (b && !b2) m_dicTiny.Remove(name);
+        if (bCached && !bAlive) m_dicTiny.Remove(name);
 
-        if (!b || !b2)
+        if (!bCached || !bAlive)
         {
             string path = string.Empty;
             if (c == CustomPrefix.Nil)

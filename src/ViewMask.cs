@@ -40,9 +40,9 @@ public class ViewMask : MonoBehaviour
         mTm.localPosition = Vector3.zero;
         mTm.localScale = Vector3.one;
 
-        UnityEngine.Object obj = Resources.Load("UI/Common/ViewMask");
+        UnityEngine.Object prefab = Resources.Load("UI/Common/ViewMask");
 
-        GameObject go = Instantiate(obj) as GameObject;
+        GameObject go = Instantiate(prefab) as GameObject;
 
         go.transform.parent = mTm;
         go.transform.localPosition = Vector3.zero;
