@@ -35,11 +35,11 @@ public class TestAnimate : MonoBehaviour
         objFish.SetActive( true );
         objFish.transform.localPosition = new Vector3( 0f, 0f, 0f );
 
-        foreach ( KeyValuePair< string, GameObject > objGameObject in this.m_DicFishObj )
+        foreach ( KeyValuePair< string, GameObject > pairFish in this.m_DicFishObj )
         {
-            if ( objGameObject.Value != objFish )
+            if ( pairFish.Value != objFish )
             {
-                objGameObject.Value.SetActive( false );
+                pairFish.Value.SetActive( false );
             }
         }
         GameObject objAnimateFish = objFish.transform.GetChild( 0 ).gameObject;

@@ -9,7 +9,7 @@ public class TestAroundUpdate : MonoBehaviour
     public Vector3 rotAngle;
 
     private Quaternion m_targetQ;
-    private Quaternion temp;
+    private Quaternion m_currQ;
 
     private bool isOnRot;
     private bool isRunning;
@@ -20,11 +20,11 @@ public class TestAroundUpdate : MonoBehaviour
         {
             isRunning =true;
 
-            temp = Quaternion.Lerp(m_tmAround.localRotation, m_targetQ, Time.deltaTime * m_rotSpeed);
+            m_currQ = Quaternion.Lerp(m_tmAround.localRotation, m_targetQ, Time.deltaTime * m_rotSpeed);
 
-            m_tmAround.localRotation = temp;
+            m_tmAround.localRotation = m_currQ;
 
-            rotAngle = temp.eulerAngles;
+            rotAngle = m_currQ.eulerAngles;
 
             float fDiff = Mathf.Abs((m_tmAround.localRotation.eulerAngles - m_targetQ.eulerAngles).y);
             if(Mathf.Min(fDiff, 360.0f - fDiff) < 0.0001f)

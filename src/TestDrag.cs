@@ -40,7 +40,7 @@ public class TestDrag : MonoBehaviour {
 	 	this.enabled = false;
 	}
 	
-	private float speed2 = 1f;
+	private float m_fSpeedScale = 1f;
 	public void CenterOn(ChestType type)
 	{
 		this.enabled = true;
@@ -53,7 +53,7 @@ public class TestDrag : MonoBehaviour {
 		{
 			m_tmTarget.localPosition = v3AttractPoint;
 			m_bAttract = false;
-			speed2 = 1f;
+			m_fSpeedScale = 1f;
 			RePosition();
 			yield return null;
 		}
@@ -92,7 +92,7 @@ public class TestDrag : MonoBehaviour {
 		
 		m_bAttract = true;
 		m_bNamedMode = true;
-		speed2 = 1f;
+		m_fSpeedScale = 1f;
 		v3AttractPoint = -tmTemp.localPosition;
 	}
 	
@@ -109,8 +109,8 @@ public class TestDrag : MonoBehaviour {
 		//switch-----------------
 		if(m_bAttract)
 		{
-			m_tmTarget.localPosition = Vector3.Lerp(m_tmTarget.localPosition, v3AttractPoint, Time.deltaTime * AttractSpeed * speed2);
-			speed2 += 0.1f;
+			m_tmTarget.localPosition = Vector3.Lerp(m_tmTarget.localPosition, v3AttractPoint, Time.deltaTime * AttractSpeed * m_fSpeedScale);
+			m_fSpeedScale += 0.1f;
 			
 			m_tmCenter.localPosition = -m_tmTarget.localPosition;
 			
@@ -139,7 +139,7 @@ public class TestDrag : MonoBehaviour {
 					ViewMask.Instance.Lock(false);
 				}
 
-				speed2 = 1f;
+				m_fSpeedScale = 1f;
 				this.enabled = false;
 			}
 		}
@@ -155,25 +155,25 @@ public class TestDrag : MonoBehaviour {
 		Vector3 v3Center = m_tmCenter.localPosition;
 		Vector3 v3Temp;
 		float dis = 0f;
-		bool b0 = false;
-		bool b1 = false;
+		bool bOnLimit = false;
+		bool bOverLimit = false;
 		for(int i = 0; i < TargetChild.Length; i++)
 		{
 			v3Temp = TargetChild[i].localPosition;
 			dis = Mathf.RoundToInt(Vector3.Distance(v3Temp,v3Center));
-			b0 = Mathf.Abs(dis - AttractSpan * 2) <= 0.01f;
-			b1 = dis >= AttractSpan * 2;
+			bOnLimit = Mathf.Abs(dis - AttractSpan * 2) <= 0.01f;
+			bOverLimit = dis >= AttractSpan * 2;
 
 			if(v3Temp.x > v3Center.x)
 			{
-				if(b0 || b1)
+				if(bOnLimit || bOverLimit)
 				{
 					v3Temp.x -= AttractSpan * 3;
 				}
 			}
 			else if(v3Temp.x < v3Center.x)
 			{
-				if(b0 || b1)
+				if(bOnLimit || bOverLimit)
 				{
 					v3Temp.x += AttractSpan * 3;
 				}
@@ -219,7 +219,7 @@ public class TestDrag : MonoBehaviour {
 		}
 		else
 		{
-			speed2 = 1f;
+			m_fSpeedScale = 1f;
 			
 			if(m_bRightDir)
 			{

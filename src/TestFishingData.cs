@@ -142,12 +142,12 @@ public class TestFishingData : MonoBehaviour
         {
             List<string[]> data = new List<string[]>();
             
-            string[] nArr = new string[nGradeArr.Length];
+            string[] strArr = new string[nGradeArr.Length];
             for( int j = 0; j < nGradeArr.Length; ++j )
             {
-                nArr[j] = nGradeArr[j].ToString();
+                strArr[j] = nGradeArr[j].ToString();
             }
-            data.Add( nArr );
+            data.Add( strArr );
             CSVOperation.AddCSV( this.m_strPath, data );
         }
     }

@@ -23,15 +23,15 @@ public class TestRenameFile : MonoBehaviour
 	
 	string GetSrcFilePath( int nIndex )
 	{
-		string a = "E:/worker/job/March/4-7-4.11/Image/new/";
-	    string strPath = a+ nIndex.ToString() + ".png";
+		string strFolder = "E:/worker/job/March/4-7-4.11/Image/new/";
+	    string strPath = strFolder+ nIndex.ToString() + ".png";
 		return strPath;
 	}
 	
 	string GetDestFilePath( int nIndex )
 	{
-		string a = "E:/worker/job/March/4-7-4.11/Image/NewOK/";
-	    string strPath = a + nIndex.ToString() + ".png";
+		string strFolder = "E:/worker/job/March/4-7-4.11/Image/NewOK/";
+	    string strPath = strFolder + nIndex.ToString() + ".png";
 		return strPath;
 	}
 	

@@ -145,8 +145,8 @@ public class UI_BuyJewel : IView_Tiny
                 m_Zengsong[i] = zengsong[i];
                 m_Buy[i] = buy[i];
                 int idx = i;
-                GameObject obj = m_goBaseItems[idx];
-                UIButton mBtnBuy = obj.transform.FindChild("btnBuy").GetComponent<UIButton>();
+                GameObject goItem = m_goBaseItems[idx];
+                UIButton mBtnBuy = goItem.transform.FindChild("btnBuy").GetComponent<UIButton>();
                 EventDelegate.Set(mBtnBuy.onClick, () =>
                 {
                     string[] strs = new string[5]
@@ -175,7 +175,7 @@ public class UI_BuyJewel : IView_Tiny
                         DataEyeSDK.Instance.OnEvent("网银钻石—点击" + m_strName[idx]);
                     }
                 });
-                string str = ListPay[idx].m_sIndex;
+                string strDesKey = ListPay[idx].m_sIndex;
 
 
 
@@ -183,11 +183,11 @@ public class UI_BuyJewel : IView_Tiny
                 {
                     m_SMS.transform.GetChild(0).GetComponent<UILabel>().color = colorTogOn;
                     m_Internetbank.transform.GetChild(0).GetComponent<UILabel>().color = colorTogOff;
-                    TCommonFunc.SetLabelText(obj, "lblValueDes", str);
-                    TCommonFunc.SetLabelText(obj, "lblValueBase", ListPay[idx].m_iGetNumberPurchase.ToString() + LocalizationFish.Get("_Jewel"), false);
-                    TCommonFunc.SetLabelText(obj, "lblValueAdd", "+" + ListPay[idx].m_iGiveNumber.ToString() + LocalizationFish.Get("_Jewel"), false);
-                    TCommonFunc.SetLabelText(obj, "lblPrice", ListPay[idx].m_iConsumerPrices.ToString(), false);
-                    TCommonFunc.SetLabelText(obj, "lblRMBDes", "_ChinaYuan");
+                    TCommonFunc.SetLabelText(goItem, "lblValueDes", strDesKey);
+                    TCommonFunc.SetLabelText(goItem, "lblValueBase", ListPay[idx].m_iGetNumberPurchase.ToString() + LocalizationFish.Get("_Jewel"), false);
+                    TCommonFunc.SetLabelText(goItem, "lblValueAdd", "+" + ListPay[idx].m_iGiveNumber.ToString() + LocalizationFish.Get("_Jewel"), false);
+                    TCommonFunc.SetLabelText(goItem, "lblPrice", ListPay[idx].m_iConsumerPrices.ToString(), false);
+                    TCommonFunc.SetLabelText(goItem, "lblRMBDes", "_ChinaYuan");
                     if (Singleton<SinglePay>.Instance.IsOneCent())
                     {
                         PageChange_PaySwitch(false);
@@ -202,11 +202,11 @@ public class UI_BuyJewel : IView_Tiny
                 {
                     m_SMS.transform.GetChild(0).GetComponent<UILabel>().color = colorTogOff;
                     m_Internetbank.transform.GetChild(0).GetComponent<UILabel>().color = colorTogOn;
-                    TCommonFunc.SetLabelText(obj, "lblValueDes", m_strName[i]);
-                    TCommonFunc.SetLabelText(obj, "lblValueBase", m_Buy[idx] + LocalizationFish.Get("_Jewel"), false);
-                    TCommonFunc.SetLabelText(obj, "lblValueAdd", "+" + m_Zengsong[idx] + LocalizationFish.Get("_Jewel"), false);
-                    TCommonFunc.SetLabelText(obj, "lblPrice", m_Jiage[idx], false);
-                    TCommonFunc.SetLabelText(obj, "lblRMBDes", "_ChinaYuan");
+                    TCommonFunc.SetLabelText(goItem, "lblValueDes", m_strName[i]);
+                    TCommonFunc.SetLabelText(goItem, "lblValueBase", m_Buy[idx] + LocalizationFish.Get("_Jewel"), false);
+                    TCommonFunc.SetLabelText(goItem, "lblValueAdd", "+" + m_Zengsong[idx] + LocalizationFish.Get("_Jewel"), false);
+                    TCommonFunc.SetLabelText(goItem, "lblPrice", m_Jiage[idx], false);
+                    TCommonFunc.SetLabelText(goItem, "lblRMBDes", "_ChinaYuan");
                     PageChange_PaySwitch(false);
                     continue;
                 }
@@ -289,10 +289,10 @@ public class CreateAquaScene
 
         m_objAquaPrefab = UnityEngine.Object.Instantiate(Resources.Load("UI/UI_Main/AquaPrefab")) as GameObject;
 
-        GameObject obj = TCommonFunc.FindChildInObject(m_objAquaPrefab, "Main Camera");
-        if(Camera.main.gameObject != obj)
+        GameObject goMainCamera = TCommonFunc.FindChildInObject(m_objAquaPrefab, "Main Camera");
+        if(Camera.main.gameObject != goMainCamera)
         {
-            obj.SetActive(false);
+            goMainCamera.SetActive(false);
         }
 
         GameObject objCamera = TCommonFunc.FindChildInObject(m_objAquaPrefab, "AquaBackgroundCamera");

@@ -146,7 +146,7 @@ public class ViewTiny_CDK : IView_Tiny
         }
         else
         {
-            int idx = 0,idx2 = 0;
+            int idx = 0,dataIdx = 0;
             string[] data = new string[3];
             string[] texts = www.text.Trim().Split(new char[] { ':', ',' });
             foreach (string text in texts)
@@ -156,9 +156,9 @@ public class ViewTiny_CDK : IView_Tiny
                 {
                     if (!text.Equals("null"))
                     {
-                        data[idx2] = text;
+                        data[dataIdx] = text;
                     }
-                    idx2++;
+                    dataIdx++;
                 }
             }
             OnGive(data[0], data[1], data[2]);

@@ -99,10 +99,10 @@ public class ViewTiny_Common : IView_Tiny
 
     public static void FastType_NotEnoughJewel()
     {
-        string str2 = "钻石—自动弹出";
-        Byte[] bytes2 = System.Text.Encoding.UTF8.GetBytes(str2);
-        string words2 = System.Text.Encoding.UTF8.GetString(bytes2, 0, bytes2.Length);
-        DataEyeSDK.Instance.OnEvent(words2);
+        string str = "钻石—自动弹出";
+        Byte[] bytes = System.Text.Encoding.UTF8.GetBytes(str);
+        string words = System.Text.Encoding.UTF8.GetString(bytes, 0, bytes.Length);
+        DataEyeSDK.Instance.OnEvent(words);
         Singleton<UIBuyManager>.Instance.ShowChargeUI(BuyType.Jewel);
     }
 

@@ -329,10 +329,10 @@ public class ViewTiny_QuestDes : IView_Tiny
 			UnityEngine.Debug.Log("OnItemInfo()");
 		}
 		SoundManager.Instance.PlayUISound(UI_SOUND.BtnPress);
-		string text = CurrentQuest.m_data.m_arrRewardItem[0];
-		int num = CurrentQuest.m_data.m_arrRewardItemParam[0];
+		string strItemID = CurrentQuest.m_data.m_arrRewardItem[0];
+		int iCount = CurrentQuest.m_data.m_arrRewardItemParam[0];
 		ViewTiny_ItemDetail instance = ViewTiny_ItemDetail.Instance;
-		instance.Init(text, num, 0, string.Empty, BagViewType.Bag);
+		instance.Init(strItemID, iCount, 0, string.Empty, BagViewType.Bag);
 	}
 
 	private void SetRewardUI()
@@ -340,38 +340,38 @@ public class ViewTiny_QuestDes : IView_Tiny
 		if (CurrentQuest.m_data.m_arrRewardItem.Count > 0)
 		{
 			m_sprRewardItemIcon.gameObject.SetActive(true);
-			string text = CurrentQuest.m_data.m_arrRewardItem[0];
-			string spriteName = text;
+			string strItemID = CurrentQuest.m_data.m_arrRewardItem[0];
+			string spriteName = strItemID;
 			if (spriteName == string.Empty && DebugSwitch.QuestLog)
 			{
-				UnityEngine.Debug.LogError("Not found item. " + text);
-				UnityEngine.Debug.LogError("QuestId:" + CurrentQuest.m_data.m_strID + "/QuestReward_:" + text + "/RewardCount:" + CurrentQuest.m_data.m_arrRewardItemParam);
+				UnityEngine.Debug.LogError("Not found item. " + strItemID);
+				UnityEngine.Debug.LogError("QuestId:" + CurrentQuest.m_data.m_strID + "/QuestReward_:" + strItemID + "/RewardCount:" + CurrentQuest.m_data.m_arrRewardItemParam);
 			}
 			m_sprRewardItemIcon.spriteName = spriteName;
-			int m_iGrade;
-			if (GameData.IsRod(text))
+			int iGrade;
+			if (GameData.IsRod(strItemID))
 			{
-				m_iGrade = GameData.GetItemRod(text).m_iGrade;
+				iGrade = GameData.GetItemRod(strItemID).m_iGrade;
 			}
-			else if (GameData.IsLine(text))
+			else if (GameData.IsLine(strItemID))
 			{
-				m_iGrade = GameData.GetItemLine(text).m_iGrade;
+				iGrade = GameData.GetItemLine(strItemID).m_iGrade;
 			}
-			else if (GameData.IsLure(text))
+			else if (GameData.IsLure(strItemID))
 			{
-				m_iGrade = GameData.GetItemLure(text).m_iGrade;
+				iGrade = GameData.GetItemLure(strItemID).m_iGrade;
 			}
-			else if (GameData.IsReel(text))
+			else if (GameData.IsReel(strItemID))
 			{
-				m_iGrade = GameData.GetItemReel(text).m_iGrade;
+				iGrade = GameData.GetItemReel(strItemID).m_iGrade;
 			}
 			else
 			{
-				m_iGrade = GameData.GetItemEtc(text).m_iGrade;
+				iGrade = GameData.GetItemEtc(strItemID).m_iGrade;
 			}
 			m_lblRewardCount.text = "x " + CurrentQuest.m_data.m_arrRewardItemParam[0];
-			SetStarGrade(m_iGrade);
-			m_sprStarBg.color = ShopInfo.GetGradeColor(m_iGrade);
+			SetStarGrade(iGrade);
+			m_sprStarBg.color = ShopInfo.GetGradeColor(iGrade);
 			Vector3 localPosition = m_tmRewardCurrency.localPosition;
 			localPosition.x = 88f;
 			m_tmRewardCurrency.localPosition = localPosition;
@@ -379,41 +379,41 @@ public class ViewTiny_QuestDes : IView_Tiny
 		else
 		{
 			m_sprRewardItemIcon.gameObject.SetActive(false);
-			Vector3 localPosition2 = m_tmRewardCurrency.localPosition;
-			localPosition2.x = 0f;
-			m_tmRewardCurrency.localPosition = localPosition2;
+			Vector3 localPosition = m_tmRewardCurrency.localPosition;
+			localPosition.x = 0f;
+			m_tmRewardCurrency.localPosition = localPosition;
 		}
 		m_lblRewardExp.text = "+ " + LocalizationFish.GetRealCurrency(CurrentQuest.m_data.m_iRewardExp);
-		float num = CurrentQuest.m_data.m_iRewardGold;
-		float num2 = CurrentQuest.m_data.m_iRewardShell;
-		if (num < 1f)
+		float fRewardGold = CurrentQuest.m_data.m_iRewardGold;
+		float fRewardShell = CurrentQuest.m_data.m_iRewardShell;
+		if (fRewardGold < 1f)
 		{
 			m_sprRewardGoldIcon.spriteName = "iconCash";
 		}
 		else
 		{
 			m_sprRewardGoldIcon.spriteName = "iconGold";
-			m_lblRewardGold.text = "+ " + LocalizationFish.GetRealCurrency(num);
+			m_lblRewardGold.text = "+ " + LocalizationFish.GetRealCurrency(fRewardGold);
 		}
-		if (num2 < 1f)
+		if (fRewardShell < 1f)
 		{
 			m_sprRewardGoldIcon.spriteName = "iconGold";
 		}
 		else
 		{
 			m_sprRewardGoldIcon.spriteName = "iconCash";
-			m_lblRewardGold.text = "+ " + LocalizationFish.GetRealCurrency(num2);
+			m_lblRewardGold.text = "+ " + LocalizationFish.GetRealCurrency(fRewardShell);
 		}
-		Vector3 localPosition3 = m_lblRewardDes.transform.localPosition;
+		Vector3 rewardDesPos = m_lblRewardDes.transform.localPosition;
 		if (CurrentQuest.Type == QuestType.Daily)
 		{
-			localPosition3.x = -218f;
+			rewardDesPos.x = -218f;
 		}
 		else
 		{
-			localPosition3.x = 0f;
+			rewardDesPos.x = 0f;
 		}
-		m_lblRewardDes.transform.localPosition = localPosition3;
+		m_lblRewardDes.transform.localPosition = rewardDesPos;
 	}
 
 	private void SetStarGrade(int grade)
@@ -462,15 +462,15 @@ public class ViewTiny_QuestDes : IView_Tiny
 
 	private void SetHeadUI()
 	{
-		string[] array = new string[2];
+		string[] arrCondition = new string[2];
 		bool isComplete = CurrentQuest.IsComplete;
-		array = CurrentQuest.GetConditionText(isComplete);
-		m_lblDailyTitle.text = array[0];
-		m_lblDailyCondition.text = array[1];
-		string text = "_" + CurrentQuest.m_param.m_strQuestID;
+		arrCondition = CurrentQuest.GetConditionText(isComplete);
+		m_lblDailyTitle.text = arrCondition[0];
+		m_lblDailyCondition.text = arrCondition[1];
+		string strTitleKey = "_" + CurrentQuest.m_param.m_strQuestID;
 		if (m_eDescType != DescType.MainReview)
 		{
-			m_lblTitle.SetText(text);
+			m_lblTitle.SetText(strTitleKey);
 			m_btnClose.gameObject.SetActive(false);
 			if (!isComplete || m_bCompleteAni)
 			{
@@ -482,11 +482,10 @@ public class ViewTiny_QuestDes : IView_Tiny
 			}
 			return;
 		}
-		int num = CurrentQuest.m_iQuestIdxInMap + 1;
-		string text2 = LocalizationFish.Get(text);
-		string text3 = $"({num}/{m_iTotalMapQuest})";
-		string text4 = $"{text2} {text3}";
-		m_lblTitle.text = text4;
+		int iQuestNo = CurrentQuest.m_iQuestIdxInMap + 1;
+		string strTitle = LocalizationFish.Get(strTitleKey);
+		string strProgress = $"({iQuestNo}/{m_iTotalMapQuest})";
+		m_lblTitle.text = $"{strTitle} {strProgress}";
 		m_btnClose.gameObject.SetActive(true);
 		if (CurrentQuest.m_param.m_strQuestID == m_strCurrDoingQuestId)
 		{
@@ -736,32 +735,32 @@ public class ViewTiny_QuestDes : IView_Tiny
 
 	private void SetMainDesc()
 	{
-		string m_strNPC = CurrentQuest.m_data.m_strNPC;
+		string strNPC = CurrentQuest.m_data.m_strNPC;
 		HideAllNpc();
-		m_sprMainNpcFace.spriteName = m_strNPC;
-		m_lblMainNpcName.SetText(m_strNPC);
+		m_sprMainNpcFace.spriteName = strNPC;
+		m_lblMainNpcName.SetText(strNPC);
 		if (m_eDescType != DescType.MainReview)
 		{
 			if (!CurrentQuest.IsComplete)
 			{
-				string text = LocalizationFish.Get(CurrentQuest.m_data.m_strDesc);
-				SetMainQuestDes(text);
+				string strDesc = LocalizationFish.Get(CurrentQuest.m_data.m_strDesc);
+				SetMainQuestDes(strDesc);
 			}
 			else
 			{
-				string text2 = LocalizationFish.Get(CurrentQuest.m_data.m_strComplete);
-				SetMainQuestDes(text2);
+				string strDesc = LocalizationFish.Get(CurrentQuest.m_data.m_strComplete);
+				SetMainQuestDes(strDesc);
 			}
 		}
 		else if (!m_bReviewCompleteDesc)
 		{
-			string text3 = LocalizationFish.Get(CurrentQuest.m_data.m_strDesc);
-			SetMainQuestDes(text3);
+			string strDesc = LocalizationFish.Get(CurrentQuest.m_data.m_strDesc);
+			SetMainQuestDes(strDesc);
 		}
 		else
 		{
-			string text4 = LocalizationFish.Get(CurrentQuest.m_data.m_strComplete);
-			SetMainQuestDes(text4);
+			string strDesc = LocalizationFish.Get(CurrentQuest.m_data.m_strComplete);
+			SetMainQuestDes(strDesc);
 		}
 		SetMainQuestSliderOnOff();
 		SetTailButton();
@@ -775,15 +774,15 @@ public class ViewTiny_QuestDes : IView_Tiny
 	private void SetDailyDesc()
 	{
 		SetHeadUI();
-		string arg = LocalizationFish.Get(CurrentQuest.m_data.m_strMap + "_Name");
+		string strMapName = LocalizationFish.Get(CurrentQuest.m_data.m_strMap + "_Name");
 		if (!UISceneManager.IsInGame || string.Compare(MapInfo.currentMap.m_strID, CurrentQuest.m_data.m_strMap, true) == 0 || CurrentQuest.CheckTargetAll(CurrentQuest.m_data.m_strMap) || CheckPerformMapAllCategory())
 		{
 			m_lblDailyDes.text = CurrentQuest.GetDailyQuestDesc();
 		}
 		else
 		{
-			string text = LocalizationFish.Get("_QuestExcuteErrorMapDesc", arg);
-			m_lblDailyDes.text = text;
+			string strDesc = LocalizationFish.Get("_QuestExcuteErrorMapDesc", strMapName);
+			m_lblDailyDes.text = strDesc;
 		}
 		if (CurrentQuest.CheckTargetAll(CurrentQuest.m_data.m_strMap) || CheckPerformMapAllCategory())
 		{
@@ -791,7 +790,7 @@ public class ViewTiny_QuestDes : IView_Tiny
 		}
 		else
 		{
-			m_lblDailyPerformMapName.text = arg;
+			m_lblDailyPerformMapName.text = strMapName;
 		}
 		SetTailButton();
 	}
@@ -852,14 +851,14 @@ public class ViewTiny_QuestDes : IView_Tiny
 				m_iMapProgress = m_iTotalMapQuest;
 			}
 		}
-		string m_strNextQuestID = CurrentQuest.m_data.m_strNextQuestID;
-		NextQuest = QuestInfo.Instance.GetQuest_ByID(m_strNextQuestID);
+		string strNextQuestID = CurrentQuest.m_data.m_strNextQuestID;
+		NextQuest = QuestInfo.Instance.GetQuest_ByID(strNextQuestID);
 		if (NextQuest != null && NextQuest.m_data.m_strMap == CurrentQuest.m_data.m_strMap)
 		{
 			NextQuest.m_iQuestIdxInMap = CurrentQuest.m_iQuestIdxInMap + 1;
 		}
-		string m_strPrevQuestID = CurrentQuest.m_data.m_strPrevQuestID;
-		PrevQuest = QuestInfo.Instance.GetQuest_ByID(m_strPrevQuestID);
+		string strPrevQuestID = CurrentQuest.m_data.m_strPrevQuestID;
+		PrevQuest = QuestInfo.Instance.GetQuest_ByID(strPrevQuestID);
 		if (PrevQuest != null && PrevQuest.m_data.m_strMap == CurrentQuest.m_data.m_strMap)
 		{
 			PrevQuest.m_iQuestIdxInMap = CurrentQuest.m_iQuestIdxInMap - 1;
@@ -883,8 +882,8 @@ public class ViewTiny_QuestDes : IView_Tiny
 	{
 		if (DebugSwitch.QuestLog)
 		{
-			string m_strQuestID = qp.m_param.m_strQuestID;
-			UnityEngine.Debug.LogError("主线任务显示" + m_strQuestID + "/" + qp.m_param.m_strParam + LocalizationFish.Get("_" + m_strQuestID));
+			string strQuestID = qp.m_param.m_strQuestID;
+			UnityEngine.Debug.LogError("主线任务显示" + strQuestID + "/" + qp.m_param.m_strParam + LocalizationFish.Get("_" + strQuestID));
 		}
 		ViewMask.Instance.Lock(true);
 		CurrentQuest = qp;
@@ -989,15 +988,15 @@ public class ViewTiny_QuestDes : IView_Tiny
 	{
 		if (UserInfo.LessonEnd && CurrentQuest != null)
 		{
-			string m_strCategory = CurrentQuest.m_data.m_strCategory;
-			string m_strPerformTarget = CurrentQuest.m_data.m_strPerformTarget;
+			string strCategory = CurrentQuest.m_data.m_strCategory;
+			string strPerformTarget = CurrentQuest.m_data.m_strPerformTarget;
 			if (DebugSwitch.QuestLog)
 			{
-				UnityEngine.Debug.Log("ViewTiny_QuestDes 界面关闭,抓获一次任务数据:qCategory:" + m_strCategory + "___qTarget:" + m_strPerformTarget);
+				UnityEngine.Debug.Log("ViewTiny_QuestDes 界面关闭,抓获一次任务数据:qCategory:" + strCategory + "___qTarget:" + strPerformTarget);
 			}
-			if ("equip" == m_strCategory)
+			if ("equip" == strCategory)
 			{
-				if (GameData.IsBooster(m_strPerformTarget))
+				if (GameData.IsBooster(strPerformTarget))
 				{
 					ItemEtcData[] currentBoosters = EquipInfo.currentBoosters;
 					foreach (ItemEtcData itemEtcData in currentBoosters)
@@ -1007,19 +1006,19 @@ public class ViewTiny_QuestDes : IView_Tiny
 				}
 				else
 				{
-					string empty = string.Empty;
-					empty = ((!GameData.IsRod(m_strPerformTarget)) ? ((!GameData.IsReel(m_strPerformTarget)) ? ((!GameData.IsLure(m_strPerformTarget)) ? ((!GameData.IsLine(m_strPerformTarget)) ? string.Empty : EquipInfo.currentLine.m_strID) : EquipInfo.currentLure.m_strID) : EquipInfo.currentReel.m_strID) : EquipInfo.currentRod.m_strID);
-					UserInfo.UpdateQuest_ItemEquip(empty);
+					string strEquipID = string.Empty;
+					strEquipID = ((!GameData.IsRod(strPerformTarget)) ? ((!GameData.IsReel(strPerformTarget)) ? ((!GameData.IsLure(strPerformTarget)) ? ((!GameData.IsLine(strPerformTarget)) ? string.Empty : EquipInfo.currentLine.m_strID) : EquipInfo.currentLure.m_strID) : EquipInfo.currentReel.m_strID) : EquipInfo.currentRod.m_strID);
+					UserInfo.UpdateQuest_ItemEquip(strEquipID);
 				}
 			}
-			else if ("aquarium" == m_strCategory)
+			else if ("aquarium" == strCategory)
 			{
 				List<string> userAqua = UserInfo.m_AquaData.GetUserAqua();
-				foreach (string b in userAqua)
+				foreach (string strAquaID in userAqua)
 				{
-					if (m_strPerformTarget == b)
+					if (strPerformTarget == strAquaID)
 					{
-						UserInfo.UpdateQuest_AquaBuy(b);
+						UserInfo.UpdateQuest_AquaBuy(strAquaID);
 						if (!UISceneManager.IsInGame)
 						{
 							UserInfo.CheckQuestCompleteAndShow();

@@ -155,19 +155,19 @@ public class ViewTiny_Settings : IView_Tiny
 		{
 			if (eType == ViewTiny_Settings.ToggleType.SoundType)
 			{
-				int num = (int)(fValue * 100f);
-				if (num != OptionInfo.nVolumeBGM)
+				int iVolume = (int)(fValue * 100f);
+				if (iVolume != OptionInfo.nVolumeBGM)
 				{
-					this.ChangeVolumeBGM(num);
+					this.ChangeVolumeBGM(iVolume);
 				}
 			}
 		}
 		else
 		{
-			int num2 = (int)(fValue * 100f);
-			if (num2 != OptionInfo.nVolumeSFX)
+			int iVolume = (int)(fValue * 100f);
+			if (iVolume != OptionInfo.nVolumeSFX)
 			{
-				this.ChangeVolumeSFX(num2);
+				this.ChangeVolumeSFX(iVolume);
 			}
 		}
 	}

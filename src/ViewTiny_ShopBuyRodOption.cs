@@ -60,18 +60,18 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 			this.m_lblRodOptionArr[j].text = string.Empty;
 		}
 		this.m_listRollRodOption = new List<UILabel>();
-		UILabel m_lblRodOptionPrefab = UnityEngine.Object.Instantiate(this.m_lblRodOptionArr[0]) as UILabel;
-		m_lblRodOptionPrefab.transform.parent = this.m_lblRodOptionArr[0].transform;
-		m_lblRodOptionPrefab.transform.localPosition = this.m_lblRodOptionArr[0].transform.localPosition;
-		m_lblRodOptionPrefab.transform.localScale = Vector3.one;
+		UILabel lblRodOptionPrefab = UnityEngine.Object.Instantiate(this.m_lblRodOptionArr[0]) as UILabel;
+		lblRodOptionPrefab.transform.parent = this.m_lblRodOptionArr[0].transform;
+		lblRodOptionPrefab.transform.localPosition = this.m_lblRodOptionArr[0].transform.localPosition;
+		lblRodOptionPrefab.transform.localScale = Vector3.one;
 		foreach (RodOptionData item in GameData.ListRodOption)
 		{
-			GameObject go = UnityEngine.Object.Instantiate(m_lblRodOptionPrefab.gameObject) as GameObject;
-			go.transform.parent = m_lblRodOptionPrefab.transform.parent;
+			GameObject go = UnityEngine.Object.Instantiate(lblRodOptionPrefab.gameObject) as GameObject;
+			go.transform.parent = lblRodOptionPrefab.transform.parent;
 			go.transform.localPosition = Vector3.zero;
 			go.transform.localScale = Vector3.one;
 			UILabel label = go.GetComponent<UILabel>();
-			label.name = string.Format("{0}_{1:000}", m_lblRodOptionPrefab.name, item.m_iOrder);
+			label.name = string.Format("{0}_{1:000}", lblRodOptionPrefab.name, item.m_iOrder);
 			RodOptionValue data = new RodOptionValue
 			{
 				key = item.m_strKey,
@@ -111,16 +111,16 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 				this.m_lblRodOptionArr[k].text = '·' + " " + GameData.LocalizationRodOptionNameValue(this.m_listRodOption[k]);
 			}
 		}
-		string str2 = string.Empty;
+		string attrText = string.Empty;
 		if (isRod)
 		{
-			str2 = GameData.GetRodAttr1(this.m_item_id, 0);
-			this.m_lblItemDesArr[1].text = str2;
+			attrText = GameData.GetRodAttr1(this.m_item_id, 0);
+			this.m_lblItemDesArr[1].text = attrText;
 		}
 		else if (isReel)
 		{
-			str2 = GameData.GetReelAttr1(this.m_item_id, 0);
-			this.m_lblItemDesArr[1].text = str2;
+			attrText = GameData.GetReelAttr1(this.m_item_id, 0);
+			this.m_lblItemDesArr[1].text = attrText;
 		}
 		this.m_sprIcon.spriteName = iconName;
 		this.m_sprStarBg.color = ShopInfo.GetGradeOutlineColor(grade);
@@ -149,14 +149,14 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 			string rodDamageDis = string.Empty;
 			infoOfCurr.SetRod(EquipInfo.currentRod, itemCurrRod.m_strAttr, itemCurrRod.m_iUpgrade);
 			infoOfNow.SetRod(itemNowRod, this.m_rodoption, 0);
-			int num7 = infoOfNow.BaseRodDamage - infoOfCurr.BaseRodDamage;
-			if (num7 > 0)
+			int damageDis = infoOfNow.BaseRodDamage - infoOfCurr.BaseRodDamage;
+			if (damageDis > 0)
 			{
-				rodDamageDis = string.Format("[68fe3f]+{0}", num7);
+				rodDamageDis = string.Format("[68fe3f]+{0}", damageDis);
 			}
-			else if (num7 < 0)
+			else if (damageDis < 0)
 			{
-				rodDamageDis = string.Format("[fc1919]{0}", num7);
+				rodDamageDis = string.Format("[fc1919]{0}", damageDis);
 			}
 			this.m_lblItemCompareDesArr[0].text = rodDamageDis;
 		}
@@ -258,26 +258,26 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 
 	private int[] GetRandomSortArr(int length)
 	{
-		bool[] array = new bool[length];
+		bool[] used = new bool[length];
 		for (int i = 0; i < length; i++)
 		{
-			array[i] = false;
+			used[i] = false;
 		}
-		int[] array2 = new int[length];
+		int[] sortArr = new int[length];
 		for (int j = 0; j < length; j++)
 		{
-			int num = UnityEngine.Random.Range(0, length);
-			if (!array[num])
+			int idx = UnityEngine.Random.Range(0, length);
+			if (!used[idx])
 			{
-				array2[j] = num;
-				array[num] = true;
+				sortArr[j] = idx;
+				used[idx] = true;
 			}
 			else
 			{
 				j--;
 			}
 		}
-		return array2;
+		return sortArr;
 	}
 
 	public void Show()
@@ -342,16 +342,16 @@ public class ViewTiny_ShopBuyRodOption : IView_Tiny
 			UnityEngine.Object.DestroyImmediate(this.m_objQuestMark);
 		}
 		List<QuestDataAndParam> questList_Running = QuestInfo.Instance.GetQuestList_Running();
-		bool flag = false;
+		bool hasQuest = false;
 		foreach (QuestDataAndParam questDataAndParam in questList_Running)
 		{
 			if (questDataAndParam.m_data.m_strCategory == "equip" && questDataAndParam.m_data.m_strPerformCondition == "equipit" && string.Compare(this.m_item_id, questDataAndParam.m_data.m_strPerformTarget, true) == 0)
 			{
-				flag = true;
+				hasQuest = true;
 				break;
 			}
 		}
-		if (flag)
+		if (hasQuest)
 		{
 			this.m_objQuestMark = UnityUtil.LoadQuestMark(this.m_btnYes.transform, new Vector3(0f, 34f, 0f));
 		}
