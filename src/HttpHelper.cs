@@ -27,11 +27,11 @@ class HttpHelper : MonoBehaviour
 
     public void PostUserID(string url, byte[] postData, Hashtable headers)
     {
-        StartCoroutine(Post1(url, postData, headers));
+        StartCoroutine(_PostUserID(url, postData, headers));
     }
     public void PostFishInfo(string url, byte[] postData, Hashtable headers)
     {
-        StartCoroutine(Post2(url, postData, headers));
+        StartCoroutine(_PostFishInfo(url, postData, headers));
     }
     public void PostFile(string url, string fieldname, string filename, JSONObject loadJsonObj)
     {
@@ -41,7 +41,7 @@ class HttpHelper : MonoBehaviour
 
 
 
-    public IEnumerator Post1(string url, byte[] postData, Hashtable headers)
+    public IEnumerator _PostUserID(string url, byte[] postData, Hashtable headers)
     {
         WWW www = new WWW(url, postData, headers);
         yield return www;
@@ -73,27 +73,27 @@ class HttpHelper : MonoBehaviour
             {
                 Debug.Log("request result :" + www.text);
 
-                JSONObject m_value = new JSONObject(www.text);
-                string strUidState = m_value.GetField("content").asString();
+                JSONObject json = new JSONObject(www.text);
+                string strUidState = json.GetField("content").asString();
                 if (!string.IsNullOrEmpty(strUidState))
                 {
-                    JSONObject m_uidValue = new JSONObject(strUidState);
+                    JSONObject uidValue = new JSONObject(strUidState);
 
                     UserData _data = UserData.Instance;
                     _data.loadJsonObj.AddField("DeviceID", JSONObject.MakeString(SystemInfo.deviceUniqueIdentifier));
-                    _data.loadJsonObj.AddField("UserID", JSONObject.MakeString(m_uidValue.GetField("uId").ToString()));
+                    _data.loadJsonObj.AddField("UserID", JSONObject.MakeString(uidValue.GetField("uId").ToString()));
                     _data.saveJsonObj = _data.loadJsonObj;
 
-                    if (m_uidValue.GetField("state").Equals(0))
+                    if (uidValue.GetField("state").Equals(0))
                     {
-                        StartCoroutine(Post1(url, postData, headers));
+                        StartCoroutine(_PostUserID(url, postData, headers));
                     }
                 }
             }
         }
     }
 
-    public IEnumerator Post2(string url, byte[] postData, Hashtable headers)
+    public IEnumerator _PostFishInfo(string url, byte[] postData, Hashtable headers)
     {
         WWW www = new WWW(url, postData, headers);
         yield return www;
@@ -123,15 +123,15 @@ class HttpHelper : MonoBehaviour
             }
             else
             {
-                JSONObject m_value = new JSONObject(www.text);
+                JSONObject json = new JSONObject(www.text);
 
-                string strFishState = m_value.GetField("content").asString();
+                string strFishState = json.GetField("content").asString();
                 if (!string.IsNullOrEmpty(strFishState))
                 {
-                    JSONObject m_fishid = new JSONObject(strFishState);
-                    if (m_fishid.GetField("state").Equals(0))
+                    JSONObject fishState = new JSONObject(strFishState);
+                    if (fishState.GetField("state").Equals(0))
                     {
-                        StartCoroutine(Post2(url, postData, headers));
+                        StartCoroutine(_PostFishInfo(url, postData, headers));
                     }
                 }
             }

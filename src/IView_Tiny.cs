@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class IView_Tiny : IView , IOvOI
+public class IView_Tiny : IView , ITinyPanel
 {
     bool m_bAdjustChildPanelDepth = false;
 
@@ -149,14 +149,14 @@ public class IView_Tiny : IView , IOvOI
         m_bAdjustChildPanelDepth = bEnable;
     }
 
-    #region IOvOI
+    #region ITinyPanel
 
-    UIPanel IOvOI.GetPanel()
+    UIPanel ITinyPanel.GetPanel()
     {
         return GetPanel();
     }
 
-    bool IOvOI.CheckBgCollider()
+    bool ITinyPanel.CheckBgCollider()
     {
         return CheckBgCollider();
     }

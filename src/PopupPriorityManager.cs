@@ -20,7 +20,7 @@ public class PopupPriorityManager
 
     // ///////////////
 
-    static IOvOI current = null;
+    static ITinyPanel current = null;
 
     // delegate
     public System.Action m_delegateClose_DailySign = null;

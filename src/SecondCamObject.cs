@@ -15,7 +15,7 @@ public class SecondCamObject : MonoBehaviour
 			camera.targetTexture = null;
 		}
 	}
-	public void EnableDepthOfFidld34(bool bEnable)
+	public void EnableDepthOfField(bool bEnable)
 	{
 
 	}

@@ -239,7 +239,7 @@ public enum INTRO_EFFECT_SOUND {
     RodCasting = 4,
     RodSound01 = 7
 }
-public interface IOvOI {
+public interface ITinyPanel {
     bool CheckBgCollider();
     UIPanel GetPanel();
     void OnTinyEscape();
@@ -886,7 +886,7 @@ public enum ZOOM_IN_ZONE {
     Outside,
     EnterInto
 }
-delegate void m_delUpdateFishRotateFunc();
+delegate void UpdateFishRotateFunc();
 public struct stDownFile {
     public string strFileName;
     public string strDownURL;

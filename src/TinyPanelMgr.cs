@@ -31,7 +31,7 @@ public class TinyPanelMgr : MonoBehaviour
 
 	static int m_CurrPanelDepth = 0;
 	static readonly int m_iDepthStart = 25;
-	static List<IOvOI> list = new List<IOvOI>();
+	static List<ITinyPanel> list = new List<ITinyPanel>();
 	
 	/// <summary>
 	/// Destroyed panels compare as false. Each one removed lowers the depth counter by 25, clamped
@@ -53,13 +53,13 @@ public class TinyPanelMgr : MonoBehaviour
 	/// <summary>
 	/// Throws on an empty stack, so check QueueSize first.
 	/// </summary>
-	public static IOvOI GetTop() { return list[list.Count-1]; }
+	public static ITinyPanel GetTop() { return list[list.Count-1]; }
 	
 	public static void Escape() {
 		if(list.Count > 0) list[list.Count-1].OnTinyEscape();
 	}
 	
-	public static void Pop(IOvOI tiny) {
+	public static void Pop(ITinyPanel tiny) {
 		for(int i=list.Count-1; i>=0; i--) {
 			if(list[i] == tiny) {
 				list.RemoveAt(i);
@@ -89,13 +89,13 @@ public class TinyPanelMgr : MonoBehaviour
 		}
 	}
 	
-	static bool CheckRepeat(IOvOI tiny) {
+	static bool CheckRepeat(ITinyPanel tiny) {
 		var lastIndex = list.Count-1;
 		if( list[lastIndex].Equals(tiny) ) return true;
 		return false;
 	}
 	
-	public static void Push(IOvOI tiny, string name) {
+	public static void Push(ITinyPanel tiny, string name) {
 		if( list.Count > 0 && CheckRepeat(tiny) ) {
 			Debug.LogWarning("Repeat.Push-->" + tiny.GetPanel().name);
 			return;

@@ -69,10 +69,10 @@ public class UISceneManager : MonoBehaviour
 	
 	public void ChangeScene(SCENEType targetSceneType)
 	{
-		StartCoroutine(GoGoGo(targetSceneType));
+		StartCoroutine(_ChangeScene(targetSceneType));
 	}
 
-	IEnumerator GoGoGo(SCENEType targetSceneType)
+	IEnumerator _ChangeScene(SCENEType targetSceneType)
 	{
 		ViewLock(true);
 		yield return null;

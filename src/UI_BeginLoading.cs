@@ -550,7 +550,7 @@ public class UI_BeginLoading : MonoBehaviour
 			// coroutine.
 			if (this._bIsOppo && Input.GetKeyDown(KeyCode.Escape))
 			{
-				base.StartCoroutine(this.FuckCheck());
+				base.StartCoroutine(this.RetryLogin());
 				yield break;
 			}
 			yield return null;
@@ -560,7 +560,7 @@ public class UI_BeginLoading : MonoBehaviour
 		yield break;
 	}
 
-	private IEnumerator FuckCheck()
+	private IEnumerator RetryLogin()
 	{
 		float waitTime = 0f;
 		// After more than a second without login, this asks the channel SDK to log in again, sets
