@@ -25,7 +25,6 @@ public class ViewDataUpgrade
         this.__ItemDiffOldVal = new BCryptInt(true);
         this.__ItemGrade = new BCryptInt(true);
         this.__ItemUpgradeCount = new BCryptInt(true);
-        return;
     }
     
     public int CashPrice

@@ -40,15 +40,6 @@ public class ViewInGame_FailV2 : IView_Tiny
     private bool m_bReverseIsQuit = true;
     private bool isShowChest = true;
     private List<string> m_listDescTag = new List<string>();
-    
-    public ViewInGame_FailV2()
-    {
-        this.GoShopOrBag = true;
-        this.m_bReverseIsQuit = true;
-        this.isShowChest = true;
-        this.m_listDescTag = new List<string>();
-        return;
-    }
 
 	protected override void Awake()
 	{

@@ -47,7 +47,6 @@ public class ViewTiny_StageUp : IView_Tiny
         if(ActHide != null)
             ActHide();
         Out();
-        return;
     }
 
     public void Init(MapData curr, MapData next)
