@@ -168,9 +168,9 @@ public class EquipInfo
 
 	/// <summary>
 	/// Compares all seven slot UIDs against the recorded ones and rebuilds on any difference.
-	/// Example: the reel UID changes from 100 to 200, sameEquipment becomes false, ResetAbility runs and the
-	/// new object is returned. Only UIDs are compared, so an upgrade or attribute change on the
-	/// same item keeps the cached ability until ResetAbility is called directly.
+	/// Example: the reel UID changes from 100 to 200, sameEquipment becomes false, ResetAbility
+	/// runs and the new object is returned. Only UIDs are compared, so an upgrade or attribute
+	/// change on the same item keeps the cached ability until ResetAbility is called directly.
 	/// </summary>
 	public static EquipAbilityInfo currentAbility
 	{

@@ -41,7 +41,7 @@ class HttpHelper : MonoBehaviour
 
 
 
-    public IEnumerator _PostUserID(string url, byte[] postData, Hashtable headers)
+    IEnumerator _PostUserID(string url, byte[] postData, Hashtable headers)
     {
         WWW www = new WWW(url, postData, headers);
         yield return www;
@@ -93,7 +93,7 @@ class HttpHelper : MonoBehaviour
         }
     }
 
-    public IEnumerator _PostFishInfo(string url, byte[] postData, Hashtable headers)
+    IEnumerator _PostFishInfo(string url, byte[] postData, Hashtable headers)
     {
         WWW www = new WWW(url, postData, headers);
         yield return www;
